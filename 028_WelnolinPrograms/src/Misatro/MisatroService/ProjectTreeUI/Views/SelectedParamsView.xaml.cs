@@ -1,0 +1,33 @@
+using System.Windows.Controls;
+using Welnolin.Base.Tool.ProjectTree.ViewModels;
+
+namespace Welnolin.Programs.Misatro.MisatroService.ProjectTreeUI.Views
+{
+    /// <summary>
+    /// Interaction logic for SelectedParamsView.xaml
+    /// </summary>
+    public partial class SelectedParamsView : UserControl
+    {
+        #region Konstruktor
+        /// <summary>
+        /// Konstruktor.
+        /// </summary>
+
+        public SelectedParamsView()
+        {
+            InitializeComponent();
+        }
+        #endregion
+
+        #region helper methode
+        /// <summary>
+        /// Setup the Filter
+        /// </summary>
+        public void SetupFilter(SelectedParamsViewModel selectedParamsViewModel)
+        {
+            // The view model gets the left tree view here, not the list inside ParamsViewControl.
+            selectedParamsViewModel.ParamsListView = tvParametrs;
+        }
+        #endregion       
+    }
+}
