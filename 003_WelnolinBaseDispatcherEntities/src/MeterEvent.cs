@@ -10,6 +10,7 @@ namespace Welnolin.Base.Dispatcher.Entities
     /// <summary>
     /// Событие (???)
     /// </summary>
+    [Serializable]
     public class MeterEvent : BaseEntity
     {
         /// <summary>

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Welnolin.Common;
-using Welnolin.M2M.Tbk.ArchiveStatus.Converter.InterruptionArchive.Converter;
-using Welnolin.M2M.Tbk.ArchiveStatus.Converter.SystemArchiveEvent.Converter;
 
 namespace Welnolin.M2M.Tbk.ArchiveStatus.Converter
 {
@@ -36,7 +34,7 @@ namespace Welnolin.M2M.Tbk.ArchiveStatus.Converter
             string currentModuleName = moduleName;
 
             // Проверка на некорректные входные данные
-            if (event1.Length != 4 && event2.Length != 4)
+            if (event1.Length != 4 || event2.Length != 4)
                 return null;
 
             List<string> endodedMessagesList = GetEncodedMessagesList(event1, event2, moduleName);
@@ -116,7 +114,7 @@ namespace Welnolin.M2M.Tbk.ArchiveStatus.Converter
         public static string GetWarningAndEmergencyStatus(byte[] event1, byte[] event2, string moduleName)
         {
             // Проверка на некорректные входные данные
-            if (event1.Length != 4 && event2.Length != 4)
+            if (event1.Length != 4 || event2.Length != 4)
                 return null;
 
             List<string> encodedMessagesList = GetEncodedMessagesList(event1, event2, moduleName);

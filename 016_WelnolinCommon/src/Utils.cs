@@ -13,7 +13,7 @@ namespace Welnolin.Common
     {
         // Conversion Functions
         // String to Byte Array, Byte Array to String, Byte Array to HEX String, ...
-        public static string BytesToHex(byte[] ba)
+        public static string BytesToHex(this byte[] ba)
         {
             if (ba != null && ba.Length > 0)
             {
@@ -288,7 +288,7 @@ namespace Welnolin.Common
         /// <summary>
         /// Puts the most significant byte first: 0x1234 gives "1234" and -1 gives "FFFF".
         /// </summary>
-        public static string ShortToHex(short value)
+        public static string ShortToHex(this short value)
         {
             byte[] bytes = BitConverter.GetBytes(value);
             StringBuilder retVal = new StringBuilder();
@@ -327,7 +327,7 @@ namespace Welnolin.Common
         /// <summary>
         /// 0x42 gives 42; nibbles are not range-checked, so 0x1F gives 25.
         /// </summary>
-        public static int BcdToInt(byte value)
+        public static int BcdToInt(this byte value)
         {
             var h = value >> 4;
             var l = value & 0b1111;
@@ -364,7 +364,7 @@ namespace Welnolin.Common
         /// <summary>
         /// Joins the arrays in argument order; a null array throws.
         /// </summary>
-        public static byte[] Combine(params byte[][] arrays)
+        public static byte[] Combine(this byte[][] arrays)
         {
             var rv = new byte[arrays.Sum(x => x.Length)];
             var offset = 0;

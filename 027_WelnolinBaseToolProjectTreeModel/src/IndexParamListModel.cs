@@ -90,7 +90,7 @@ namespace Welnolin.Base.Tool.ProjectTree.Models
                     Index = i,
                     ViewValue = SafeParamFormat(param, values[i]),
                     ReadedViewValue = SafeParamFormat(param, i < readedValues.Length ? readedValues[i] : new byte[0]),
-                    CanWrite = param.WriteAccessType != Welnolin.Base.Tool.ProjectInterfaces.Param.AccessType.NoWrite,
+                    CanWrite = param.WriteAccessType != Welnolin.Base.Tool.ProjectInterfaces.Enums.ParamAccessType.FORBIDDEN,
                 };
                 IndexParams.Add(elem);
             }
@@ -105,7 +105,7 @@ namespace Welnolin.Base.Tool.ProjectTree.Models
                     Index = i,
                     ViewValue = SafeParamFormat(param, new byte[0]),
                     ReadedViewValue = SafeParamFormat(param, i < readedValues.Length ? readedValues[i] : new byte[0]),
-                    CanWrite = param.WriteAccessType != Welnolin.Base.Tool.ProjectInterfaces.Param.AccessType.NoWrite,
+                    CanWrite = param.WriteAccessType != Welnolin.Base.Tool.ProjectInterfaces.Enums.ParamAccessType.FORBIDDEN,
                 };
                 IndexParams.Add(elem);
             }
@@ -134,7 +134,7 @@ namespace Welnolin.Base.Tool.ProjectTree.Models
             elem.ViewValue = SafeParamFormat(this.ValueParam, element);
             elem.ReadedViewValue = SafeParamFormat(this.ValueParam, readedElement ?? new byte[0]);
 
-            elem.CanWrite = this.ValueParam.WriteAccessType != Welnolin.Base.Tool.ProjectInterfaces.Param.AccessType.NoWrite;
+            elem.CanWrite = this.ValueParam.WriteAccessType != Welnolin.Base.Tool.ProjectInterfaces.Enums.ParamAccessType.FORBIDDEN;
         }
 
         /// <summary>
@@ -184,7 +184,7 @@ namespace Welnolin.Base.Tool.ProjectTree.Models
                     Name = param.Name,
                     Index = i,
                     ViewValue = SafeParamFormat(param, values[i].ToArray()),
-                    CanWrite = param.WriteAccessType != Welnolin.Base.Tool.ProjectInterfaces.Param.AccessType.NoWrite,
+                    CanWrite = param.WriteAccessType != Welnolin.Base.Tool.ProjectInterfaces.Enums.ParamAccessType.FORBIDDEN,
                 };
                 IndexParams.Add(elem);
             }
@@ -198,7 +198,7 @@ namespace Welnolin.Base.Tool.ProjectTree.Models
                     Name = param.Name,
                     Index = i,
                     ViewValue = SafeParamFormat(param, new byte[0]),
-                    CanWrite = param.WriteAccessType != Welnolin.Base.Tool.ProjectInterfaces.Param.AccessType.NoWrite,
+                    CanWrite = param.WriteAccessType != Welnolin.Base.Tool.ProjectInterfaces.Enums.ParamAccessType.FORBIDDEN,
                 };
                 IndexParams.Add(elem);
             }

@@ -180,7 +180,7 @@ namespace Welnolin.Base.Tool.ProjectTree.ViewModels
 
         public bool CanWriteAll
         {
-            get => EditedParam.WriteAccessType != WriteAccessType.None; 
+            get => EditedParam.WriteAccessType != Welnolin.Base.Tool.ProjectInterfaces.Enums.ParamAccessType.FORBIDDEN; 
         }
 
         private bool _isFreeDevice = true;

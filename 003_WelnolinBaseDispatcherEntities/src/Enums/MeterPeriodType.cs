@@ -13,6 +13,16 @@ namespace Welnolin.Base.Dispatcher.Entities.Enums
         [DescriptionWithShownAttribute("Зима", true)]
         WINTER= 1,
         [DescriptionWithShownAttribute("Переход", false)]
-        MIXED = 2
+        MIXED = 2,
+        [DescriptionWithShownAttribute("Основной", true)]
+        RATE = 3,
+        [DescriptionWithShownAttribute("Более 90%", true)]
+        MORE90 = 4,
+        [DescriptionWithShownAttribute("Не более 90%", true)]
+        LESSOREQUAL90 = 5,
+        [DescriptionWithShownAttribute("Обычный", true)]
+        NORMAL = 6,
+        [DescriptionWithShownAttribute("Особый", true)]
+        SPECIAL = 7
     }
 }

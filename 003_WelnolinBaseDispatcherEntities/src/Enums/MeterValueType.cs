@@ -29,8 +29,8 @@ namespace Welnolin.Base.Dispatcher.Entities.Enums
                 case 13: return POWER_PROFILE_3;
                 case 14: return INTERVAL;
                 case 15: return SETTINGS;
-                // EVENT's 10000 has no case, so looking it up yields NONE instead of EVENT. Case
-                // numbers must stay equal to the field values below.
+                case 10000: return EVENT;
+                // Case numbers must stay equal to the field values below.
                 default: return NONE;
             }
         }

@@ -4,7 +4,8 @@ namespace Welnolin.Base.Tool.ProjectInterfaces.Enums
 {
     public enum ArchiveType
     {
-        HOUR = 1, DAY = 2, MONTH = 3, INTERVAL = 4, MINUTES_30 = 5
+        NONE = 0, HOUR = 1, DAY = 2, MONTH = 3, INTERVAL = 4, MINUTES_30 = 5,
+        Hour = HOUR, Day = DAY, Month = MONTH, Interval = INTERVAL, UnknownInterval = MINUTES_30
     }
 
     public static class ArchiveTypeMethods

@@ -5,7 +5,10 @@ namespace Welnolin.Base.Tool.ProjectInterfaces.Enums
         /// <summary>
         /// default(ParamAccessType) is FORBIDDEN because that member is zero.
         /// </summary>
-        FORBIDDEN = 0,FACTORY_DEBUG_USER = 1, FACTORY_DEBUG = 2, FACTORY = 3
+        FORBIDDEN = 0,FACTORY_DEBUG_USER = 1, FACTORY_DEBUG = 2, FACTORY = 3,
+        // Names used by the programs for the same levels.
+        USER = FORBIDDEN, DEBUG_USER = FACTORY_DEBUG_USER, DEBUG = FACTORY_DEBUG,
+        User = FACTORY_DEBUG_USER, Installer = FACTORY_DEBUG, Debug = FACTORY_DEBUG, Service = FACTORY_DEBUG, Factory = FACTORY
     }
 
     public static class ParamAccessTypeMethods

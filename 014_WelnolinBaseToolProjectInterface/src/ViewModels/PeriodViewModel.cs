@@ -24,11 +24,14 @@ namespace Welnolin.Base.Tool.ProjectInterfaces.ViewModels
                     intervals = (int)fullSpan.TotalDays;
                     break;
                 case ArchiveType.MONTH:
-                    intervals = (EndDate.Value.Year - StartDate.Value.Year) * 12 + EndDate.Value.Month - StartDate.Value.Month;
+                    intervals = (EndDate.Value.Year - startDate.Year) * 12 + EndDate.Value.Month - startDate.Month;
                     break;
                 case ArchiveType.INTERVAL:
                     // Integer division: a 3600 s span with a 300 s interval gives 12, then 13.
                     intervals = (int)fullSpan.TotalSeconds / intervalFromDevice;
+                    break;
+                case ArchiveType.MINUTES_30:
+                    intervals = (int)fullSpan.TotalMinutes / 30;
                     break;
             }
             // Both endpoints count, so a 2.5 hour span gives 2 + 1 = 3 hourly records.

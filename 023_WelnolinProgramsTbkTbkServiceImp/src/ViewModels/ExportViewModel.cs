@@ -1341,7 +1341,7 @@ namespace Welnolin.Programs.Tbk.TbkService.ImportExport.ViewModels
             // Parameters readable at User level are never read here. Administrator-level ones
             // follow the InUser and OutUser flags. A parameter is read when either its input flag
             // or its output flag matches.
-            if (valueParam.ReadAccessType == ParamAccessType.User)
+            if (valueParam.ReadAccessType == ParamAccessType.FORBIDDEN)
             {
                 result = false;
             }
@@ -1359,7 +1359,7 @@ namespace Welnolin.Programs.Tbk.TbkService.ImportExport.ViewModels
                 else if (valueParam.IsOutputParam && ExportSettings.OutDebug)
                     result = true;
             }
-            else if (valueParam.ReadAccessType == ParamAccessType.Administrator)
+            else if (valueParam.ReadAccessType == ParamAccessType.FACTORY_DEBUG_USER)
             {
                 if (valueParam.IsInputParam && ExportSettings.InUser)
                     result = true;

@@ -382,7 +382,7 @@ namespace Welnolin.WpfCommon.MVVM
             // The first of the next month minus one tick is the last day of the previous month.
             // The EndDate setter keeps 23:59:59 of it and drops the sub-second ticks. This preset
             // does not use MaxDate.
-            EndDate = StartDate?.AddMonths(1).AddTicks(-1);
+            EndDate = new DateTime(actual.Year, actual.Month, 1).AddMonths(1).AddTicks(-1);
             StartHour = 0;
             EndHour = 23;
             EndMinute = 59;

@@ -47,7 +47,7 @@ namespace Welnolin.Programs.Tbk.TbkService.TbkProjectIO.Converter
                 {
                     if (IsGroupOfEvents(paramGroup))
                     {
-                        paramGroup.GroupType = GroupType.ArchiveParamGroup;
+                        paramGroup.GroupType = GroupType.Events;
                         listWithArchives.Add(paramGroup);
                     }
                     else
