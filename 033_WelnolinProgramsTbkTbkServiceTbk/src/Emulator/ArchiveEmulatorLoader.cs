@@ -44,7 +44,7 @@ namespace Welnolin.Programs.Tbk.TbkService.TbkProject.Emulator
             DateTime date = DateTime.Now;
             string dateStr;
             Random random = new Random();
-            TbkParamFormat format = new TbkParamFormat(TbkParamTypes.FLOAT);
+            TbkParamFormat format = new TbkParamFormat(TbkParamType.FLOAT);
             // The archive type's numeric value is the outer key, so parameters of the same type
             // share one date map.
             string typeStr = ((int)archiveType).ToString();

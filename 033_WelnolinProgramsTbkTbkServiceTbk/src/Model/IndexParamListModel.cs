@@ -22,7 +22,7 @@ namespace Welnolin.Programs.Tbk.TbkService.TbkProject.Model
             // Elements share the array's format except for the array attribute, so each element is
             // treated as a single value of the same type and size.
             ElementParamFormat = new TbkParamFormat(editedParamFormat.TbkParamType, editedParamFormat.TbkParamPrintType, editedParamFormat.TbkArchiveType,
-                TbkArrayAttribute.NOT_ARRAY, editedParamFormat.TbkIOAttribute, (short)editedParamFormat.Size, editedParamFormat.ArrayDimensions);
+                TbkArrayAttribute.NONARRAY, editedParamFormat.TbkIOAttribute, (short)editedParamFormat.Size, editedParamFormat.ArrayDimensions);
         }
 
         public IParamFormat ElementParamFormat { get; set; }
