@@ -30,14 +30,14 @@ namespace Welnolin.Base.Dispatcher.DB
         {
             // configure model structure and logic to be executed
             // when this context is being created
-            foreach (var val in MeterValue.MeterValueConfiguration.GetBaseProperties())
+            foreach (var val in Entities.MeterValue.MeterValueConfiguration.GetBaseProperties())
             {
                 modelBuilder
                     .Entity<MeterValue>()
                     .Property(val);
             }
 
-            foreach (var val in MeterSettingsValue.MeterValueSettingsConfiguration.GetBaseProperties())
+            foreach (var val in Entities.MeterSettingsValue.MeterValueSettingsConfiguration.GetBaseProperties())
             {
                 modelBuilder
                     .Entity<MeterSettingsValue>()

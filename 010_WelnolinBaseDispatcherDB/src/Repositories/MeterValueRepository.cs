@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System;
 using System.Diagnostics;
+using Microsoft.EntityFrameworkCore;
 
 
 namespace Welnolin.Base.Dispatcher.DB.Repositories
