@@ -34,7 +34,7 @@ namespace Welnolin.Programs.Tbk.BdTbkIO
                 return disk;
             }
 
-            if (Directory.Exists(parentFolder))
+            if (Directory.Exists(parentFolder) && fileOrFolderName != string.Empty)
             {
                 // The name is used as a search pattern, and the first entry returned wins.
                 var fileOrFolderWithCorrectName =

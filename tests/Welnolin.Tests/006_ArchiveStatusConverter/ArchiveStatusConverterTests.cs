@@ -1,0 +1,39 @@
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using Welnolin.M2M.Tbk.ArchiveStatus.Converter;
+
+namespace Welnolin.Tests.ArchiveStatusConverterTests
+{
+    [TestClass]
+    public class ArchiveStatusConverterTests
+    {
+        [TestMethod]
+        public void EventRecords_GiveTheirTexts()
+        {
+            var normal = new byte[4];
+            var g1Min = new byte[] { 0x01, 0, 0, 0 };
+
+            Assert.AreEqual("Состояние в норме", ArchiveStatusConverter.GetWarningAndEmergencyStatus(normal, normal, "8002"));
+            Assert.AreEqual(EmergencyAndWarningArchType.G1_MIN.Description, ArchiveStatusConverter.GetWarningAndEmergencyStatus(g1Min, normal, "8002"));
+            // Against the previous record, a condition that has gone is reported as back to normal.
+            Assert.AreNotEqual("Состояние в норме", ArchiveStatusConverter.GetWarningAndEmergencyStatus(normal, normal, g1Min, normal, "8002"));
+        }
+
+        [TestMethod]
+        public void ShortEventRecord_GivesNoTextInsteadOfException()
+        {
+            var normal = new byte[4];
+
+            Assert.IsNull(ArchiveStatusConverter.GetWarningAndEmergencyStatus(new byte[] { 1, 0 }, normal, "8002"));
+            Assert.IsNull(ArchiveStatusConverter.GetWarningAndEmergencyStatus(normal, new byte[] { 1 }, normal, normal, "8002"));
+        }
+
+        [TestMethod]
+        public void InterruptionAndSystemRecords_GiveTheirTexts()
+        {
+            Assert.AreEqual("Запись простого параметра \"Tхв\" (0100) через RS-485",
+                ArchiveStatusConverter.GetInterruptionArchiveStatus(36, new byte[] { 0x01, 0x00 }, "Tхв"));
+            Assert.AreEqual("Включение питания", ArchiveStatusConverter.GetSystemArchiveEventsStatus(1, new byte[] { 1, 0, 0, 0 }));
+            Assert.AreEqual("Выключение питания", ArchiveStatusConverter.GetSystemArchiveEventsStatus(1, new byte[] { 0, 0, 0, 0 }));
+        }
+    }
+}
