@@ -1,14 +1,10 @@
 using Welnolin.Base.Tool.DeviceContext;
 using Welnolin.Base.Tool.ProjectInterfaces.Interfaces;
 using Welnolin.Base.Tool.ProjectTree.ViewModels.ReadWriteMethods;
-using Welnolin.Base.Tool.ProjectTreeModels.Models.Core;
 using Welnolin.Common;
-using Welnolin.Common.Helpers;
 using Welnolin.M2M.Base.DataTransfers.ErrorHandlers;
 using Welnolin.M2M.Base.DataTransfers.ViewModels;
 using Welnolin.M2M.Base.Protocols.Base;
-using Welnolin.M2M.Base.Protocols.Base.DataBlocks;
-using Welnolin.Project.ViewModels;
 using Welnolin.WpfCommon.MVVM;
 using System;
 using System.Collections.Generic;

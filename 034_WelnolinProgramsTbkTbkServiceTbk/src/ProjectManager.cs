@@ -116,6 +116,14 @@ namespace Welnolin.Programs.Tbk.TbkService.TbkProjectIO
             InitialProjectJson = JsonSerializer.Serialize(projectDTO);
         }
 
+        /// <summary>
+        /// A new project is made from a module template of the BD folder.
+        /// </summary>
+        public IProject CreateNewProject()
+        {
+            return CreateNewProjectFromTemplate();
+        }
+
         public IProject CreateNewProjectFromTemplate()
         {
             CommonOpenFileDialog userFileNameDialog = CreateNewProjectFromTemplateDialog();
@@ -242,9 +250,10 @@ namespace Welnolin.Programs.Tbk.TbkService.TbkProjectIO
             FillProject(project, projectFile);
 
             // This also updates the connection settings and may ask about disabling auto reading;
-            // OpenProjectWithoutExceptionHandling leaves the configuration untouched.
-            UpdateTbkServiceConfig(projectFile, project, fileName);
+            // OpenProjectWithoutExceptionHandling leaves the configuration untouched. The file name
+            // is set first, so that the configuration keeps the project's path.
             project.FileName = fileName;
+            UpdateTbkServiceConfig(projectFile, project, fileName);
 
             return project;
         }
@@ -323,7 +332,7 @@ namespace Welnolin.Programs.Tbk.TbkService.TbkProjectIO
                 // 255, where every exchange is slow.
                 if (tbkServiceConfiguration.AutoReadValues && TbkDevice.DeviceAddress == 255)
                 {
-                    if (MessageBox.Show("Устройство имеет широковещательный сетевой адрес и это приводит к значительным задержкам во время обмена данными. Отключить автоматическое чтение значений параметров?", "Оптимизация количества операций обмена", MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes)
+                    if (AskYesNo("Устройство имеет широковещательный сетевой адрес и это приводит к значительным задержкам во время обмена данными. Отключить автоматическое чтение значений параметров?", "Оптимизация количества операций обмена"))
                     {
                         this.tbkServiceConfiguration.AutoReadValues = false;
                     }
@@ -468,10 +477,12 @@ namespace Welnolin.Programs.Tbk.TbkService.TbkProjectIO
 
                     if (projectFile.ParamAddressToSelectedMap.ContainsKey($"{param.Address}:{param.ShortTaskName}"))
                     {
-                        // TryParse sets position to 0 on failure, so the initial 127 never
-                        // survives an unparsable entry.
-                        sbyte position = 127;
-                        sbyte.TryParse(projectFile.ParamAddressToSelectedMap[$"{param.Address}:{param.ShortTaskName}"], out position);
+                        // An unparsable entry leaves the parameter off the charts (127).
+                        sbyte position;
+                        if (!sbyte.TryParse(projectFile.ParamAddressToSelectedMap[$"{param.Address}:{param.ShortTaskName}"], out position))
+                        {
+                            position = 127;
+                        }
                         param.PositionInGraph = position;
                     }
                 }
@@ -577,8 +588,11 @@ namespace Welnolin.Programs.Tbk.TbkService.TbkProjectIO
                     {
                         if (projectFile.ParamAddressToSelectedMap.ContainsKey($"{param.Address}:{param.ShortTaskName}"))
                         {
-                            sbyte position = 127;
-                            sbyte.TryParse(projectFile.ParamAddressToSelectedMap[$"{param.Address}:{param.ShortTaskName}"], out position);
+                            sbyte position;
+                            if (!sbyte.TryParse(projectFile.ParamAddressToSelectedMap[$"{param.Address}:{param.ShortTaskName}"], out position))
+                            {
+                                position = 127;
+                            }
                             param.PositionInGraph = position;
                         }
                     }
@@ -635,6 +649,15 @@ namespace Welnolin.Programs.Tbk.TbkService.TbkProjectIO
         }
 
         /// <summary>
+        /// The question is kept apart from the methods that ask it, so that they run where WPF is
+        /// not loaded.
+        /// </summary>
+        private bool AskYesNo(string message, string caption)
+        {
+            return MessageBox.Show(message, caption, MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes;
+        }
+
+        /// <summary>
         /// Auto reading can be turned off here because reading from the device could overwrite
         /// values just loaded from the file.
         /// </summary>
@@ -642,7 +665,7 @@ namespace Welnolin.Programs.Tbk.TbkService.TbkProjectIO
         {
             if (tbkServiceConfiguration.AutoReadValues)
             {
-                if (MessageBox.Show("Отключить автоматическое чтение значений параметров?", "Вы рискуете перезаписать ранее сохранённую информацию", MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes)
+                if (AskYesNo("Отключить автоматическое чтение значений параметров?", "Вы рискуете перезаписать ранее сохранённую информацию"))
                 {
                     this.tbkServiceConfiguration.AutoReadValues = false;
                 }

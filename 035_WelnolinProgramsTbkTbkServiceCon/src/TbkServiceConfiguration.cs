@@ -830,10 +830,10 @@ namespace Welnolin.Programs.Tbk.TbkService.Configuration
 
         public double InputR3Default
         {
-            get => Properties.Settings.Default.InputR2Default;
+            get => Properties.Settings.Default.InputR3Default;
             set
             {
-                Properties.Settings.Default.InputR2Default = value;
+                Properties.Settings.Default.InputR3Default = value;
                 Properties.Settings.Default.Save();
                 OnPropertyChanged(nameof(InputR3Default));
             }

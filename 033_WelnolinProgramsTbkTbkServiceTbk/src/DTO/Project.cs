@@ -23,7 +23,10 @@ namespace Welnolin.Programs.Tbk.TbkService.TbkProject.DTO
         public string FileName { get; set; }
         public string SerialNumber { get; set; }
         public string Series { get; set; }
-        public ParamAccessType ParamAccessFilter { get; set; }
+        /// <summary>
+        /// The access level whose parameters are shown; a new project shows the user's.
+        /// </summary>
+        public ParamAccessType ParamAccessFilter { get; set; } = ParamAccessType.User;
 
         public List<IParamGroup> ParamGroups { get; set; }
 
