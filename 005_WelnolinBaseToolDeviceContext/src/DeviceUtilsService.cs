@@ -1,6 +1,7 @@
 using System;
 using Welnolin.M2M.Base.Protocols.Base;
 using Welnolin.WpfCommon.MVVM;
+using Welnolin.WpfCommon.Tools;
 using Welnolin.Base.Tool.ProjectInterfaces.Enums;
 
 namespace Welnolin.Base.Tool.DeviceContext

@@ -102,11 +102,11 @@ namespace Welnolin.Programs.Tbk.TbkService.Calibration
             // cancellation.
             if (GetUnreadTbkParameters().Count == 0)
             {
-                OnParametersReadingFinished(new DeviceParametersReadingFinishedEventArgs(isFinishedSuccessfully: true));
+                OnParametersReadingFinished(new DeviceParametersReadingFinishedEventArgs(success: true));
             }
             else
             {
-                OnParametersReadingFinished(new DeviceParametersReadingFinishedEventArgs(isFinishedSuccessfully: false));
+                OnParametersReadingFinished(new DeviceParametersReadingFinishedEventArgs(success: false));
             }
         }
 

@@ -4,7 +4,6 @@ using Welnolin.Common;
 using Welnolin.M2M.Base.ArchiveProtocols.Base.Model;
 using Welnolin.M2M.Base.Protocols.Base;
 using Welnolin.M2M.Base.Protocols.Base.Exceptions;
-using Welnolin.M2M.Base.Protocols.Base.Model.Events;
 
 namespace Welnolin.M2M.Base.ArchiveProtocols.Base
 {

@@ -706,6 +706,9 @@ namespace Welnolin.Programs.Tbk.TbkService.CalibrationTests
                     ConcatSerias(beforeFirstSeriaParam4, firstSeriaParam4, afterFirstSeriaParam4),
                     ConcatSerias(beforeFirstSeriaParam5, firstSeriaParam5, afterFirstSeriaParam5)},
                 allAllocatedTimeMS: 200);
+            // Windows' timer stretched the 1 ms delay to about 15 ms; a 1 ms sleep here lets the
+            // lead-ins settle within 20 ms too, a 3 ms one keeps them out and the stable runs in.
+            unstableReader.Config.MillisecondsDelayBetweenMeasurements = 3;
 
             SimpleContainer<Dictionary<string, DeviceParameterReadedEventArgs>> eventArgs = ObserveMultiParameterReaded(unstableReader);
             int parametersSize5 = 5;
@@ -832,7 +835,7 @@ namespace Welnolin.Programs.Tbk.TbkService.CalibrationTests
 
             // A reading cancelled this early is expected to end by throwing
             // OperationCanceledException. Task.Wait wraps it in AggregateException.
-            AggregateException ex = Assert.ThrowsException<AggregateException>(readStableTask.Wait);
+            AggregateException ex = Assert.ThrowsExactly<AggregateException>(readStableTask.Wait);
             Assert.IsInstanceOfType(ex.InnerException, typeof(OperationCanceledException));
         }
 

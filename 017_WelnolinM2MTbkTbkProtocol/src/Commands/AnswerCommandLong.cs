@@ -19,7 +19,7 @@ namespace Welnolin.M2M.Tbk.TbkProtocol.Commands
 		[FieldOrder(3)]
 		public byte Start68_2 { get; set; } = 0x68;
 
-        [FieldLength("Length1"), FieldLength("Length2"), FieldChecksum("Checksum", Mode = ChecksumMode.ModuloSum)]
+        [FieldLength("Length1"), FieldLength("Length2"), FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         [FieldOrder(4)]
         public InfoLong Info { get; set; }
 

@@ -11,7 +11,7 @@ namespace Welnolin.M2M.Tbk.TbkProtocol.Commands
         public byte Start { get; set; } = 0x10;
 
 		[FieldOrder(1)]
-		[FieldChecksum("Checksum", Mode = ChecksumMode.ModuloSum)]
+		[FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
 		public InfoShort Info { get; set; }
 
 		/// <summary>

@@ -24,7 +24,7 @@ namespace Welnolin.M2M.Tbk.TbkProtocol.Commands
         [FieldOrder(3)]
         public byte Start68_2 { get; }  = 0x68;
 
-        [FieldChecksum("Checksum", Mode = ChecksumMode.ModuloSum)]
+        [FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         [FieldOrder(4)]
         public byte Counter4P
         {
@@ -44,43 +44,43 @@ namespace Welnolin.M2M.Tbk.TbkProtocol.Commands
             }
         }
 
-        [FieldChecksum("Checksum", Mode = ChecksumMode.ModuloSum)]
+        [FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         [FieldOrder(5)]
         public byte Address { get; set; }
 
-        [FieldChecksum("Checksum", Mode = ChecksumMode.ModuloSum)]
+        [FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         [FieldOrder(6)]
         public byte Command { get; } = 0x0E;
 
-        [FieldChecksum("Checksum", Mode = ChecksumMode.ModuloSum)]
+        [FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         [FieldOrder(7)]
         public byte Year { get; set; }
 
-        [FieldChecksum("Checksum", Mode = ChecksumMode.ModuloSum)]
+        [FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         [FieldOrder(8)]
         public byte Month { get; set; }
 
-        [FieldChecksum("Checksum", Mode = ChecksumMode.ModuloSum)]
+        [FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         [FieldOrder(9)]
         public byte Day { get; set; }
 
-        [FieldChecksum("Checksum", Mode = ChecksumMode.ModuloSum)]
+        [FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         [FieldOrder(10)]
         public byte Hour { get; set; }
 
-        [FieldChecksum("Checksum", Mode = ChecksumMode.ModuloSum)]
+        [FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         [FieldOrder(11)]
         public byte Minute { get; set; }
 
         /// <summary>
         /// Number of records requested.
         /// </summary>
-        [FieldChecksum("Checksum", Mode = ChecksumMode.ModuloSum)]
+        [FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         [FieldOrder(12)]
         public byte Amount { get; set; }
 
         private byte[] _parameter;
-        [FieldChecksum("Checksum", Mode = ChecksumMode.ModuloSum)]
+        [FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         [FieldOrder(13)]
         public byte[] Parameter
         {

@@ -24,7 +24,7 @@ namespace Welnolin.M2M.Tbk.TbkProtocol.Commands
 
 
 		[FieldOrder(4)]
-		[FieldChecksum("Checksum", Mode = ChecksumMode.ModuloSum)]
+		[FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
 		public byte Counter4P
 		{
 			get
@@ -43,11 +43,11 @@ namespace Welnolin.M2M.Tbk.TbkProtocol.Commands
 		}
 
 		[FieldOrder(5)]
-		[FieldChecksum("Checksum", Mode = ChecksumMode.ModuloSum)]
+		[FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
 		public byte Address { get; set; }
 
 		[FieldOrder(6)]
-		[FieldChecksum("Checksum", Mode = ChecksumMode.ModuloSum)]
+		[FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
 		public byte Command { get; } = 0x15;
 
 		private byte[] _parameter;
@@ -56,7 +56,7 @@ namespace Welnolin.M2M.Tbk.TbkProtocol.Commands
 		/// Номер считываемого архива
 		/// </summary>
 		[FieldOrder(7)]
-		[FieldChecksum("Checksum", Mode = ChecksumMode.ModuloSum)]
+		[FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
 		public byte[] Parameter
 		{
 			get
@@ -84,7 +84,7 @@ namespace Welnolin.M2M.Tbk.TbkProtocol.Commands
 		/// Номер считываемой ячейки
 		/// </summary>
 		[FieldOrder(8)]
-		[FieldChecksum("Checksum", Mode = ChecksumMode.ModuloSum)]
+		[FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
 		public byte[] Index
 		{
 			get

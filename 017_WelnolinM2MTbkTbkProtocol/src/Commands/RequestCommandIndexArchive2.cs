@@ -26,7 +26,7 @@ namespace Welnolin.M2M.Tbk.TbkProtocol.Commands
         [FieldOrder(3)]
         public byte Start68_2 { get;} = 0x68;
 
-        [FieldOrder(4), FieldChecksum("Checksum", Mode = ChecksumMode.ByValue)]
+        [FieldOrder(4), FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         public byte Counter4P
         {
             // Every read takes the next counter value, so each serialization of the frame uses a
@@ -45,13 +45,13 @@ namespace Welnolin.M2M.Tbk.TbkProtocol.Commands
             set => RequestCommandsCommon.Counter = value;
         }
 
-        [FieldOrder(5), FieldChecksum("Checksum", Mode = ChecksumMode.ByValue)]
+        [FieldOrder(5), FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         public byte Address { get; set; }
 
-        [FieldOrder(6), FieldChecksum("Checksum", Mode = ChecksumMode.ByValue)]
+        [FieldOrder(6), FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         public byte Command { get; } = 0x15;
 
-        [FieldOrder(7), FieldChecksum("Checksum", Mode = ChecksumMode.ByValue)]
+        [FieldOrder(7), FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         public byte[] Parameter
         {
             get { return _parameter; }
@@ -68,7 +68,7 @@ namespace Welnolin.M2M.Tbk.TbkProtocol.Commands
             }
         }
 
-        [FieldOrder(8), FieldChecksum("Checksum", Mode = ChecksumMode.ByValue)]
+        [FieldOrder(8), FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         public byte[] Index
         {
             get { return _index; }
@@ -85,7 +85,7 @@ namespace Welnolin.M2M.Tbk.TbkProtocol.Commands
             }
         }
 
-        [FieldOrder(9), FieldChecksum("Checksum", Mode = ChecksumMode.ByValue)]
+        [FieldOrder(9), FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         public byte Size { get; set; } = 1;
 
         [FieldOrder(10)]

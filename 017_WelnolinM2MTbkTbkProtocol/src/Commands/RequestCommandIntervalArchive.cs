@@ -32,7 +32,7 @@ namespace Welnolin.M2M.Tbk.TbkProtocol.Commands
         [FieldOrder(3)]
         public byte Start68_2 { get; } = 0x68;
 
-        [FieldOrder(4), FieldChecksum("Checksum", Mode = ChecksumMode.ByValue)]
+        [FieldOrder(4), FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         public byte Counter4P
         {
             // Every read advances the shared counter, cycling through 0x41..0x4F.
@@ -47,36 +47,36 @@ namespace Welnolin.M2M.Tbk.TbkProtocol.Commands
             set => RequestCommandsCommon.Counter = value;
         }
 
-        [FieldOrder(5), FieldChecksum("Checksum", Mode = ChecksumMode.ByValue)]
+        [FieldOrder(5), FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         public byte Address { get; set; }
 
-        [FieldOrder(6), FieldChecksum("Checksum", Mode = ChecksumMode.ByValue)]
+        [FieldOrder(6), FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         public byte Command { get; } = 0x0F;
 
-        [FieldOrder(7), FieldChecksum("Checksum", Mode = ChecksumMode.ByValue)]
+        [FieldOrder(7), FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         public byte Year { get; set; }
 
-        [FieldOrder(8), FieldChecksum("Checksum", Mode = ChecksumMode.ByValue)]
+        [FieldOrder(8), FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         public byte Month { get; set; }
 
-        [FieldOrder(9), FieldChecksum("Checksum", Mode = ChecksumMode.ByValue)]
+        [FieldOrder(9), FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         public byte Day { get; set; }
 
-        [FieldOrder(10), FieldChecksum("Checksum", Mode = ChecksumMode.ByValue)]
+        [FieldOrder(10), FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         public byte Hour { get; set; }
 
-        [FieldOrder(11), FieldChecksum("Checksum", Mode = ChecksumMode.ByValue)]
+        [FieldOrder(11), FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         public byte Minute { get; set; }
 
-        [FieldOrder(12), FieldChecksum("Checksum", Mode = ChecksumMode.ByValue)]
+        [FieldOrder(12), FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         public byte Second { get; set; }
 
-        [FieldOrder(13), FieldChecksum("Checksum", Mode = ChecksumMode.ByValue)]
+        [FieldOrder(13), FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         public byte Amount { get; set; }
 
         private byte[] _parameter;
 
-        [FieldOrder(14), FieldChecksum("Checksum", Mode = ChecksumMode.ByValue)]
+        [FieldOrder(14), FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         public byte[] Parameter
         {
             get { return _parameter; }

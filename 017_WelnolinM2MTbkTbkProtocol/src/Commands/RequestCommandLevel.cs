@@ -13,7 +13,7 @@ namespace Welnolin.M2M.Tbk.TbkProtocol.Commands
         [FieldOrder(0)]
         public byte Start { get; } = 0x10;
 
-        [FieldOrder(1), FieldChecksum("Checksum", Mode = ChecksumMode.ByValue)]
+        [FieldOrder(1), FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         public byte Counter4P
         {
             // Every read advances the shared counter, cycling through 0x41..0x4F.
@@ -28,18 +28,18 @@ namespace Welnolin.M2M.Tbk.TbkProtocol.Commands
             set => RequestCommandsCommon.Counter = value;
         }
 
-        [FieldOrder(2), FieldChecksum("Checksum", Mode = ChecksumMode.ByValue)]
+        [FieldOrder(2), FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         public byte Address { get; set; }
 
-        [FieldOrder(3), FieldChecksum("Checksum", Mode = ChecksumMode.ByValue)]
+        [FieldOrder(3), FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         public byte Command { get; } = 0x17;
 
-        [FieldOrder(4), FieldChecksum("Checksum", Mode = ChecksumMode.ByValue)]
+        [FieldOrder(4), FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         public byte Level { get; set; }
 
         private byte[] _password;
 
-        [FieldOrder(5), FieldChecksum("Checksum", Mode = ChecksumMode.ByValue)]
+        [FieldOrder(5), FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         public byte[] Password
         {
             // A stored password is sent only if it is exactly 4 bytes long. In every other case,

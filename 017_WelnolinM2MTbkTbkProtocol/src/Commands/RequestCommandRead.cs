@@ -12,7 +12,7 @@ namespace Welnolin.M2M.Tbk.TbkProtocol.Commands
         [FieldOrder(0)]
         public byte Start { get;} = 0x10;
 
-        [FieldOrder(1), FieldChecksum("Checksum", Mode = ChecksumMode.ByValue)]
+        [FieldOrder(1), FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         public byte Counter4P
         {
             // Every read advances the shared counter, cycling through 0x41..0x4F.
@@ -27,15 +27,15 @@ namespace Welnolin.M2M.Tbk.TbkProtocol.Commands
             set => RequestCommandsCommon.Counter = value;
         }
 
-        [FieldOrder(2), FieldChecksum("Checksum", Mode = ChecksumMode.ByValue)]
+        [FieldOrder(2), FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         public byte Address { get; set; }
 
-        [FieldOrder(3), FieldChecksum("Checksum", Mode = ChecksumMode.ByValue)]
+        [FieldOrder(3), FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         public byte Command { get;} = 0x01;
 
         private byte[] _parameter;
 
-        [FieldOrder(4), FieldChecksum("Checksum", Mode = ChecksumMode.ByValue)]
+        [FieldOrder(4), FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         public byte[] Parameter
         {
             get { return _parameter; }
@@ -55,7 +55,7 @@ namespace Welnolin.M2M.Tbk.TbkProtocol.Commands
         /// <summary>
         /// Has no setter, so Type is always serialized as 0.
         /// </summary>
-        [FieldOrder(5), FieldChecksum("Checksum", Mode = ChecksumMode.ByValue)]
+        [FieldOrder(5), FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         public byte Type { get;}
 
         [FieldOrder(6)]

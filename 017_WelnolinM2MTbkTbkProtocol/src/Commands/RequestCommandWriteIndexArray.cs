@@ -29,7 +29,7 @@ namespace Welnolin.M2M.Tbk.TbkProtocol.Commands
         [FieldOrder(3)]
         public byte Start68_2 { get;} = 0x68;
 
-        [FieldOrder(4), FieldChecksum("Checksum", Mode = ChecksumMode.ByValue)]
+        [FieldOrder(4), FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         public byte Counter4P
         {
             // Every read advances the shared counter, cycling through 0x41..0x4F.
@@ -44,13 +44,13 @@ namespace Welnolin.M2M.Tbk.TbkProtocol.Commands
             set => RequestCommandsCommon.Counter = value;
         }
 
-        [FieldOrder(5), FieldChecksum("Checksum", Mode = ChecksumMode.ByValue)]
+        [FieldOrder(5), FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         public byte Address { get; set; }
 
-        [FieldOrder(6), FieldChecksum("Checksum", Mode = ChecksumMode.ByValue)]
+        [FieldOrder(6), FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         public byte Command { get;} = 0x16;
 
-        [FieldOrder(7), FieldChecksum("Checksum", Mode = ChecksumMode.ByValue)]
+        [FieldOrder(7), FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         public byte[] Parameter
         {
             get { return _parameter; }
@@ -67,7 +67,7 @@ namespace Welnolin.M2M.Tbk.TbkProtocol.Commands
             }
         }
 
-        [FieldOrder(8), FieldChecksum("Checksum", Mode = ChecksumMode.ByValue)]
+        [FieldOrder(8), FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         public byte[] Index
         {
             get { return _index; }
@@ -84,7 +84,7 @@ namespace Welnolin.M2M.Tbk.TbkProtocol.Commands
             }
         }
 
-        [FieldOrder(9), FieldChecksum("Checksum", Mode = ChecksumMode.ByValue)]
+        [FieldOrder(9), FieldChecksum("Checksum", Mode = ChecksumMode.Modulo256)]
         public byte[] NewValue { get; set; }
 
         [FieldOrder(10)]
