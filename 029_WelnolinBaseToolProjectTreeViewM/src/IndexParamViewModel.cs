@@ -6,6 +6,7 @@ using Welnolin.M2M.Base.DataTransfers.ErrorHandlers;
 using Welnolin.M2M.Base.DataTransfers.ViewModels;
 using Welnolin.M2M.Base.Protocols.Base;
 using Welnolin.WpfCommon.MVVM;
+using Welnolin.WpfCommon.Tools;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

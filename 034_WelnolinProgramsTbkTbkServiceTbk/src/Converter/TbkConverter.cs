@@ -2,7 +2,6 @@ using Welnolin.Base.Tool.ProjectInterfaces.Enums;
 using Welnolin.Base.Tool.ProjectInterfaces.Interfaces;
 using Welnolin.Programs.Tbk.BDTbkDTO;
 using Welnolin.Programs.Tbk.TbkService.Configuration;
-using Welnolin.Programs.Tbk.TbkService.TbkProjectIO.Alg;
 using Welnolin.Programs.Tbk.TbkService.TbkProject.DTO;
 using System.Collections.Generic;
 using System;
