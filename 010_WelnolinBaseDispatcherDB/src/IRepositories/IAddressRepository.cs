@@ -7,5 +7,7 @@ namespace Welnolin.Base.Dispatcher.IRepositories
     public interface IAddressRepository : IBaseEntityRepository<Address>
     {
         List<Address> FindAllWithCityContains(string city);
+
+        List<Address> FindAllWithMeters();
     }
 }
