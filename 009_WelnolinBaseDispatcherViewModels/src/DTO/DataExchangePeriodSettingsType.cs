@@ -8,7 +8,7 @@ namespace Welnolin.Base.Dispatcher.ViewModels.DTO
     public enum DataExchangePeriodSettingsType
     {
         [Description("Для новых приборов")]
-        NEW_DEVICES = 0,
+        ONLY_NEW_DEVICES = 0,
         [Description("Для всех приборов")]
         ALL_DEVICES = 1
     }
