@@ -62,11 +62,9 @@ namespace Welnolin.Programs.Tbk.TbkDispatcher.DB
 
         private static bool CheckMigrations(DatabaseFacade database, string message)
         {
-            var availableMigrations = database.GetMigrations().ToList().Count;
-            var appliedMigrations = GetAppliedMigrationsCount(database);
             // The prompt appears only when migrations are pending. The result is false only when
             // the user chooses No.
-            if (availableMigrations > appliedMigrations)
+            if (database.GetPendingMigrations().Any())
             {
                 var userAgrees = MessageBox.Show(message, "Предупреждение", 
                     MessageBoxButton.YesNo, MessageBoxImage.Warning) != MessageBoxResult.No;
@@ -103,8 +101,23 @@ namespace Welnolin.Programs.Tbk.TbkDispatcher.DB
 
         private static bool MigrateDatabase(DatabaseFacade database)
         {
-            bool isDbExists = GetIsDbExists();
-            var availableMigrations = database.GetMigrations().ToList().Count;
+            if (ApplyMigrations(database))
+            {
+                // After migrating, a new instance of the application is started. Returning false
+                // tells the caller that this happened.
+                System.Diagnostics.Process.Start(Environment.ProcessPath);
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The migrate step of MigrateDatabase, without the restart: true when the database was
+        /// created or migrated.
+        /// </summary>
+        public static bool ApplyMigrations(DatabaseFacade database)
+        {
+            bool isDbExists = GetIsDbExists(database);
             var appliedMigrations = GetAppliedMigrationsCount(database);
             // Back-fills the history rows before Migrate, so those eight schema steps are not
             // applied again to an existing database.
@@ -113,17 +126,14 @@ namespace Welnolin.Programs.Tbk.TbkDispatcher.DB
                 CreateMigrationsTable(database);
                 FillMigrationsTableWithAppliedMigrations(database);
             }
-            // Uses counts read before the back-fill. Migrate applies only migrations not yet
-            // recorded in the history table.
-            if (!isDbExists || availableMigrations > appliedMigrations)
+            // Migrate applies only migrations not yet recorded in the history table; back-filled
+            // ids with no class here do not count.
+            if (!isDbExists || database.GetPendingMigrations().Any())
             {
                 database.Migrate();
-                // After migrating, a new instance of the application is started. Returning false
-                // tells the caller that this happened.
-                System.Diagnostics.Process.Start(System.Windows.Application.ResourceAssembly.Location);
-                return false;
+                return true;
             }
-            return true;
+            return false;
         }
 
         private static void CreateMigrationsTable(DatabaseFacade database)
@@ -152,14 +162,14 @@ namespace Welnolin.Programs.Tbk.TbkDispatcher.DB
         }
 
         /// <summary>
-        /// Probes the configured database by reading one row. Only a "no such table" error counts
-        /// as a missing database; any other exception is treated as an existing one.
+        /// Probes the database being checked by reading one row. Only a "no such table" error
+        /// counts as a missing database; any other exception is treated as an existing one.
         /// </summary>
-        private static bool GetIsDbExists()
+        private static bool GetIsDbExists(DatabaseFacade database)
         {
             try
             {
-                var bdTbkContext = new TbkDispatcherContextFactory().CreateInstance();
+                var bdTbkContext = (TbkDispatcherContext)database.GetService<ICurrentDbContext>().Context;
                 var findResult = bdTbkContext.Address.Find((long)1);
             }
             catch (Exception ex)

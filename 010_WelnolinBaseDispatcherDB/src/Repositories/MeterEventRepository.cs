@@ -58,10 +58,9 @@ namespace Welnolin.Base.Dispatcher.DB.Repositories
             {
                 try
                 {
-                    // This lookup matches on meter and timestamp only, without the winter flag
-                    // used by the other methods.
+                    // Matches on meter, timestamp and winter flag, like the other methods.
                     var savedMeterEvent = db.MeterEvent
-                    .Where(x => x.MeterId == meterEvent.MeterId && x.ReadTimestamp == meterEvent.ReadTimestamp)
+                    .Where(x => x.MeterId == meterEvent.MeterId && x.ReadTimestamp == meterEvent.ReadTimestamp && x.IsWinter == meterEvent.IsWinter)
                     .FirstOrDefault();
 
                     if (savedMeterEvent != null)
@@ -150,14 +149,19 @@ namespace Welnolin.Base.Dispatcher.DB.Repositories
             }
         }
 
-        private static void SetIdsToExistedMeterEvents(List<MeterEvent> meterEvents, Dictionary<string, MeterEvent> existedEventsMap)
+        private static void SetIdsToExistedMeterEvents(List<MeterEvent> meterEvents, Dictionary<string, List<MeterEvent>> existedEventsMap)
         {
             foreach (var meterEvent in meterEvents)
             {
                 var key = GetEventKey(meterEvent);
                 MeterEvent existedMeterEvent = null;
-                if (existedEventsMap.ContainsKey(key))
-                    existedMeterEvent = existedEventsMap[key];
+                // Each stored row is taken once, so two incoming events with one key update two
+                // rows instead of both taking the same id.
+                if (existedEventsMap.ContainsKey(key) && existedEventsMap[key].Count > 0)
+                {
+                    existedMeterEvent = existedEventsMap[key][0];
+                    existedEventsMap[key].RemoveAt(0);
+                }
 
                 if (existedMeterEvent != null)
                     if (existedMeterEvent.Id != 0)
@@ -230,12 +234,12 @@ namespace Welnolin.Base.Dispatcher.DB.Repositories
             }
         }
 
-        private static List<MeterEvent> FilterNewMeterEvents(List<MeterEvent> meterEvents, Dictionary<string, MeterEvent> eventKeyToExistedEventMap)
+        private static List<MeterEvent> FilterNewMeterEvents(List<MeterEvent> meterEvents, Dictionary<string, List<MeterEvent>> eventKeyToExistedEventMap)
         {
             List<MeterEvent> newMeterEvents = new List<MeterEvent>();
             foreach (var meterEvent in meterEvents)
             {
-                MeterEvent existedMeterEvent = null;
+                List<MeterEvent> existedMeterEvent = null;
                 var key = GetEventKey(meterEvent);
                 if (eventKeyToExistedEventMap.ContainsKey(key))
                     existedMeterEvent = eventKeyToExistedEventMap[key];
@@ -265,7 +269,7 @@ namespace Welnolin.Base.Dispatcher.DB.Repositories
             return meterEvent.IsWinter.ToString() + meterEvent.ReadTimestamp.ToString();
         }
 
-        private Dictionary<string, MeterEvent> findExistedEventsMap(Meter meter, List<MeterEvent> meterEvents, MetersDispatcherContext db)
+        private Dictionary<string, List<MeterEvent>> findExistedEventsMap(Meter meter, List<MeterEvent> meterEvents, MetersDispatcherContext db)
         {
             var stopWatchFindExisted = Stopwatch.StartNew();
 
@@ -278,15 +282,16 @@ namespace Welnolin.Base.Dispatcher.DB.Repositories
                             .Where(x => x.MeterId == meter.Id && x.ReadTimestamp >= dateTimeMin && x.ReadTimestamp <= dateTimeMax)
                             .ToList();
 
-            var eventKeyToExistedEventMap = new Dictionary<string, MeterEvent>();
+            var eventKeyToExistedEventMap = new Dictionary<string, List<MeterEvent>>();
             foreach (var existedEvent in existedEvents)
             {
                 // Same layout as GetEventKey; both must change together or no stored event will
                 // ever match.
                 var key = existedEvent.IsWinter.ToString() + existedEvent.ReadTimestamp.ToString();
-                // When stored duplicates share a key, the first row returned wins.
+                // Stored rows sharing a key are all kept, in the order returned.
                 if (!eventKeyToExistedEventMap.ContainsKey(key))
-                    eventKeyToExistedEventMap.Add(key, existedEvent);
+                    eventKeyToExistedEventMap.Add(key, new List<MeterEvent>());
+                eventKeyToExistedEventMap[key].Add(existedEvent);
             }
 
             stopWatchFindExisted.Stop();

@@ -125,7 +125,7 @@ namespace Welnolin.Base.Dispatcher.DB.Repositories
                 // One range query replaces a query per value. For timestamps 01:00, 02:00 and
                 // 05:00, rows from 01:00 to 05:00 inclusive are loaded, and a stored 03:00 row is
                 // loaded but never matched.
-                Dictionary<DateTime, MeterValue> existedMeterValues = FindReadtTineToExistedMeterValueMap(meter, valueType, meterValues, db);
+                Dictionary<DateTime, List<MeterValue>> existedMeterValues = FindReadtTineToExistedMeterValueMap(meter, valueType, meterValues, db);
 
                 // Set IDs for updates
                 SetIdsFromExistedValue(meterValues, existedMeterValues);
@@ -143,12 +143,18 @@ namespace Welnolin.Base.Dispatcher.DB.Repositories
         /// Items without a stored match keep their current Id, so those with Id 0 are inserted by
         /// SaveAll2.
         /// </summary>
-        private static void SetIdsFromExistedValue(List<MeterValue> meterValues, Dictionary<DateTime, MeterValue> readTimeToExistedMeterValueMap)
+        private static void SetIdsFromExistedValue(List<MeterValue> meterValues, Dictionary<DateTime, List<MeterValue>> readTimeToExistedMeterValueMap)
         {
             foreach (var meterValue in meterValues)
             {
-                var meterValueInBase = readTimeToExistedMeterValueMap.ContainsKey(meterValue.ReadTimestamp) ?
-                    readTimeToExistedMeterValueMap[meterValue.ReadTimestamp] : null;
+                // Each stored row is taken once, so two incoming values with one timestamp (the
+                // hour repeated at the clock change) update two rows instead of both taking one id.
+                MeterValue meterValueInBase = null;
+                if (readTimeToExistedMeterValueMap.ContainsKey(meterValue.ReadTimestamp) && readTimeToExistedMeterValueMap[meterValue.ReadTimestamp].Count > 0)
+                {
+                    meterValueInBase = readTimeToExistedMeterValueMap[meterValue.ReadTimestamp][0];
+                    readTimeToExistedMeterValueMap[meterValue.ReadTimestamp].RemoveAt(0);
+                }
                 if (meterValueInBase != null && meterValueInBase.Id != 0)
                 {
                     meterValue.Id = meterValueInBase.Id;
@@ -194,7 +200,7 @@ namespace Welnolin.Base.Dispatcher.DB.Repositories
             using var db = _metersDispatcherContextFactory.CreateInstance();
             try
             {
-                Dictionary<DateTime, MeterValue> existedMeterValues = FindReadtTineToExistedMeterValueMap(meter, valueType, meterValues, db);
+                Dictionary<DateTime, List<MeterValue>> existedMeterValues = FindReadtTineToExistedMeterValueMap(meter, valueType, meterValues, db);
 
                 // Filter only new values
                 var newMeterValues = filterNewMeterValues(meterValues, existedMeterValues);
@@ -216,7 +222,7 @@ namespace Welnolin.Base.Dispatcher.DB.Repositories
             LogElapsedTime(watch, "MVR SaveAll2Wrapper SaveAll2");
         }
 
-        private Dictionary<DateTime, MeterValue> FindReadtTineToExistedMeterValueMap(Meter meter, int valueType, List<MeterValue> meterValues, MetersDispatcherContext db)
+        private Dictionary<DateTime, List<MeterValue>> FindReadtTineToExistedMeterValueMap(Meter meter, int valueType, List<MeterValue> meterValues, MetersDispatcherContext db)
         {
             var watch = System.Diagnostics.Stopwatch.StartNew();
 
@@ -224,7 +230,7 @@ namespace Welnolin.Base.Dispatcher.DB.Repositories
             // before reaching here.
             var minDateTime = meterValues.Min(mv => mv.ReadTimestamp);
             var maxDateTime = meterValues.Max(mv => mv.ReadTimestamp);
-            // ToDictionary throws if two stored rows share a timestamp for this meter and type.
+            // Stored rows sharing a timestamp for this meter and type are all kept.
             var existedMeterValues = db.MeterValue.AsNoTracking()
                           .Where(x =>
                                 x.MeterId == meter.Id &&
@@ -232,7 +238,9 @@ namespace Welnolin.Base.Dispatcher.DB.Repositories
                                 x.ReadTimestamp >= minDateTime &&
                                 x.ReadTimestamp <= maxDateTime
                             )
-                          .ToDictionary(mv => mv.ReadTimestamp);
+                          .AsEnumerable()
+                          .GroupBy(mv => mv.ReadTimestamp)
+                          .ToDictionary(g => g.Key, g => g.ToList());
             watch.Stop();
 
             LogElapsedTime(watch, "MVR FindReadtTineToExistedMeterValueMap ");
@@ -242,7 +250,7 @@ namespace Welnolin.Base.Dispatcher.DB.Repositories
         /// <summary>
         /// Keeps the input order, and input items sharing a timestamp are all kept.
         /// </summary>
-        private static List<MeterValue> filterNewMeterValues(List<MeterValue> sourceMeterValues, Dictionary<DateTime, MeterValue> readTimeToExistedMeterValueMap)
+        private static List<MeterValue> filterNewMeterValues(List<MeterValue> sourceMeterValues, Dictionary<DateTime, List<MeterValue>> readTimeToExistedMeterValueMap)
         {
             var newMeterValues = new List<MeterValue>();
             foreach (var meterValue in sourceMeterValues)

@@ -541,7 +541,7 @@ namespace Welnolin.Programs.Tbk.TbkDispatcher.DB.Migrations
                     CreatedTimestamp = table.Column<DateTime>(nullable: false),
                     MeterId = table.Column<long>(nullable: false),
                     PeriodStart = table.Column<DateTime>(nullable: false),
-                    PeriodTypeString = table.Column<string>(nullable: true)
+                    PeriodType = table.Column<string>(nullable: true)
                 },
                 constraints: table =>
                 {
