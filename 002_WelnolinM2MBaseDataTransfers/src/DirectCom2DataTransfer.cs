@@ -33,17 +33,14 @@ namespace Welnolin.M2M.Base.DataTransfers
         /// и получить сообщение ответа
         /// </summary>
         /// <param name="message">исходный запрос</param>
-        public override byte[] SendMessage(byte[] message, int timeoutInMS, string description, bool showMessageInLog = true)
+        public override byte[] SendMessage(byte[] message, int timeoutInMS, string description, bool hideMessageInLog = false)
         {
-            return this.SendMessage(message, timeoutInMS, null, description, showMessageInLog);
+            return this.SendMessage(message, timeoutInMS, null, description, hideMessageInLog);
         }
 
-        public override byte[] SendMessage(byte[] message, int timeoutInMS, Func<byte[], byte[], bool> isAnswerRecived, string description, bool showMessageInLog = true)
+        public override byte[] SendMessage(byte[] message, int timeoutInMS, Func<byte[], byte[], bool> isAnswerRecived, string description, bool hideMessageInLog = false)
         {
-            if (showMessageInLog)
-            {
-                HexLogs.LogRequest(message, description, showMessageInLog);
-            }
+            HexLogs.LogRequest(message, description, hideMessageInLog);
 
             // Short pause before each exchange so the port has time to close or the device time to
             // switch off.
@@ -69,20 +66,14 @@ namespace Welnolin.M2M.Base.DataTransfers
             // apart.
             if (bytesCount == -1 || bytesCount == 0)
             {
-                if (showMessageInLog)
-                {
-                    HexLogs.LogResponse(null, description);
-                }
+                HexLogs.LogResponse(null, description);
 
                 return new byte[0];
             }
 
             var copy = new byte[bytesCount];
             Array.Copy(buffer, copy, bytesCount);
-            if (showMessageInLog)
-            {
-                HexLogs.LogResponse(copy, description);
-            }
+            HexLogs.LogResponse(copy, description);
 
             // A reply that fails validation is logged and replaced by an empty array; with no
             // predicate any non-empty reply is returned.

@@ -322,7 +322,7 @@ namespace Welnolin.M2M.Base.DataTransfers
                         }
 
                         // A full buffer means the reply may be longer. Extra bytes are only
-                        // logged, not copied out, yet the count still grows past the buffer size.
+                        // logged and drained; the count stays that of the buffer.
                         if (cur == 255)
                         {
                             // есть недочитанное
@@ -331,8 +331,7 @@ namespace Welnolin.M2M.Base.DataTransfers
                                 NLogDebug.WriteLine("Tcp still has data:");
                                 var buf = new byte[255];
                                 var rc = stream.Read(buf, 0, 255);
-                                cur += rc;
-                                NLogDebug.WriteLine($"Received {cur} bytes");
+                                NLogDebug.WriteLine($"Received {rc} more bytes");
                                 NLogDebug.WriteLine("bytes: " + Utils.BytesToHexWithSpace(buf));
                             }
                         }

@@ -124,9 +124,8 @@ namespace Welnolin.M2M.Base.DataTransfers
 				case (2):
 					return StopBits.Two;
 				default:
-					// Any value other than 1 or 2 maps to StopBits.None, which SerialPort rejects
-					// when assigned.
-					return StopBits.None;
+					// Any other value means one stop bit: SerialPort rejects StopBits.None.
+					return StopBits.One;
 			}
 		}
 

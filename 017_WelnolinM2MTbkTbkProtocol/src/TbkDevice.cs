@@ -15,9 +15,9 @@ using Welnolin.M2M.Tbk.TbkProtocol.Exceptions;
 namespace Welnolin.M2M.Tbk.TbkProtocol
 {
     /// <summary>
-    /// Driver for one metering device reached through the injected data transfer. Reads go to
-    /// NetworkDeviceAddress when it is set and to the static DeviceAddress otherwise. Level changes
-    /// and writes always use DeviceAddress.
+    /// Driver for one metering device reached through the injected data transfer. Reads, writes and
+    /// level changes go to NetworkDeviceAddress when it is set and to the static DeviceAddress
+    /// otherwise.
     /// </summary>
     public class TbkDevice : ProtocolDevice, IIProtocolDevice
     {
@@ -1220,7 +1220,7 @@ namespace Welnolin.M2M.Tbk.TbkProtocol
         /// </summary>
         public virtual bool ChangeLevel(byte level, byte[] password)
         {
-            byte[] levelData = Utils.CompileCommand(new RequestCommandLevel2 { Address = DeviceAddress, Level = level, Password = password });
+            byte[] levelData = Utils.CompileCommand(new RequestCommandLevel2 { Address = NetworkDeviceAddress == null ? DeviceAddress : (byte)NetworkDeviceAddress, Level = level, Password = password });
             NLogDebug.WriteLine($"{nameof(ChangeLevel)} compiledCommand = {Utils.BytesToHex(levelData)}");
 
             if (levelData == null || levelData.Length == 0)
@@ -1250,7 +1250,7 @@ namespace Welnolin.M2M.Tbk.TbkProtocol
         /// </summary>
         public bool TestFactoryLevel ()
         {
-            byte[] levelData = Utils.CompileCommand(new RequestCommandLevel2 { Address = DeviceAddress, Level = (byte)3, Password = new byte[] { 0x00, 0x00, 0x00, 0x00 } });
+            byte[] levelData = Utils.CompileCommand(new RequestCommandLevel2 { Address = NetworkDeviceAddress == null ? DeviceAddress : (byte)NetworkDeviceAddress, Level = (byte)3, Password = new byte[] { 0x00, 0x00, 0x00, 0x00 } });
             NLogDebug.WriteLine($"{nameof(ChangeLevel)} compiledCommand = {Utils.BytesToHex(levelData)}");
 
             if (levelData == null || levelData.Length == 0)
@@ -1281,7 +1281,7 @@ namespace Welnolin.M2M.Tbk.TbkProtocol
         /// </summary>
         public override int GetLevel()
         {
-            byte[] levelData = Utils.CompileCommand(new RequestCommandLevel2 { Address = DeviceAddress, Level = (byte)3, Password = new byte[] { 0x00, 0x00, 0x00, 0x00 } });
+            byte[] levelData = Utils.CompileCommand(new RequestCommandLevel2 { Address = NetworkDeviceAddress == null ? DeviceAddress : (byte)NetworkDeviceAddress, Level = (byte)3, Password = new byte[] { 0x00, 0x00, 0x00, 0x00 } });
             NLogDebug.WriteLine($"{nameof(ChangeLevel)} compiledCommand = {Utils.BytesToHex(levelData)}");
 
             if (levelData == null || levelData.Length == 0)
@@ -1307,7 +1307,7 @@ namespace Welnolin.M2M.Tbk.TbkProtocol
         }
 
        /// <summary>
-       /// Sends a null password. How a null password is encoded is left to CompileCommand.
+       /// Sends a null password, which RequestCommandLevel2 encodes as four zero bytes.
        /// </summary>
        public virtual bool ChangeLevel(byte level)
         {
@@ -1327,7 +1327,7 @@ namespace Welnolin.M2M.Tbk.TbkProtocol
         public override bool WriteValue(string hexStrParamAddress, byte[] paramNewValue)
         {
             byte[] hexAddress = Utils.HexToBytes(hexStrParamAddress);
-            byte[] compiledCommand = Utils.CompileCommand(new RequestCommandWrite { Address = DeviceAddress, Parameter = hexAddress, NewValue = paramNewValue });
+            byte[] compiledCommand = Utils.CompileCommand(new RequestCommandWrite { Address = NetworkDeviceAddress == null ? DeviceAddress : (byte)NetworkDeviceAddress, Parameter = hexAddress, NewValue = paramNewValue });
 
             if (compiledCommand == null || compiledCommand.Length == 0)
             {
@@ -1371,7 +1371,7 @@ namespace Welnolin.M2M.Tbk.TbkProtocol
             // The index is truncated to 16 bits and sent high byte first. For example, 300 becomes
             // 01 2C.
             var indBytes = BitConverter.GetBytes((short)index);
-            byte[] compiledCommand = Utils.CompileCommand(new RequestCommandWriteIndexArray { Address = DeviceAddress, Parameter = hexAddress, NewValue = paramNewValue, Index = new byte[] { indBytes[1], indBytes[0] }});
+            byte[] compiledCommand = Utils.CompileCommand(new RequestCommandWriteIndexArray { Address = NetworkDeviceAddress == null ? DeviceAddress : (byte)NetworkDeviceAddress, Parameter = hexAddress, NewValue = paramNewValue, Index = new byte[] { indBytes[1], indBytes[0] }});
 
             if (compiledCommand == null || compiledCommand.Length == 0)
             {
@@ -1497,8 +1497,8 @@ namespace Welnolin.M2M.Tbk.TbkProtocol
                     deviceState.State = "Unknown";
                 }
 
-                // When DeviceAddress is 255, only the work/pause state is filled in.
-                if (DeviceAddress != 255)
+                // When the device address is 255, only the work/pause state is filled in.
+                if ((NetworkDeviceAddress ?? DeviceAddress) != 255)
                 {
                     ReadDeviceStateValues(deviceState);
                 }
@@ -1720,17 +1720,17 @@ namespace Welnolin.M2M.Tbk.TbkProtocol
             try
             {
                 TbkDeviceIndexArchive data = new TbkDeviceIndexArchive();
-                for (short i = Convert.ToInt16(startIndex); i < size; i++)
+                for (short i = Convert.ToInt16(startIndex); i < startIndex + size; i++)
                 {
                     //for taking big arrays of data (big amount of bytes)
-                    if ((size - startIndex) * Length < 240)
+                    if (size * Length < 240)
                     {
-                        data = ReadIndexArchive(deviceParameterKey, i, (byte)(size - i));
+                        data = ReadIndexArchive(deviceParameterKey, i, (byte)(startIndex + size - i));
 
-                        tempStartIndex = i + (size - i - 1);
-                        tempSize = size - i;
+                        tempStartIndex = i + (startIndex + size - i - 1);
+                        tempSize = startIndex + size - i;
                     }
-                    else if (i + 60 < size)
+                    else if (i + 60 < startIndex + size)
                     {
                         data = ReadIndexArchive(deviceParameterKey, i, 60);
 
@@ -1740,21 +1740,21 @@ namespace Welnolin.M2M.Tbk.TbkProtocol
                     }
                     else
                     {
-                        data = ReadIndexArchive(deviceParameterKey, i, (byte)(size - i));
+                        data = ReadIndexArchive(deviceParameterKey, i, (byte)(startIndex + size - i));
 
-                        tempStartIndex = i + (size - i - 1);
-                        tempSize = size - i;
+                        tempStartIndex = i + (startIndex + size - i - 1);
+                        tempSize = startIndex + size - i;
                     }
                     if (data == null)
                     {
-                        retBytes[i] = new byte[0];
+                        retBytes[i - startIndex] = new byte[0];
 
                     }
                     else
                     {
                         for (int j = 0; j < tempSize; j++)
                         {
-                            retBytes[i + j] = data.Data.Skip(Length * j).Take(Length).ToArray();
+                            retBytes[i - startIndex + j] = data.Data.Skip(Length * j).Take(Length).ToArray();
                         }
 
                         for (int j = 0; j < tempSize; j++)
@@ -1762,11 +1762,11 @@ namespace Welnolin.M2M.Tbk.TbkProtocol
                             var archive = new TbkDeviceIndexArchive();
                             archive.Index = data.Index + j;
                             archive.ParameterAddress = data.ParameterAddress;
-                            archive.Data = retBytes[j];
+                            archive.Data = retBytes[i - startIndex + j];
 
                             if (callbackOnIndexReaded != null)
                             {
-                                callbackOnIndexReaded(j, retBytes[j]);
+                                callbackOnIndexReaded(i + j, retBytes[i - startIndex + j]);
                             }
                             if (cancellationTokenSource != null)
                             {

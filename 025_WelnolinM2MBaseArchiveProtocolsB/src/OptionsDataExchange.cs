@@ -17,55 +17,54 @@ namespace Welnolin.M2M.Base.ArchiveProtocols.Base
         /// </summary>
         public OptionsDataExchange(List<DataExchangeTask> tasks)
         {
-            // RequiredCharacteristics is overwritten, not combined, so after the loop it holds
-            // only the last matching task's flag. Two tasks of the same type also leave only the
-            // last one's dates.
+            // RequiredCharacteristics combines the flags of all matching tasks. Two tasks of the
+            // same type leave only the last one's dates.
             foreach (DataExchangeTask task in tasks)
             {
                 // Types are compared by their Value, so distinct instances with an equal Value
                 // still match. A task matching none of the branches is skipped.
                 if (task.MeterValueType.Value == MeterValueType.CURRENT.Value)
                 {
-                    RequiredCharacteristics = DeviceCharacteristics.CURRENT;
+                    RequiredCharacteristics |= DeviceCharacteristics.CURRENT;
                 }
                 else if (task.MeterValueType.Value == MeterValueType.HOUR.Value)
                 {
                     StartHourDate = task.StartDate;
                     EndHourDate = task.EndDate;
-                    RequiredCharacteristics = DeviceCharacteristics.ARCHIVE_HOUR;
+                    RequiredCharacteristics |= DeviceCharacteristics.ARCHIVE_HOUR;
                     HourPeriodType = ExtractPeriodType(task);
                 }
                 else if (task.MeterValueType.Value == MeterValueType.DAY.Value)
                 {
                     StartDayDate = task.StartDate;
                     EndDayDate = task.EndDate;
-                    RequiredCharacteristics = DeviceCharacteristics.ARCHIVE_DAY;
+                    RequiredCharacteristics |= DeviceCharacteristics.ARCHIVE_DAY;
                     DayPeriodType = ExtractPeriodType(task);
                 }
                 else if (task.MeterValueType.Value == MeterValueType.MONTH.Value)
                 {
                     StartMonthDate = task.StartDate;
                     EndMonthDate = task.EndDate;
-                    RequiredCharacteristics = DeviceCharacteristics.ARCHIVE_MONTH;
+                    RequiredCharacteristics |= DeviceCharacteristics.ARCHIVE_MONTH;
                     MonthPeriodType = ExtractPeriodType(task);
                 }
                 else if (task.MeterValueType.Value == MeterValueType.EVENT.Value)
                 {
                     StartEventsDate = task.StartDate;
                     EndEventsDate = task.EndDate;
-                    RequiredCharacteristics = DeviceCharacteristics.EVENTS;
+                    RequiredCharacteristics |= DeviceCharacteristics.EVENTS;
                     EventsPeriodType = ExtractPeriodType(task);
                 }
                 else if (task.MeterValueType.Value == MeterValueType.INTERVAL.Value)
                 {
                     StartIntervalDate = task.StartDate;
                     EndIntervalDate = task.EndDate;
-                    RequiredCharacteristics = DeviceCharacteristics.ARCHIVE_INTERVAL;
+                    RequiredCharacteristics |= DeviceCharacteristics.ARCHIVE_INTERVAL;
                     IntervalPeriodType = ExtractPeriodType(task);
                 }
                 else if (task.MeterValueType.Value == MeterValueType.SETTINGS.Value)
                 {
-                    RequiredCharacteristics = DeviceCharacteristics.SETTINGS;
+                    RequiredCharacteristics |= DeviceCharacteristics.SETTINGS;
                 }
             }
         }
@@ -89,7 +88,7 @@ namespace Welnolin.M2M.Base.ArchiveProtocols.Base
         }
 
         /// <summary>
-        /// Set from a single DeviceCharacteristics flag per task in the constructor.
+        /// The DeviceCharacteristics flags of the constructor's tasks, OR-combined.
         /// </summary>
         public int RequiredCharacteristics { get; set; }
 

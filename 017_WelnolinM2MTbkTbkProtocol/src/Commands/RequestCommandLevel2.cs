@@ -55,11 +55,11 @@ namespace Welnolin.M2M.Tbk.TbkProtocol.Commands
         public byte[] Password
         {
             // A stored password is sent only if it is exactly 4 bytes long. In every other case,
-            // two zero bytes go out instead.
+            // four zero bytes go out instead, as the length byte counts 4.
             get
             {
                 if (_password == null || _password.Length != 4)
-                    return new byte[2];
+                    return new byte[4];
                 return _password;
             }
             set => _password = value;
