@@ -45,7 +45,7 @@ namespace Welnolin.Programs.Tbk.TbkService.ImportExport.ViewModels
         private string _log = "";
         private double _progressPercentage;
         private CancellationTokenSource _stopImportCancelationToken = new CancellationTokenSource();
-        private Window _view;
+        private Action _closeView;
 
         public ImportViewModel(Project project, DeviceContext deviceContext, Project importedProject)
         {
@@ -124,8 +124,8 @@ namespace Welnolin.Programs.Tbk.TbkService.ImportExport.ViewModels
         /// </summary>
         public void SetupView(Window window)
         {
-            _view = window;
-            _view.Closing += (sender, e) =>
+            _closeView = window.Close;
+            window.Closing += (sender, e) =>
             {
                 if (_isImportStarted)
                     if (AskYesNo("Вы уверены что хотите отменить запись?", "Предупреждение"))
@@ -278,8 +278,8 @@ namespace Welnolin.Programs.Tbk.TbkService.ImportExport.ViewModels
         {
             if (ProcessStatus == ProcessStatus.Success)
             {
-                if (_view != null && AskYesNo("Запись завершена! Закрыть окно?", "Запись завершена"))
-                    CloseView();
+                if (_closeView != null && AskYesNo("Запись завершена! Закрыть окно?", "Запись завершена"))
+                    _closeView();
             }
             else if (_existError)
             {
@@ -317,11 +317,6 @@ namespace Welnolin.Programs.Tbk.TbkService.ImportExport.ViewModels
         private static void ShowMessage(string message, string caption)
         {
             MessageBox.Show(message, caption, MessageBoxButton.OK, MessageBoxImage.Exclamation);
-        }
-
-        private void CloseView()
-        {
-            _view.Close();
         }
 
         protected virtual void OnPropertyChanged(string propertyName)
