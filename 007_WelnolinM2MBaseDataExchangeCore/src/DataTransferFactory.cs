@@ -173,7 +173,7 @@ namespace Welnolin.M2M.Base.DataExchangeCore
             {
                 var uart = (DirectCom2DataTransfer) dataTransfer;
                 uart.Uart.ReceiveTimeout = meter.Timeout;
-                ((SerialPort) uart.Uart).BaudRate = meter.BaudRate;
+                ((SerialPort) uart.Uart).BaudRate = device.BaudRate;
 
                 if (open)
                 {

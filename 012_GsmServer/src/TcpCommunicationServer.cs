@@ -1,11 +1,8 @@
 using BinarySerialization;
-using Welnolin.Base.Dispatcher.AbstractDataCalculator;
 using Welnolin.Base.Dispatcher.Entities;
-using Welnolin.Base.Dispatcher.Handbooks;
 using Welnolin.Base.Dispatcher.IRepositories;
 using Welnolin.Common;
 using Welnolin.M2M.Base.ArchiveProtocols.Base;
-using Welnolin.M2M.Base.DataConverters;
 using Welnolin.M2M.Base.DataExchangeCore;
 using Welnolin.M2M.Base.DataTransfers;
 using Welnolin.M2M.Tbk.ArchiveProtocols.Tbk;
@@ -18,9 +15,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
-using Welnolin.Base.Dispatcher.Entities.MeterValues;
 using Welnolin.WpfCommon.Tools;
-using Welnolin.Base.Dispatcher.AbstractDataCalculator.MeasuringParams;
 using System.Windows;
 using GsmServer.Commands;
 
@@ -200,14 +195,14 @@ namespace GsmServer
             }
             finally
             {
-                if (RequestedDevice != null && devices.Count > 0 && RequestedDevice.SerialNumber == devices[0].SerialNumber && RequestedDevice.ModuleType == devices[0].ModuleType)
+                if (RequestedDevice != null && devices?.Count > 0 && RequestedDevice.SerialNumber == devices[0].SerialNumber && RequestedDevice.ModuleType == devices[0].ModuleType)
                 {
                     RequestedDevice = null;
                 }
                 else
                 {
                     client.Close();
-                    if (devices.Count > 0)
+                    if (devices?.Count > 0)
                     {
                         lock (_lock)
                         {
@@ -387,7 +382,7 @@ namespace GsmServer
                 throw ex;
             }
 
-            if (buffer.Length != 14)
+            if (readedCount != 14)
             {
                 return null;
             }

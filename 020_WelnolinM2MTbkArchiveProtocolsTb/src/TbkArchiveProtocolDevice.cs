@@ -557,9 +557,7 @@ namespace Welnolin.M2M.Tbk.ArchiveProtocols.Tbk
             try
             {
                 int index = 0;
-                // Runs up to deep - 1 because each event also reads the record at i + 1. The last
-                // index is only ever read as the next record.
-                for (int i = 0; i < deep - 1; i++)
+                for (int i = 0; i < deep; i++)
                 {
                     UpdateProgressBar(deep);
                     UpdateProgress(_progressPercentage);
@@ -627,14 +625,14 @@ namespace Welnolin.M2M.Tbk.ArchiveProtocols.Tbk
                         index++;
                         continue;
                     }
-                    // The following record is read too, since the status conversion needs both the
-                    // current and the next event codes.
-                    var event1DataNext = ReadIndexArchive(event1Address, (short)(i + 1));
-                    var event2DataNext = ReadIndexArchive(event2Address, (short)(i + 1));
+                    // The previous record is read too, since the status conversion compares the
+                    // current event codes with the previous ones; the first record has none.
+                    var event1DataPrev = i > 0 ? ReadIndexArchive(event1Address, (short)(i - 1)) : null;
+                    var event2DataPrev = i > 0 ? ReadIndexArchive(event2Address, (short)(i - 1)) : null;
                     string message = "";
                     try
                     {
-                        message = ArchiveStatusConverter.GetWarningAndEmergencyStatus(event1Data.Data, event2Data.Data, event1DataNext.Data, event2DataNext.Data, ArchiveDeviceData.ModelType);
+                        message = ArchiveStatusConverter.GetWarningAndEmergencyStatus(event1Data.Data, event2Data.Data, event1DataPrev?.Data, event2DataPrev?.Data, ArchiveDeviceData.ModelType);
                     }
                     catch (Exception e)
                     {
@@ -648,9 +646,9 @@ namespace Welnolin.M2M.Tbk.ArchiveProtocols.Tbk
 
                     var metterEventDetailsList = new List<KeyValueCode>
                     {
-                        new KeyValueCode("CurrentEvent1", Utils.BytesToHex(event1Data.Data), Tbk100Consts.WinterEmergencyEvent1),
-                        new KeyValueCode("CurrentEvent2", Utils.BytesToHex(event2Data.Data), Tbk100Consts.WinterEmergencyEvent2),
-                        new KeyValueCode("CurrentEventDateTime", DATETIME.ToString("yyyy.MM.dd HH:mm:ss"), Tbk100Consts.WinterEmergencyEvent2),
+                        new KeyValueCode("CurrentEvent1", Utils.BytesToHex(event1Data.Data), event1Address),
+                        new KeyValueCode("CurrentEvent2", Utils.BytesToHex(event2Data.Data), event2Address),
+                        new KeyValueCode("CurrentEventDateTime", DATETIME.ToString("yyyy.MM.dd HH:mm:ss"), dateTimeAddress),
                         new KeyValueCode("CurrentIndex", i.ToString(), "CurrentIndex")
                     };
 
@@ -674,13 +672,13 @@ namespace Welnolin.M2M.Tbk.ArchiveProtocols.Tbk
                     }
 
                     // В событии находится время когда оно было распознано, а не то когда произошло, исправляем.
-                    if (index > 0)
+                    if (result.Count > 1)
                     {
-                        var meterEvent = result[index - 1];
+                        var meterEvent = result[result.Count - 2];
                         var propertiesList = meterEvent.PropertiesList;
-                        propertiesList.Add(new KeyValueCode("CurrentEvent1", Utils.BytesToHex(event1Data.Data), Tbk100Consts.WinterEmergencyEvent1));
-                        propertiesList.Add(new KeyValueCode("CurrentEvent2", Utils.BytesToHex(event2Data.Data), Tbk100Consts.WinterEmergencyEvent2));
-                        propertiesList.Add(new KeyValueCode("CurrentEventDateTime", DATETIME.ToString("yyyy.MM.dd HH:mm:ss"), Tbk100Consts.WinterEmergencyEvent2));
+                        propertiesList.Add(new KeyValueCode("CurrentEvent1", Utils.BytesToHex(event1Data.Data), event1Address));
+                        propertiesList.Add(new KeyValueCode("CurrentEvent2", Utils.BytesToHex(event2Data.Data), event2Address));
+                        propertiesList.Add(new KeyValueCode("CurrentEventDateTime", DATETIME.ToString("yyyy.MM.dd HH:mm:ss"), dateTimeAddress));
                         propertiesList.Add(new KeyValueCode("CurrentIndex", i.ToString(), "CurrentIndex"));
                         meterEvent.PropertiesList = propertiesList;
                     }

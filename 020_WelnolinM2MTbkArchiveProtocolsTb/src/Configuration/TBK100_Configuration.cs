@@ -116,7 +116,7 @@ public class Tbk100SupportedModules
 
         // The settings file is named after the module hex and read relative to the working
         // directory; a missing file throws here rather than yielding an empty list.
-        string file = File.ReadAllText(".\\ReportsTemplates\\Config\\" + moduleHex + ".conf", Encoding.UTF8);
+        string file = File.ReadAllText(Path.Combine(".", "ReportsTemplates", "Config", moduleHex + ".conf"), Encoding.UTF8);
         Dictionary<string, List<string>> parametrsConfig = JsonSerializer.Deserialize<Dictionary<string, List<string>>>(file);
         tbk100ConfigurationList.ModuleDescription = module.Header.Name;
         // Only parameters whose address appears in the settings file are kept, and the first
@@ -150,7 +150,7 @@ public class Tbk100SupportedModules
     }
     public static void AddItemInfo(IValueParam param, IParamGroup paramGroup, List<string> alreadyExist, List<Tbk100ItemInfo> paramList, Dictionary<string, List<string>> parametrsConfig)
     {
-        // Each config entry is read by position: index 0 is the unit, 1 the period type as an
+        // Each config entry is read by position: index 0 is the value property name, 1 the period type as an
         // integer, 2 the mask file name. A non-numeric type skips the parameter entirely and
         // leaves it unmarked, so a later duplicate address is tried again.
         if (int.TryParse(parametrsConfig[param.Address][1], out int type))
@@ -170,7 +170,7 @@ public class Tbk100SupportedModules
                 NLogDebug.WriteLine(ex.StackTrace);
             }
             // An empty or absent mask is stored as null rather than an empty dictionary, so
-            // consumers must null-check Mask. Old name and name are passed as empty strings; the
+            // consumers must null-check Mask. Unit and old name are passed as empty strings; the
             // group name becomes the description and the array dimensions become the archive
             // depth.
             paramList.Add(new Tbk100ItemInfo(param.Address, MeterValueType.GetMeterValueTypeByValue(type), "", "", parametrsConfig[param.Address][0], paramGroup.Name, param.ArrayDimensions, param.Name, param.DataFormat, mask.Count > 0 ? mask : null));
