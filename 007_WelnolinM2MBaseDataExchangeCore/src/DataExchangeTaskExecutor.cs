@@ -21,7 +21,7 @@ namespace Welnolin.M2M.Base.DataExchangeCore
     /// stores what it yields through the repositories, together with the meter's last-read marks
     /// that the next task window starts from.
     /// </summary>
-    public class DataExchangeTaskExecutor : IDataCollectListener, IProtocolDeviceLogger
+    public class DataExchangeTaskExecutor : IDataCollectListener, IProtocolLogger
     {
         private readonly IProtocolDeviceFactory _protocolDeviceFactory;
         private readonly IMeterValueRepository _meterValueRepository;
