@@ -547,7 +547,6 @@ namespace Welnolin.Programs.Tbk.TbkService.TbkProjectIO
                 string json = JsonSerializer.Serialize(projectFileDTO);
 
                 File.WriteAllText(dialog.FileName, json);
-                ((Project)project).FileName = dialog.FileName;
                 return true;
             }
             return false;
