@@ -1,4 +1,3 @@
-using Welnolin.Base.Dispatcher.Database.Workers;
 using Welnolin.Base.Dispatcher.Entities;
 using Welnolin.Base.Dispatcher.Entities.Base;
 using Welnolin.Base.Dispatcher.Entities.Enums;

@@ -1,0 +1,69 @@
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using GsmServer;
+using TbkDeviceStandIn;
+using Welnolin.Base.Dispatcher.DB.Repositories;
+using Welnolin.Base.Dispatcher.Entities.Enums;
+using Welnolin.Programs.Tbk.TbkDispatcher.DB;
+using Welnolin.Tests.DataExchangeCore;
+
+namespace Welnolin.Tests.GsmServerTests
+{
+    /// <summary>
+    /// StartServerAsync shows a WPF message box once it listens, which can't run here; the test
+    /// listens on a loopback port itself and hands each accepted modem to the server's own
+    /// HandleClient, as StartServerAsync's accept loop does.
+    /// </summary>
+    [TestClass]
+    public class TcpCommunicationServerTests : PollingFixture
+    {
+        [TestInitialize]
+        public void Start() => Init();
+
+        [TestCleanup]
+        public void Stop() => Cleanup();
+
+        [TestMethod]
+        public void ModemLogin_KnownSerialIsPolled_UnknownSerialIsRefused()
+        {
+            var meter = SaveMeter(DataTransferDeviceModelType.GSM_MODEM);
+            var factory = new TbkDispatcherContextFactory();
+            var server = new TcpCommunicationServer(new DeviceRepository(factory), new MeterRepository(factory),
+                new MeterEventRepository(factory), new MeterValueRepository(factory), new MeterSettingsValueRepositore(factory));
+            int ended = 0;
+            server.OnDataExchangeEnd += (s, e) => ended++;
+            var handleClient = typeof(TcpCommunicationServer).GetMethod("HandleClient", BindingFlags.NonPublic | BindingFlags.Instance);
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            try
+            {
+                using (var stranger = new TbkMeter())
+                {
+                    stranger.SetRegister("F000", new byte[] { 0x02, 0x80 });
+                    stranger.SetRegister("F001", new byte[] { 0x99, 0x99 });
+                    stranger.ConnectTo("127.0.0.1", port);
+                    ((Task)handleClient.Invoke(server, new object[] { listener.AcceptTcpClient(), new CancellationTokenSource() })).Wait();
+                }
+                Assert.AreEqual(1, ended);
+                Assert.AreEqual(0, StoredValues(meter, MeterValueType.HOUR).Count);
+
+                StandIn.ConnectTo("127.0.0.1", port);
+                ((Task)handleClient.Invoke(server, new object[] { listener.AcceptTcpClient(), new CancellationTokenSource() })).Wait();
+
+                Assert.AreEqual(2, ended);
+                Assert.AreEqual(3, StoredValues(meter, MeterValueType.HOUR).Count);
+                Assert.AreEqual(3, new MeterEventRepository(factory).FindAllSorted(meter.Id).Count);
+                Assert.AreEqual(0, StoredValues(meter, MeterValueType.CURRENT).Count);
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+    }
+}
