@@ -20,13 +20,13 @@ namespace Welnolin.Programs.Tbk.TbkService
 
         private void btnGoToTBSite_Click(object sender, RoutedEventArgs e)
         {
-            // On .NET Framework, Process.Start with a URL hands it to the shell's default browser.
-            Process.Start("https://product-site.example/");
+            // UseShellExecute hands the URL to the shell's default browser.
+            Process.Start(new ProcessStartInfo("https://product-site.example/") { UseShellExecute = true });
         }
 
         private void btnGoToWelnolinSite_Click(object sender, RoutedEventArgs e)
         {
-            Process.Start("https://vendor-site.example/");
+            Process.Start(new ProcessStartInfo("https://vendor-site.example/") { UseShellExecute = true });
         }
 
         private void ОК_Click(object sender, RoutedEventArgs e)

@@ -734,9 +734,10 @@ namespace Welnolin.Programs.Tbk.TbkService.CalibrationUI.ViewModels
         }
 
         /// <summary>
-        /// On modules at or above TY1_18X6_T, R11–R5 are written to the tbr-prefixed fields and
-        /// R6–R8 to the plain fields. Smaller modules write only the plain R11–R5 fields. The
-        /// margin is saved for every module type.
+        /// R11–R5 are written to the fields SetupEtalons loads them from: the tbr-prefixed ones
+        /// for modules from TY1_18X6_T below TY1_18X6_RD, the plain ones otherwise. R6–R8 go to
+        /// the plain fields on modules at or above TY1_18X6_T. The margin is saved for every
+        /// module type.
         /// </summary>
         protected override void ExecuteSaveConfigCommandAsync()
         {
@@ -745,16 +746,18 @@ namespace Welnolin.Programs.Tbk.TbkService.CalibrationUI.ViewModels
             IsSaveConfigNotRunning = false;
             if (_tbkCalibratorConfig.TypeModul >= (int)TModulDisplayCode.TY1_18X6_T)
             {
+                _tbkServiceConfiguration.R6Etalon = (double)R6Etalon.Value;
+                _tbkServiceConfiguration.R7Etalon = (double)R7Etalon.Value;
+                _tbkServiceConfiguration.R8Etalon = (double)R8Etalon.Value;
+            }
+            if (_tbkCalibratorConfig.TypeModul >= (int)TModulDisplayCode.TY1_18X6_T && _tbkCalibratorConfig.TypeModul < (int)TModulDisplayCode.TY1_18X6_RD)
+            {
                 _tbkServiceConfiguration.tbrR11Etalon = (double)R11Etalon.Value;
                 _tbkServiceConfiguration.tbrR12Etalon = (double)R12Etalon.Value;
                 _tbkServiceConfiguration.tbrR2Etalon = (double)R2Etalon.Value;
                 _tbkServiceConfiguration.tbrR3Etalon = (double)R3Etalon.Value;
                 _tbkServiceConfiguration.tbrR4Etalon = (double)R4Etalon.Value;
                 _tbkServiceConfiguration.tbrR5Etalon = (double)R5Etalon.Value;
-
-                _tbkServiceConfiguration.R6Etalon = (double)R6Etalon.Value;
-                _tbkServiceConfiguration.R7Etalon = (double)R7Etalon.Value;
-                _tbkServiceConfiguration.R8Etalon = (double)R8Etalon.Value;
             }
             else
             {
@@ -780,7 +783,14 @@ namespace Welnolin.Programs.Tbk.TbkService.CalibrationUI.ViewModels
             // The fields compared here must stay the same set, and follow the same module split,
             // as the ones ExecuteSaveConfigCommandAsync writes. Otherwise the button can stay
             // enabled after a save, or stay disabled while something is unsaved.
-            if (_tbkCalibratorConfig.TypeModul >= (int)TModulDisplayCode.TY1_18X6_T)
+            if (_tbkCalibratorConfig.TypeModul >= (int)TModulDisplayCode.TY1_18X6_T &&
+                (_tbkServiceConfiguration.R6Etalon != (double)R6Etalon.Value ||
+                 _tbkServiceConfiguration.R7Etalon != (double)R7Etalon.Value ||
+                 _tbkServiceConfiguration.R8Etalon != (double)R8Etalon.Value))
+            {
+                return true;
+            }
+            if (_tbkCalibratorConfig.TypeModul >= (int)TModulDisplayCode.TY1_18X6_T && _tbkCalibratorConfig.TypeModul < (int)TModulDisplayCode.TY1_18X6_RD)
             {
                 return _tbkServiceConfiguration.tbrR11Etalon != (double)R11Etalon.Value ||
                        _tbkServiceConfiguration.tbrR12Etalon != (double)R12Etalon.Value ||
@@ -788,9 +798,6 @@ namespace Welnolin.Programs.Tbk.TbkService.CalibrationUI.ViewModels
                        _tbkServiceConfiguration.tbrR3Etalon != (double)R3Etalon.Value ||
                        _tbkServiceConfiguration.tbrR4Etalon != (double)R4Etalon.Value ||
                        _tbkServiceConfiguration.tbrR5Etalon != (double)R5Etalon.Value ||
-                       _tbkServiceConfiguration.R6Etalon != (double)R6Etalon.Value ||
-                       _tbkServiceConfiguration.R7Etalon != (double)R7Etalon.Value ||
-                       _tbkServiceConfiguration.R8Etalon != (double)R8Etalon.Value ||
                        _tbkServiceConfiguration.MarginErrorR0 != (double)MarginErrorR0;
             }
            return _tbkServiceConfiguration.R11Etalon != (double)R11Etalon.Value ||

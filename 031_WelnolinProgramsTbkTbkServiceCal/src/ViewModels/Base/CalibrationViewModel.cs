@@ -15,8 +15,6 @@ using Welnolin.Programs.Tbk.TbkService.WpfTbkCommon.ErrorHandlers;
 using Welnolin.WpfCommon;
 using Welnolin.WpfCommon.Converters;
 using Welnolin.WpfCommon.MVVM;
-using Welnolin.WpfCommon.ViewModel.Base;
-using Welnolin.WpfCommon.ViewModel.Commands;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -438,17 +436,17 @@ namespace Welnolin.Programs.Tbk.TbkService.CalibrationUI.ViewModels.Base
         new AsyncCommand(ExecuteSaveConfigCommandAsync, CanExecuteSaveConfig);
       ReadSingleMeasurementCommand =
         new AsyncCommand<Measurement>(ExecuteReadSingleMeasurementCommandAsync,
-          CanExecuteSingleRead, errorHandler: null, beforeExecute: CheckFactoryLevel);
+          CanExecuteSingleRead, errorHandler: null, syncPrepareExecute: CheckFactoryLevel);
       StopSingleMeasurementCommand =
         new AsyncCommand<Measurement>(ExecuteStopSingleMeasurementCommandAsync, CanExecuteStopSingleMeasurement);
       WriteSingleResultCommand = new AsyncCommand<SettingResult>(ExecuteWriteSingleResultCommandAsync,
-        CanExecuteSingleWrite, _writeErrorHandler, beforeExecute: CheckFactoryLevel);
+        CanExecuteSingleWrite, _writeErrorHandler, syncPrepareExecute: CheckFactoryLevel);
       WriteAllResultsCommand = new AsyncCommand(ExecuteWriteAllResultsCommandAsync,
-        CanExecuteWriteAllResults, _writeErrorHandler, beforeExecute: CheckFactoryLevel);
+        CanExecuteWriteAllResults, _writeErrorHandler, syncPrepareExecuteFunc: CheckFactoryLevel);
       LoadResultsFromConfigCommand = new AsyncCommand(ExecuteLoadResultsFromConfigCommand,
         CanExecuteLoadResultsFromConfigCommand);
       ReadOldSettingsCommand = new AsyncCommand(ExecuteReadOldSettingsCommandAsync,
-        CanExecuteReadOldSettings, beforeExecute: CheckFactoryLevel);
+        CanExecuteReadOldSettings, syncPrepareExecuteFunc: CheckFactoryLevel);
     }
 
     protected void ClearAfterWriteResults()

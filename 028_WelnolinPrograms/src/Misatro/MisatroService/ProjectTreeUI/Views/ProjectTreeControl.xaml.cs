@@ -5,7 +5,7 @@ using System.Windows.Data;
 using System.Windows.Input;
 using Welnolin.Base.Tool.ProjectTree.ViewModels;
 
-namespace Welnolin.Programs.Misatro.MisatroService.ProjectTreeUI.Views
+namespace Welnolin.Programs.Tbk.TbkService.ProjectTreeUI.Views
 {
     /// <summary>
     /// Interaction logic for ProjectTreeControl.xaml

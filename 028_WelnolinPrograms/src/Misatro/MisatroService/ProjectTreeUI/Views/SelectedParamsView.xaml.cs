@@ -1,7 +1,7 @@
 using System.Windows.Controls;
 using Welnolin.Base.Tool.ProjectTree.ViewModels;
 
-namespace Welnolin.Programs.Misatro.MisatroService.ProjectTreeUI.Views
+namespace Welnolin.Programs.Tbk.TbkService.ProjectTreeUI.Views
 {
     /// <summary>
     /// Interaction logic for SelectedParamsView.xaml
@@ -25,8 +25,9 @@ namespace Welnolin.Programs.Misatro.MisatroService.ProjectTreeUI.Views
         /// </summary>
         public void SetupFilter(SelectedParamsViewModel selectedParamsViewModel)
         {
-            // The view model gets the left tree view here, not the list inside ParamsViewControl.
-            selectedParamsViewModel.ParamsListView = tvParametrs;
+            // The view model gets the parameter list inside ParamsViewControl, as ProjectTreeControl
+            // hands it on.
+            selectedParamsViewModel.ParamsListView = ParamsViewControl.ParamsList;
         }
         #endregion       
     }

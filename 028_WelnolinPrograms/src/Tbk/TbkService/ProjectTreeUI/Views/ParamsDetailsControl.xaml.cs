@@ -164,6 +164,29 @@ namespace Welnolin.Programs.Tbk.TbkService.ProjectTreeUI.Views
             }
         }
 
+        /// <summary>
+        /// A double click on an index-array parameter opens its element editor.
+        /// </summary>
+        private void ParamsList_MouseDoubleClick(object sender, MouseButtonEventArgs e)
+        {
+            if ((e.OriginalSource as FrameworkElement)?.DataContext is IValueParam param && param.IsIndexArray)
+                ((ParamsDetailsViewModel)DataContext).OpenEditIndexParamCommand.Execute(param);
+        }
+
+        /// <summary>
+        /// Polls the four chart lists; the command takes their selections under the keys 0 to 3.
+        /// </summary>
+        private void btnReadCycleSelectedSpecifiv_Click(object sender, RoutedEventArgs e)
+        {
+            ((ICommand)((ParamsDetailsViewModel)DataContext).ReadCycleSelectedGraphValuesCommand).Execute(new Dictionary<int, object>
+            {
+                { 0, FirstCycleReadingParamsList.SelectedItems },
+                { 1, SecondCycleReadingParamsList.SelectedItems },
+                { 2, ThirdCycleReadingParamsList.SelectedItems },
+                { 3, ForthCycleReadingParamsList.SelectedItems }
+            });
+        }
+
         private void btnLoadWorkspace_Click(object sender, RoutedEventArgs e)
         {
             ((ParamsDetailsViewModel)DataContext).ExecuteLoadWorkspaceCommand();
