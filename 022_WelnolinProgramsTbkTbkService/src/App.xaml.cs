@@ -1,6 +1,8 @@
 using Welnolin.Common;
 using System;
+using System.IO;
 using System.Reflection;
+using System.Text;
 using System.Threading.Tasks;
 using System.Windows;
 
@@ -13,6 +15,10 @@ namespace Welnolin.Programs.Tbk.TbkService
     {
         protected override void OnStartup(StartupEventArgs e)
         {
+            // What .NET Framework gave the program on its own: windows-1251 for the BD files, and
+            // the program's config (shipped beside it as TbkService.exe.config) for LogsHelper.
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+            AppDomain.CurrentDomain.SetData("APP_CONFIG_FILE", Path.Combine(AppContext.BaseDirectory, "TbkService.exe.config"));
             base.OnStartup(e);
             this.SetupExceptionHandling();
         }

@@ -43,12 +43,6 @@ namespace Welnolin.Programs.Tbk.TbkService
             projectManager.SaveInitialProject(project);
             ProjectTreeViewModel = new ProjectTreeViewModel(project, deviceContext, projectManager);
 
-            // Task.Run keeps the settings read off the UI thread; LoadCalibrationSettings skips
-            // whichever calibration view model is still null.
-            if (TbkDeviceAccessManager.GetInstance().CurrentAccessType == Base.Tool.ProjectInterfaces.Enums.ParamAccessType.Factory)
-            {
-                Task.Run(LoadCalibrationSettings);
-            }
             // Every property derived from CurrentAccessType has to be raised here, or its bindings
             // keep showing the old level after a switch.
             _tbkDeviceAccessManager.PropertyChanged += (sender, e) =>
@@ -460,6 +454,12 @@ namespace Welnolin.Programs.Tbk.TbkService
             PressureCalibrationViewModel = new PressureCalibrationViewModel(deviceContext, dataTransfer, GetPressureCalibrationConfig(ModuleIdentifier));
             OnPropertyChanged(nameof(CalibrationControlViewModel));
             OnPropertyChanged(nameof(PressureCalibrationViewModel));
+            // Task.Run keeps the settings read off the UI thread; it runs once the calibration
+            // view models exist.
+            if (TbkDeviceAccessManager.GetInstance().CurrentAccessType == Base.Tool.ProjectInterfaces.Enums.ParamAccessType.Factory)
+            {
+                Task.Run(LoadCalibrationSettings);
+            }
         }
     }
 }

@@ -36,6 +36,7 @@ using Welnolin.Programs.Tbk.TbkService.TbkProjectIO;
 using Welnolin.Programs.Tbk.TbkService.TbkProjectIO.Converter;
 using Welnolin.Programs.Tbk.TbkService.ViewModels;
 using Welnolin.WpfCommon.MVVM;
+using Enums = Welnolin.Base.Dispatcher.Entities.Enums;
 
 namespace Welnolin.Programs.Tbk.TbkService
 {
@@ -124,13 +125,13 @@ namespace Welnolin.Programs.Tbk.TbkService
 
 		/// <summary>
 		/// Requires both the edited device and meter; CSD and Ethernet-converter links are
-		/// excluded, and the final "&amp;&amp; false" makes the whole expression false.
+		/// excluded.
 		/// </summary>
 		private bool IsNeedOpenDataTransfer => _editedDevice != null && _editedMeter != null &&
 		                                       _editedDevice.DataTransferDeviceModelType !=
 		                                       Enums.DataTransferDeviceModelType.CSD.Value &&
 		                                       _editedDevice.DataTransferDeviceModelType != Enums
-			                                       .DataTransferDeviceModelType.ETHERNET_CONVERTER.Value && false;
+			                                       .DataTransferDeviceModelType.ETHERNET_CONVERTER.Value;
 
 		/// <summary>
 		/// Команда создания проекта из подключенного прибора.
@@ -1124,7 +1125,9 @@ namespace Welnolin.Programs.Tbk.TbkService
 
 		private void tabControl_SelectionChanged(object sender, SelectionChangedEventArgs e)
 		{
-			if (_applicationViewModel.CalibrationControlViewModel != null)
+			// SelectionChanged also bubbles up from the lists and tabs inside the pages; only a
+			// change of this tab control's page clears the calibration.
+			if (e.Source == tabControl && _applicationViewModel.CalibrationControlViewModel != null)
 			{
 				_applicationViewModel.ClearCallibration();
 			}
@@ -1216,9 +1219,9 @@ namespace Welnolin.Programs.Tbk.TbkService
 				NLogDebug.WriteLine(ex.StackTrace);
 			}
 
-			// IsAbsent means nothing was exported. Otherwise an empty initial project is recorded
+			// NeverStarted means nothing was exported. Otherwise an empty initial project is recorded
 			// first, then the exported project is opened and shown with the current access level.
-			if (confirmationWindow.ExportViewModel.ProcessStatus != ProcessStatus.IsAbsent)
+			if (confirmationWindow.ExportViewModel.ProcessStatus != ProcessStatus.NeverStarted)
 			{
 				var exportedProject = confirmationWindow.ExportViewModel.ExportedProject;
 				_projectManager.SaveInitialProject(
@@ -1261,7 +1264,7 @@ namespace Welnolin.Programs.Tbk.TbkService
 				importForm.ShowDialog();
 				// The imported project becomes the initial project before it is opened, so later
 				// comparisons start from the imported values.
-				if (importForm.ImportViewModel.ProcessStatus != ProcessStatus.IsAbsent)
+				if (importForm.ImportViewModel.ProcessStatus != ProcessStatus.NeverStarted)
 				{
 					_projectManager.SaveInitialProject(importForm.ImportViewModel.ImportedProject);
 					_projectManager.OpenProject(importForm.ImportViewModel.ImportedProject);
