@@ -17,7 +17,6 @@ using Welnolin.M2M.Base.DataTransfers;
 using Welnolin.M2M.Base.DataTransfers.ViewModels;
 using Welnolin.M2M.Base.Protocols.Base;
 using Welnolin.M2M.Tbk.AutoDetect;
-using Welnolin.M2M.Tbk.AutoDetect.ViewModels;
 using Welnolin.M2M.Tbk.TbkProtocol;
 using Welnolin.Programs.Tbk.BDTbkDTO;
 using Welnolin.Programs.Tbk.BdTbkIO.Reader;
@@ -497,6 +496,7 @@ namespace Welnolin.Programs.Tbk.TbkService
 			// The filter is bound to the tree control's view here, and again in SetupProjectToUI
 			// when a new tree view model replaces this one.
 			_applicationViewModel.ProjectTreeViewModel.SetupFilter(projectTreeControl.TaskTreeView);
+			projectTreeControl.SetupDataContext(_applicationViewModel.ProjectTreeViewModel);
 
 			_applicationViewModel.ProjectTreeViewModel.ParamsDetailsViewModel.AdditionalPartsNeeded =
 				_tbkServiceConfiguration.AdditionalWindowsNeeded;
@@ -971,6 +971,7 @@ namespace Welnolin.Programs.Tbk.TbkService
 					_applicationViewModel.ProjectTreeViewModel.ParamsDetailsViewModel.OnEditIndexParam +=
 						delegate(object s, IValueParam arg) { OnEditIndexParam(arg); };
 					projectTreeControl.SetupFilter(_applicationViewModel.ProjectTreeViewModel);
+					projectTreeControl.SetupDataContext(_applicationViewModel.ProjectTreeViewModel);
 					_applicationViewModel.ProjectTreeViewModel.SetupFilter(projectTreeControl.TaskTreeView);
 					_applicationViewModel.ProjectTreeViewModel.SetupOwnerWindow(this);
 				}

@@ -1,7 +1,7 @@
 using Welnolin.Base.Tool.DeviceContext;
 using Welnolin.M2M.Base.DataTransfers;
 using Welnolin.WpfCommon.Converters;
-using Welnolin.WpfCommon.MVVM;
+using Welnolin.Programs.Tbk.TbkService.Calibration;
 using Welnolin.Programs.Tbk.TbkService.Calibration.Base;
 using Welnolin.Programs.Tbk.TbkService.Calibration.Config;
 using Welnolin.Programs.Tbk.TbkService.Calibration.Preassure;

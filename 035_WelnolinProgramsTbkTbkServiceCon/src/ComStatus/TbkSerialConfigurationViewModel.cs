@@ -15,6 +15,7 @@ namespace Welnolin.M2M.Base.ComStatus.ViewModels
     public class TbkSerialConfigurationViewModel : IDataExchangeConfigurationViewModel
     {
         private IBaseConnection _serialUart;
+        private DataTransferDeviceModelType _deviceModelType;
 
         public TbkSerialConfigurationViewModel(Device device, Meter meter)
         {
@@ -22,6 +23,7 @@ namespace Welnolin.M2M.Base.ComStatus.ViewModels
             ComPort = device.SerialPortName;
             TcpIpAddress = device.TcpIpaddress;
             TcpPort = device.TcpPort;
+            SimNumber1 = device.SimNumber1;
             ComSpeed = meter.BaudRate;
             DeviceAddress = meter.NetworkAddress;
         }
@@ -33,16 +35,34 @@ namespace Welnolin.M2M.Base.ComStatus.ViewModels
         /// </summary>
         public static bool LongBlock { get; set; }
 
-        public DataTransferDeviceModelType DeviceModelType { get; set; }
+        /// <summary>
+        /// A new type is passed on as "DeviceModelType": the main window reloads that type's
+        /// speed and timeout and rebuilds the connection.
+        /// </summary>
+        public DataTransferDeviceModelType DeviceModelType
+        {
+            get => _deviceModelType;
+            set
+            {
+                _deviceModelType = value;
+                OnPropertyChanged(nameof(DeviceModelType));
+            }
+        }
         public string ComPort { get; set; }
         public string TcpIpAddress { get; set; }
         public int TcpPort { get; set; }
+        public string SimNumber1 { get; set; }
         public int ComSpeed { get; set; }
         public int ComTimeout { get; set; }
         public int CsdComSpeed { get; set; }
         public int CsdComTimeout { get; set; }
         public int TcpTimeout { get; set; }
         public int DeviceAddress { get; set; }
+
+        /// <summary>
+        /// While false (a device search drives the port) status changes are not passed on.
+        /// </summary>
+        public bool AnimateOn { get; set; } = true;
 
         /// <summary>
         /// The connection in use; its status changes are passed on as "CurrentStatus".
@@ -101,9 +121,44 @@ namespace Welnolin.M2M.Base.ComStatus.ViewModels
             }
         }
 
+        /// <summary>
+        /// Gives the connection back the status it had before a cancelled device search.
+        /// </summary>
+        public void BringBackToStatus(ComCurrentStatus status)
+        {
+            if (SerialUart != null)
+            {
+                SerialUart.CurrentStatus = status;
+            }
+        }
+
+        /// <summary>
+        /// Asks the main window to apply these settings to the connection and open it.
+        /// </summary>
+        public void ComPortOpenCommandAsync()
+        {
+            OnPropertyChanged("NeedConfigurateDataTransfer");
+        }
+
+        /// <summary>
+        /// Asks the main window to apply these settings without opening, which closes the
+        /// connection; it then stays closed by the user until it is opened again.
+        /// </summary>
+        public void ComPortCloseCommandAsync()
+        {
+            OnPropertyChanged("NeedConfigurateDataTransferWithoutOpen");
+            if (SerialUart != null)
+            {
+                SerialUart.CurrentStatus = ComCurrentStatus.ClosedByUser;
+            }
+        }
+
         private void OnCurrentStatusChanged(object sender, System.EventArgs e)
         {
-            OnPropertyChanged(nameof(CurrentStatus));
+            if (AnimateOn)
+            {
+                OnPropertyChanged(nameof(CurrentStatus));
+            }
         }
 
         protected virtual void OnPropertyChanged(string propertyName)
