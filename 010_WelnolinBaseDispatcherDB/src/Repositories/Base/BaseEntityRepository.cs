@@ -66,12 +66,9 @@ namespace Welnolin.Base.Dispatcher.DB.Repositories.Base
             {
                 try
                 {
-                    IList<TEntity> entitiesToSave = new List<TEntity>();
-                    IList<TEntity> entitiesToUpdate = new List<TEntity>();
-                    if (entity.Id == 0) entitiesToSave.Add(entity);
-                    else entitiesToUpdate.Add(entity);
-                    db.AddRange(entitiesToSave);
-                    db.UpdateRange(entitiesToUpdate);
+                    // Only the entity itself is tracked, as in SaveAll: AddRange/UpdateRange would
+                    // also mark a referenced Meter Added or Modified and write it.
+                    db.Entry(entity).State = (entity.Id == 0) ? Microsoft.EntityFrameworkCore.EntityState.Added : Microsoft.EntityFrameworkCore.EntityState.Modified;
 
                 }
                 catch (System.Exception ex)
