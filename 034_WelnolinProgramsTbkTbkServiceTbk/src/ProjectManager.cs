@@ -479,10 +479,7 @@ namespace Welnolin.Programs.Tbk.TbkService.TbkProjectIO
                     {
                         // An unparsable entry leaves the parameter off the charts (127).
                         sbyte position;
-                        if (!sbyte.TryParse(projectFile.ParamAddressToSelectedMap[$"{param.Address}:{param.ShortTaskName}"], out position))
-                        {
-                            position = 127;
-                        }
+                        if (!sbyte.TryParse(projectFile.ParamAddressToSelectedMap[$"{param.Address}:{param.ShortTaskName}"], out position)) position = 127;
                         param.PositionInGraph = position;
                     }
                 }
@@ -588,10 +585,7 @@ namespace Welnolin.Programs.Tbk.TbkService.TbkProjectIO
                         if (projectFile.ParamAddressToSelectedMap.ContainsKey($"{param.Address}:{param.ShortTaskName}"))
                         {
                             sbyte position;
-                            if (!sbyte.TryParse(projectFile.ParamAddressToSelectedMap[$"{param.Address}:{param.ShortTaskName}"], out position))
-                            {
-                                position = 127;
-                            }
+                            if (!sbyte.TryParse(projectFile.ParamAddressToSelectedMap[$"{param.Address}:{param.ShortTaskName}"], out position)) position = 127;
                             param.PositionInGraph = position;
                         }
                     }
