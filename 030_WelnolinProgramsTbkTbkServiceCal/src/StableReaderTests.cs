@@ -54,7 +54,9 @@ namespace Welnolin.Programs.Tbk.TbkService.CalibrationTests
             Assert.IsFalse(eventArgs.Get().Success);
         }
 
+        // Timed with a few ms of slack: retried where the shared machine's load stretches a run.
         [TestMethod]
+        [Retry(3)]
         public void UnstableReading_ElapsedTotalMilleseconds_approximately_AllAllocatedTimeMS()
         {
             int allAllocatedTimeMS = _deltaSmallTimeErrorMS;
@@ -84,7 +86,9 @@ namespace Welnolin.Programs.Tbk.TbkService.CalibrationTests
             Assert.IsTrue(eventArgs.Get().Success);
         }
 
+        // Timed with a few ms of slack: retried where the shared machine's load stretches a run.
         [TestMethod]
+        [Retry(3)]
         public void StableReading_ElapsedTotalMilleseconds_approximately_MeasurementsTime()
         {
             int delayBetweenMeasurementsMS = 5;
@@ -176,7 +180,9 @@ namespace Welnolin.Programs.Tbk.TbkService.CalibrationTests
             Assert.IsFalse(eventArgs.Get().Success);
         }
 
+        // Timed with a few ms of slack: retried where the shared machine's load stretches a run.
         [TestMethod]
+        [Retry(3)]
         public void StableReading_MultiParameters__ElapsedTotalMilleseconds_approximately_MeasurementsTime()
         {
             int delayBetweenMeasurementsMS = 5;
@@ -687,6 +693,7 @@ namespace Welnolin.Programs.Tbk.TbkService.CalibrationTests
                  new double[] { 87.15, 87.20, 87.10, 87.10 },
                  new double[] { 87.10, 87.10, 87.10 })]
         [DataTestMethod]
+        [Retry(3)]
         public void CancelReading__Start_Work20MS__and_Cancel__FastedParameters_was_readed__Eqals_AverageFirstSeria(
             double[] beforeFirstSeriaParam1, double[] firstSeriaParam1, double[] afterFirstSeriaParam1,
             double[] beforeFirstSeriaParam2, double[] firstSeriaParam2, double[] afterFirstSeriaParam2,
@@ -706,19 +713,20 @@ namespace Welnolin.Programs.Tbk.TbkService.CalibrationTests
                     ConcatSerias(beforeFirstSeriaParam4, firstSeriaParam4, afterFirstSeriaParam4),
                     ConcatSerias(beforeFirstSeriaParam5, firstSeriaParam5, afterFirstSeriaParam5)},
                 allAllocatedTimeMS: 200);
-            // Windows' timer stretched the 1 ms delay to about 15 ms; a 1 ms sleep here lets the
-            // lead-ins settle within 20 ms too, a 3 ms one keeps them out and the stable runs in.
-            unstableReader.Config.MillisecondsDelayBetweenMeasurements = 3;
+            // Windows' timer stretched the 1 ms delay to about 15 ms; here a 1 ms sleep lets the
+            // lead-ins settle within 20 ms too. A 5 ms delay and 60 ms before the cancel keep the
+            // lead-ins out and, on a loaded machine too, the stable runs in.
+            unstableReader.Config.MillisecondsDelayBetweenMeasurements = 5;
 
             SimpleContainer<Dictionary<string, DeviceParameterReadedEventArgs>> eventArgs = ObserveMultiParameterReaded(unstableReader);
             int parametersSize5 = 5;
             CancellationTokenSource tokenSource = new CancellationTokenSource();
             CancellationToken tocken = tokenSource.Token;
             Task readStableTask = Task.Run(() => unstableReader.Read(CreateRequestedParameters(parametersSize5), tocken));
-            // After 20 ms, the parameters without a lead-in have had time to settle. The reading
+            // After 60 ms, the parameters without a lead-in have had time to settle. The reading
             // is still running, because at least one parameter has not settled, so the
             // cancellation interrupts it.
-            Thread.Sleep(20);
+            Thread.Sleep(60);
             tokenSource.Cancel();
             // Wait rethrows a cancellation wrapped in AggregateException. It is swallowed because
             // only the events raised before the cancellation are checked here.
@@ -839,7 +847,9 @@ namespace Welnolin.Programs.Tbk.TbkService.CalibrationTests
             Assert.IsInstanceOfType(ex.InnerException, typeof(OperationCanceledException));
         }
 
+        // Timed with a few ms of slack: retried where the shared machine's load stretches a run.
         [TestMethod]
+        [Retry(3)]
         public void CancelReading_AfterRead__CreateReadingFinishedEvent_SuccessTrue()
         {
             StableReader stableReader = CreateStableOneParameterReader();

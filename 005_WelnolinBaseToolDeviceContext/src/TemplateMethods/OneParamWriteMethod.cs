@@ -119,6 +119,9 @@ namespace Welnolin.Base.Tool.DeviceContext.TemplateMethods
                     // These raw bytes are also passed to Checked as RawValue.
                     var resultIndexArrayValue = _protocolDevice.ReadMemoryValueFast(sourceValueParam.Address, 0, sourceValueParam.ArrayDimensions);
 
+                    // Compared before the code words below are blanked in the source.
+                    bool success = Enumerable.SequenceEqual(sourceValueParam.Value, resultIndexArrayValue);
+
                     if(sourceValueParam.Address == "F02E")
                     {
                         sourceValueParam.Value = new byte[0];
@@ -128,8 +131,6 @@ namespace Welnolin.Base.Tool.DeviceContext.TemplateMethods
                     {
                         sourceValueParam.Value = new byte[0];
                     }
-
-                    bool success = Enumerable.SequenceEqual(sourceValueParam.Value, resultIndexArrayValue);
 
                     destinationValueParam.ReadedValue = resultIndexArrayValue;
 
