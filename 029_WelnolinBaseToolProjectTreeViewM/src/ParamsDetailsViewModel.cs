@@ -66,7 +66,11 @@ namespace Welnolin.Base.Tool.ProjectTree.ViewModels
         private Window _window;
 
         private readonly IErrorHandler _writeErrorHandler;
-        public ListView ParamsListView { get; set; } = new ListView();
+        private ListView _paramsListView;
+        /// <summary>
+        /// Made on first use, so that the reads and writes below run where WPF is not loaded.
+        /// </summary>
+        public ListView ParamsListView { get => _paramsListView ?? (_paramsListView = new ListView()); set => _paramsListView = value; }
         private bool _isFreeDevice = true;
 
         protected CancellationTokenSource _stopReadAll = new CancellationTokenSource();
@@ -737,7 +741,7 @@ namespace Welnolin.Base.Tool.ProjectTree.ViewModels
             catch (Exception ex)
             {
                 NLogDebug.WriteLine("Error ExecuteReadAllCommandAsync " + ex.GetType().ToString() + ex.Message);
-                MessageBox.Show("Переподключите порт.", "Порт закрыт", MessageBoxButton.OK);
+                ShowPortClosed();
             }
             finally
             {
@@ -765,18 +769,31 @@ namespace Welnolin.Base.Tool.ProjectTree.ViewModels
             }
             catch (ProtocolDeviceAccessException)
             {
-                // The read can run outside the UI thread, so the warning is marshalled to the
-                // dispatcher. Invoke waits until the box is closed, so the read loop pauses
-                // meanwhile.
-                Application.Current.Dispatcher.Invoke(() =>
-                {
-                    MessageBox.Show($"Нет доступа для чтения параметра '{param.Name}'(адрес {param.Address})", "Ошибка чтения E5", MessageBoxButton.OK, MessageBoxImage.Warning);
-                });
+                ShowReadAccessWarning(param);
             }
             catch (Exception ex)
             {
                 NLogDebug.WriteLine("Error 0 ExecuteReadAllCommandAsync " + ex.GetType().ToString() + ex.Message);
             }
+        }
+
+        /// <summary>
+        /// The dialogs are kept apart from the reads, so that these run where WPF is not loaded.
+        /// </summary>
+        private static void ShowPortClosed()
+        {
+            MessageBox.Show("Переподключите порт.", "Порт закрыт", MessageBoxButton.OK);
+        }
+
+        private static void ShowReadAccessWarning(IValueParam param)
+        {
+            // The read can run outside the UI thread, so the warning is marshalled to the
+            // dispatcher. Invoke waits until the box is closed, so the read loop pauses
+            // meanwhile.
+            Application.Current.Dispatcher.Invoke(() =>
+            {
+                MessageBox.Show($"Нет доступа для чтения параметра '{param.Name}'(адрес {param.Address})", "Ошибка чтения E5", MessageBoxButton.OK, MessageBoxImage.Warning);
+            });
         }
 
         private void ExecuteReadAllCommandAsync()

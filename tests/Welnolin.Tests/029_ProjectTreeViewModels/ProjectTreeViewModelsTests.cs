@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
-using Welnolin.Base.Tool.DeviceContext;
 using Welnolin.Base.Tool.DeviceContext.Exceptions;
-using Welnolin.Base.Tool.DeviceContext.TemplateMethods;
 using Welnolin.Base.Tool.ProjectInterfaces.Enums;
 using Welnolin.Base.Tool.ProjectInterfaces.Interfaces;
 using Welnolin.Base.Tool.ProjectTree.ViewModels;
-using Welnolin.Base.Tool.ProjectTree.ViewModels.ReadWriteMethods;
+using ParamGroupProjectTreeModel = Welnolin.Base.Tool.ProjectTree.Models.ParamGroupProjectTreeModel;
 using Welnolin.Programs.Tbk.TbkService.Configuration;
 using Welnolin.Programs.Tbk.TbkService.TbkProject.DTO;
 using Welnolin.Programs.Tbk.TbkService.TbkProject.Model;
@@ -26,30 +24,21 @@ namespace Welnolin.Tests.ProjectTreeViewModels
         }
 
         /// <summary>
-        /// S7: a group's parameters are read as ParamsDetailsViewModel reads them: the checks,
-        /// then each parameter the project's access filter shows.
+        /// S7: the group chosen in the tree is read by ParamsDetailsViewModel's "read all": each
+        /// parameter the project's access filter shows.
         /// </summary>
         [TestMethod]
-        public void GroupParameters_AreReadUpToTheProjectsAccessLevel()
+        public async Task GroupParameters_AreReadUpToTheProjectsAccessLevel()
         {
             using var device = new TbkServiceDevice();
             var project = device.CreateProjectFromDevice();
-            var context = device.Context;
+            var model = new ParamGroupProjectTreeModel(project);
+            var viewModel = new ParamsDetailsViewModel(model, device.Context);
 
-            context.GetDataExchangeConfigurationViewModel().ThrowIfDataTransferInvalid();
-            var protocolDevice = context.createProtocolDevice();
-            protocolDevice.ThrowIfCommunicationTestFailed();
-            protocolDevice.ThrowIfDeviceMismatch(project.GetCheckDeviceKey());
-            protocolDevice.RefreshDeviceState(context.GetDeviceState());
-            DeviceUtilsService.CheckSerialNumberChange(context, protocolDevice);
-            context.accessRefresh();
-            foreach (var param in Group(project, "Текущие значения").Concat(Group(project, "Общие параметры")))
-            {
-                if (context.isParamAccessLevelNotGreatProjectAccessLevel(param, project))
-                {
-                    new OneParameterReadMethod(protocolDevice, true, false).Read(param, null, null);
-                }
-            }
+            model.SelectParamGroup(project.ParamGroups.First(g => g.Name == "Текущие значения"));
+            await viewModel.ReadAllCommand.ExecuteAsync();
+            model.SelectParamGroup(project.ParamGroups.First(g => g.Name == "Общие параметры"));
+            await viewModel.ReadAllCommand.ExecuteAsync();
 
             var current = Group(project, "Текущие значения");
             CollectionAssert.AreEqual(new[] { 1.25f, 12.5f, 70f, 40f }, current.Select(p => BitConverter.ToSingle(p.Value)).ToArray());
@@ -61,23 +50,24 @@ namespace Welnolin.Tests.ProjectTreeViewModels
         }
 
         /// <summary>
-        /// S8: selected parameters are written in order and read back; one above the program's
-        /// level is refused by the device and stops the write with ParamWriteException.
+        /// S8: ParamsDetailsViewModel writes the selected parameters in order through
+        /// ParamsWriteMethod, each read back; one above the program's level is refused by the
+        /// device and stops the write with ParamWriteException.
         /// </summary>
         [TestMethod]
-        public void SelectedParameters_AreWrittenAndReadBack_UntilTheDeviceRefusesOne()
+        public async Task SelectedParameters_AreWrittenAndReadBack_UntilTheDeviceRefusesOne()
         {
             using var device = new TbkServiceDevice();
             var project = device.CreateProjectFromDevice();
             TbkDeviceAccessManager.GetInstance().SetAccessLevel(ParamAccessType.Installer);
+            var viewModel = new ParamsDetailsViewModel(new ParamGroupProjectTreeModel(project), device.Context);
             var common = Group(project, "Общие параметры");
             var selected = new List<IValueParam> { common.Single(p => p.Address == "0102"), common.Single(p => p.Address == "0101"), common.Single(p => p.Address == "0100") };
             selected[0].Value = BitConverter.GetBytes(33f);
             selected[1].Value = BitConverter.GetBytes(22f);
             selected[2].Value = BitConverter.GetBytes(11f);
 
-            var writer = new ParamsWriteMethod(project, device.Context, selected);
-            var refused = Assert.ThrowsExactly<ParamWriteException>(() => writer.Execute(null));
+            var refused = await Assert.ThrowsExactlyAsync<ParamWriteException>(() => viewModel.WriteSelectedCommand.ExecuteAsync(selected));
 
             Assert.AreEqual("0102", refused.ParamAddress);
             Assert.AreEqual(11f, BitConverter.ToSingle(device.Meter.GetRegister("0100")));
