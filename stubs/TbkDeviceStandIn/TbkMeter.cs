@@ -15,14 +15,16 @@
 //   meter.GetRegister("0100");                 // what was written
 //   meter.SetArray("0300", elements, writeLevel: 2); meter.GetArrayElement("0300", 3);
 //   meter.AddArchiveRecord("0400", time, 1.5f);  // null value = a slot with no data (empty record)
+//   meter.SetArchiveStep("0400", ArchiveStep.Hour); // Hour, Day, Month or Interval (F020's length)
 //   meter.SetLevelPassword(2, new byte[] { 0x78, 0x56, 0x34, 0x12 }); meter.Level;
 //   meter.Clock = new DateTime(...);          // runs on from there; F017/F018 are read from it
 //   meter.ConnectTo("127.0.0.1", serverPort); // GSM call-back
 //   meter.Stop();                              // or Dispose
 // Register values are the value bytes of the answer, low byte first (a float is its 4 LE bytes).
-// An archive request gets the first Amount records at or after the asked time, one record per
-// timestamp, 5 bytes per asked parameter (LE float and a status byte 0; NaN where a parameter has
-// no value); a timestamp where no asked parameter has a value gives an empty record.
+// An archive request whose first parameter has a step gets Amount slots from the asked time on, as
+// the device keeps them; without a step, the first Amount records at or after the asked time. One
+// record per slot, 5 bytes per asked parameter (LE float and a status byte 0; NaN where a
+// parameter has no value); a slot where no asked parameter has a value gives an empty record.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -40,6 +42,7 @@ namespace TbkDeviceStandIn
         private readonly Dictionary<string, byte[][]> _arrays = new Dictionary<string, byte[][]>();
         private readonly Dictionary<string, byte> _writeLevels = new Dictionary<string, byte>();
         private readonly Dictionary<string, SortedDictionary<DateTime, float?>> _archives = new Dictionary<string, SortedDictionary<DateTime, float?>>();
+        private readonly Dictionary<string, ArchiveStep> _steps = new Dictionary<string, ArchiveStep>();
         private readonly Dictionary<byte, byte[]> _passwords = new Dictionary<byte, byte[]>();
         private readonly List<TcpClient> _clients = new List<TcpClient>();
         private TcpListener _listener;
@@ -62,7 +65,7 @@ namespace TbkDeviceStandIn
         /// Module 8002 (the BD sample), serial 1234, series 0021, the clock now, pause mode, interval
         /// code 00 (5 s), checkout day 1 hour 0, archive starts two days back, new archive read (F01D
         /// byte 3 bit 7, software version 0x21), floats 0100-0102 (write levels 1, 2, 3) and 0200-0203,
-        /// tariffs 0300 (8 floats, write level 2), hour archive 0400-0402 and day archive 0410-0411
+        /// tariffs 0300 (8 floats, write level 2), hour archive 0400-0402 and day archive 0410-0411 (steps set)
         /// (three records each, the middle hour empty), three winter events and none in summer.
         /// Level 1 is granted with 00000000, level 2 with 78 56 34 12 (installer password "12345678").
         /// </summary>
@@ -100,6 +103,10 @@ namespace TbkDeviceStandIn
                 for (int p = 0; p < 2; p++)
                     meter.AddArchiveRecord("041" + p, start.AddDays(i - 1), 1000 * p + i + 0.25f);
             }
+            for (int p = 0; p < 3; p++)
+                meter.SetArchiveStep("040" + p, ArchiveStep.Hour);
+            for (int p = 0; p < 2; p++)
+                meter.SetArchiveStep("041" + p, ArchiveStep.Day);
             meter.SetRegister("090C", new byte[] { 0x03, 0x00 });
             meter.SetRegister("0916", new byte[] { 0x00, 0x00 });
             var events = Enumerable.Range(0, 3).Select(i => now.AddHours(-10 + i)).ToArray();
@@ -155,6 +162,12 @@ namespace TbkDeviceStandIn
                     _archives[address.ToUpperInvariant()] = records = new SortedDictionary<DateTime, float?>();
                 records[time] = value;
             }
+        }
+
+        public void SetArchiveStep(string address, ArchiveStep step)
+        {
+            lock (_sync)
+                _steps[address.ToUpperInvariant()] = step;
         }
 
         public void SetLevelPassword(byte level, byte[] password)
@@ -355,6 +368,8 @@ namespace TbkDeviceStandIn
                 registers.Add($"{data[i + 1]:X2}{data[i]:X2}");
             var archives = registers.Select(r => _archives.TryGetValue(r, out var records) ? records : new SortedDictionary<DateTime, float?>()).ToList();
             var times = archives.SelectMany(a => a.Keys).Where(t => t >= from).Distinct().OrderBy(t => t).Take(amount);
+            if (registers.Count > 0 && _steps.TryGetValue(registers[0], out var step))
+                times = Enumerable.Range(0, amount).Select(i => Slot(from, step, i));
             var body = new List<byte> { counter, NetworkAddress };
             foreach (var time in times)
             {
@@ -371,6 +386,20 @@ namespace TbkDeviceStandIn
                 body.AddRange(record);
             }
             return Long(body.ToArray());
+        }
+
+        private DateTime Slot(DateTime from, ArchiveStep step, int index)
+        {
+            switch (step)
+            {
+                case ArchiveStep.Hour: return from.AddHours(index);
+                case ArchiveStep.Day: return from.AddDays(index);
+                case ArchiveStep.Month: return from.AddMonths(index);
+                default:
+                    var code = ReadRegister("F020");
+                    int[] seconds = { 5, 15, 30, 60, 300, 900, 1800 };
+                    return from.AddSeconds(index * (code != null && code[0] < seconds.Length ? seconds[code[0]] : 5));
+            }
         }
 
         /// <summary>Short frame 10 C A v0..v3 CS 16 for a 4-byte value, else a long frame.</summary>
@@ -398,5 +427,13 @@ namespace TbkDeviceStandIn
         private static byte Bcd(int value) => (byte)(value / 10 * 16 + value % 10);
 
         private static int FromBcd(byte value) => value / 16 * 10 + value % 16;
+    }
+
+    public enum ArchiveStep
+    {
+        Hour,
+        Day,
+        Month,
+        Interval
     }
 }

@@ -81,7 +81,7 @@ namespace Welnolin.Tests.TbkProtocolTests
         [TestMethod]
         public void ReadsHourArchive_WithEmptyRecord()
         {
-            var hour = DateTime.Today.AddHours(1);
+            var hour = DateTime.Today.AddDays(-1).AddHours(1);
             _meter.AddArchiveRecord("0400", hour, 1.5f);
             _meter.AddArchiveRecord("0400", hour.AddHours(1), null);
             _meter.AddArchiveRecord("0400", hour.AddHours(2), 3.5f);
