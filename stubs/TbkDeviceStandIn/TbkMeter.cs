@@ -190,6 +190,7 @@ namespace TbkDeviceStandIn
                 }
                 catch (SocketException) { }
                 catch (ObjectDisposedException) { }
+                catch (InvalidOperationException) { }
             }) { IsBackground = true }.Start();
             return Port;
         }

@@ -124,21 +124,24 @@ namespace Welnolin.Tests.DataExchangeCore
             var current = (TbkValue)StoredValues(meter, MeterValueType.CURRENT).Single();
             Assert.AreEqual(1.25, current.Q_otop);
             Assert.AreEqual(40.0, current.T_obr);
+            // One row per hour slot from the device's archive start to its last complete hour.
             var hours = StoredValues(meter, MeterValueType.HOUR).Cast<TbkValue>().ToList();
-            Assert.AreEqual(3, hours.Count);
-            Assert.AreEqual(200.5, hours[0].T_pod);
-            Assert.IsNull(hours[1].T_pod);
-            Assert.AreEqual(2, StoredValues(meter, MeterValueType.DAY).Count);
+            Assert.AreEqual(200.5, hours[^3].T_pod);
+            Assert.IsNull(hours[^2].T_pod);
+            Assert.AreEqual(2.5, hours[^1].Q_otop);
+            Assert.AreEqual(2, hours.Count(h => h.Q_otop != null));
+            var days = StoredValues(meter, MeterValueType.DAY).Cast<TbkValue>().ToList();
+            Assert.AreEqual(2, days.Count(d => d.Q_otop != null));
             var events = new MeterEventRepository(new TbkDispatcherContextFactory()).FindAllSorted(meter.Id);
             Assert.AreEqual(3, events.Count);
             var settings = (TbkSettingsValue)new MeterSettingsValueRepositore(new TbkDispatcherContextFactory()).FindByMeterId(meter.Id);
             Assert.AreEqual("20.5", settings.Sensor_pulse_weight_Gpod);
             var polled = LoadMeters().Single();
             Assert.AreEqual("8002", polled.ModelType);
-            Assert.AreEqual(hours[2].ReadTimestamp, polled.LastHourValueTimestamp);
+            Assert.AreEqual(hours[^1].ReadTimestamp, polled.LastHourValueTimestamp);
 
             // An hour later the device holds one more hour record and one more event.
-            var lastHour = hours[2].ReadTimestamp;
+            var lastHour = hours[^1].ReadTimestamp;
             StandIn.Clock = DateTime.Now.AddHours(1);
             StandIn.AddArchiveRecord("0400", lastHour.AddHours(1), 3.5f);
             var eventTime = DateTime.Now.AddMinutes(-5);
@@ -150,10 +153,11 @@ namespace Welnolin.Tests.DataExchangeCore
 
             executor.RunDataExchange(DataExchangeTaskExecutor.CreateTasksByMeters(LoadMeters()), new CancellationTokenSource());
 
-            hours = StoredValues(meter, MeterValueType.HOUR).Cast<TbkValue>().ToList();
-            Assert.AreEqual(4, hours.Count);
-            Assert.AreEqual(3.5, hours[3].Q_otop);
-            Assert.AreEqual(2, StoredValues(meter, MeterValueType.DAY).Count);
+            var newHours = StoredValues(meter, MeterValueType.HOUR).Cast<TbkValue>().ToList();
+            Assert.AreEqual(hours.Count + 1, newHours.Count);
+            Assert.AreEqual(3.5, newHours[^1].Q_otop);
+            var newDays = StoredValues(meter, MeterValueType.DAY);
+            Assert.AreEqual(newDays.Count, newDays.Select(d => d.ReadTimestamp).Distinct().Count());
             Assert.AreEqual(4, new MeterEventRepository(new TbkDispatcherContextFactory()).FindAllSorted(meter.Id).Count);
             Assert.AreEqual(2, StoredValues(meter, MeterValueType.CURRENT).Count);
         }

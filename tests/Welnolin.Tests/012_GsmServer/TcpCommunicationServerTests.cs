@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -9,6 +10,7 @@ using TbkDeviceStandIn;
 using Welnolin.Base.Dispatcher.DB.Repositories;
 using Welnolin.Base.Dispatcher.Entities.Enums;
 using Welnolin.Programs.Tbk.TbkDispatcher.DB;
+using Welnolin.Programs.Tbk.TbkDispatcher.Entities;
 using Welnolin.Tests.DataExchangeCore;
 
 namespace Welnolin.Tests.GsmServerTests
@@ -56,7 +58,7 @@ namespace Welnolin.Tests.GsmServerTests
                 ((Task)handleClient.Invoke(server, new object[] { listener.AcceptTcpClient(), new CancellationTokenSource() })).Wait();
 
                 Assert.AreEqual(2, ended);
-                Assert.AreEqual(3, StoredValues(meter, MeterValueType.HOUR).Count);
+                Assert.AreEqual(2, StoredValues(meter, MeterValueType.HOUR).Cast<TbkValue>().Count(h => h.Q_otop != null));
                 Assert.AreEqual(3, new MeterEventRepository(factory).FindAllSorted(meter.Id).Count);
                 Assert.AreEqual(0, StoredValues(meter, MeterValueType.CURRENT).Count);
             }
