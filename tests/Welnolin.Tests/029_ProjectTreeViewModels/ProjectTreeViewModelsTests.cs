@@ -78,8 +78,7 @@ namespace Welnolin.Tests.ProjectTreeViewModels
 
         /// <summary>
         /// S9: an index array is read element by element into the editor and an edited element is
-        /// written back. The sample's tariffs are floats (DataFormat 1), which the array read takes
-        /// as 1-byte elements; as 4-byte elements (DataFormat 4) the floats come whole.
+        /// written back.
         /// </summary>
         [TestMethod]
         public async Task IndexArray_IsReadAndAnEditedElementWritten()
@@ -88,7 +87,6 @@ namespace Welnolin.Tests.ProjectTreeViewModels
             var project = device.CreateProjectFromDevice();
             TbkDeviceAccessManager.GetInstance().SetAccessLevel(ParamAccessType.Installer);
             var tariffs = (ValueParam)Group(project, "Тарифы").Single();
-            tariffs.DataFormat = 4;
             var viewModel = new IndexParamViewModel(new IndexParamListModel(tariffs), device.Context, project);
 
             await viewModel.ReadAllCommand.ExecuteAsync();
