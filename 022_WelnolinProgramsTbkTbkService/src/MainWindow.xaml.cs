@@ -17,7 +17,6 @@ using Welnolin.M2M.Base.DataTransfers;
 using Welnolin.M2M.Base.DataTransfers.ViewModels;
 using Welnolin.M2M.Base.Protocols.Base;
 using Welnolin.M2M.Tbk.AutoDetect;
-using Welnolin.M2M.Tbk.AutoDetect.ViewModels;
 using Welnolin.M2M.Tbk.TbkProtocol;
 using Welnolin.Programs.Tbk.BDTbkDTO;
 using Welnolin.Programs.Tbk.BdTbkIO.Reader;
@@ -36,6 +35,7 @@ using Welnolin.Programs.Tbk.TbkService.TbkProjectIO;
 using Welnolin.Programs.Tbk.TbkService.TbkProjectIO.Converter;
 using Welnolin.Programs.Tbk.TbkService.ViewModels;
 using Welnolin.WpfCommon.MVVM;
+using Enums = Welnolin.Base.Dispatcher.Entities.Enums;
 
 namespace Welnolin.Programs.Tbk.TbkService
 {
@@ -124,13 +124,13 @@ namespace Welnolin.Programs.Tbk.TbkService
 
 		/// <summary>
 		/// Requires both the edited device and meter; CSD and Ethernet-converter links are
-		/// excluded, and the final "&amp;&amp; false" makes the whole expression false.
+		/// excluded.
 		/// </summary>
 		private bool IsNeedOpenDataTransfer => _editedDevice != null && _editedMeter != null &&
 		                                       _editedDevice.DataTransferDeviceModelType !=
 		                                       Enums.DataTransferDeviceModelType.CSD.Value &&
 		                                       _editedDevice.DataTransferDeviceModelType != Enums
-			                                       .DataTransferDeviceModelType.ETHERNET_CONVERTER.Value && false;
+			                                       .DataTransferDeviceModelType.ETHERNET_CONVERTER.Value;
 
 		/// <summary>
 		/// Команда создания проекта из подключенного прибора.
@@ -496,6 +496,7 @@ namespace Welnolin.Programs.Tbk.TbkService
 			// The filter is bound to the tree control's view here, and again in SetupProjectToUI
 			// when a new tree view model replaces this one.
 			_applicationViewModel.ProjectTreeViewModel.SetupFilter(projectTreeControl.TaskTreeView);
+			projectTreeControl.SetupDataContext(_applicationViewModel.ProjectTreeViewModel);
 
 			_applicationViewModel.ProjectTreeViewModel.ParamsDetailsViewModel.AdditionalPartsNeeded =
 				_tbkServiceConfiguration.AdditionalWindowsNeeded;
@@ -970,6 +971,7 @@ namespace Welnolin.Programs.Tbk.TbkService
 					_applicationViewModel.ProjectTreeViewModel.ParamsDetailsViewModel.OnEditIndexParam +=
 						delegate(object s, IValueParam arg) { OnEditIndexParam(arg); };
 					projectTreeControl.SetupFilter(_applicationViewModel.ProjectTreeViewModel);
+					projectTreeControl.SetupDataContext(_applicationViewModel.ProjectTreeViewModel);
 					_applicationViewModel.ProjectTreeViewModel.SetupFilter(projectTreeControl.TaskTreeView);
 					_applicationViewModel.ProjectTreeViewModel.SetupOwnerWindow(this);
 				}
@@ -1124,7 +1126,9 @@ namespace Welnolin.Programs.Tbk.TbkService
 
 		private void tabControl_SelectionChanged(object sender, SelectionChangedEventArgs e)
 		{
-			if (_applicationViewModel.CalibrationControlViewModel != null)
+			// SelectionChanged also bubbles up from the lists and tabs inside the pages; only a
+			// change of this tab control's page clears the calibration.
+			if (e.Source == tabControl && _applicationViewModel.CalibrationControlViewModel != null)
 			{
 				_applicationViewModel.ClearCallibration();
 			}
@@ -1216,9 +1220,9 @@ namespace Welnolin.Programs.Tbk.TbkService
 				NLogDebug.WriteLine(ex.StackTrace);
 			}
 
-			// IsAbsent means nothing was exported. Otherwise an empty initial project is recorded
+			// NeverStarted means nothing was exported. Otherwise an empty initial project is recorded
 			// first, then the exported project is opened and shown with the current access level.
-			if (confirmationWindow.ExportViewModel.ProcessStatus != ProcessStatus.IsAbsent)
+			if (confirmationWindow.ExportViewModel.ProcessStatus != ProcessStatus.NeverStarted)
 			{
 				var exportedProject = confirmationWindow.ExportViewModel.ExportedProject;
 				_projectManager.SaveInitialProject(
@@ -1261,7 +1265,7 @@ namespace Welnolin.Programs.Tbk.TbkService
 				importForm.ShowDialog();
 				// The imported project becomes the initial project before it is opened, so later
 				// comparisons start from the imported values.
-				if (importForm.ImportViewModel.ProcessStatus != ProcessStatus.IsAbsent)
+				if (importForm.ImportViewModel.ProcessStatus != ProcessStatus.NeverStarted)
 				{
 					_projectManager.SaveInitialProject(importForm.ImportViewModel.ImportedProject);
 					_projectManager.OpenProject(importForm.ImportViewModel.ImportedProject);
