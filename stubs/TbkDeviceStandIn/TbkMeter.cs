@@ -65,7 +65,7 @@ namespace TbkDeviceStandIn
         /// Module 8002 (the BD sample), serial 1234, series 0021, the clock now, pause mode, interval
         /// code 00 (5 s), checkout day 1 hour 0, archive starts two days back, new archive read (F01D
         /// byte 3 bit 7, software version 0x21), floats 0100-0102 (write levels 1, 2, 3) and 0200-0203,
-        /// tariffs 0300 (8 floats, write level 2), hour archive 0400-0402 and day archive 0410-0411 (steps set)
+        /// tariffs 0300 (8 floats, write level 2), hour archive 0400-0402 and day archive 0410-0411 (no steps)
         /// (three records each, the middle hour empty), three winter events and none in summer.
         /// Level 1 is granted with 00000000, level 2 with 78 56 34 12 (installer password "12345678").
         /// </summary>
@@ -103,10 +103,6 @@ namespace TbkDeviceStandIn
                 for (int p = 0; p < 2; p++)
                     meter.AddArchiveRecord("041" + p, start.AddDays(i - 1), 1000 * p + i + 0.25f);
             }
-            for (int p = 0; p < 3; p++)
-                meter.SetArchiveStep("040" + p, ArchiveStep.Hour);
-            for (int p = 0; p < 2; p++)
-                meter.SetArchiveStep("041" + p, ArchiveStep.Day);
             meter.SetRegister("090C", new byte[] { 0x03, 0x00 });
             meter.SetRegister("0916", new byte[] { 0x00, 0x00 });
             var events = Enumerable.Range(0, 3).Select(i => now.AddHours(-10 + i)).ToArray();

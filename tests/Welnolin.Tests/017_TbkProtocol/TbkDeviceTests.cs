@@ -82,8 +82,8 @@ namespace Welnolin.Tests.TbkProtocolTests
         public void ReadsHourArchive_WithEmptyRecord()
         {
             var hour = DateTime.Today.AddDays(-1).AddHours(1);
+            _meter.SetArchiveStep("0400", ArchiveStep.Hour);
             _meter.AddArchiveRecord("0400", hour, 1.5f);
-            _meter.AddArchiveRecord("0400", hour.AddHours(1), null);
             _meter.AddArchiveRecord("0400", hour.AddHours(2), 3.5f);
             _meter.AddArchiveRecord("0401", hour, 10.5f);
             _meter.AddArchiveRecord("0401", hour.AddHours(2), 30.5f);
