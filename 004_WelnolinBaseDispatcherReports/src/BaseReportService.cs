@@ -490,11 +490,10 @@ namespace Welnolin.Base.Dispatcher.Reports
                 return 0;
             }
 
-            var prev = 0;
+            var prev = -1;
             foreach (var k in row.Keys)
             {
-                // This gap check starts from prev = 0, so a row whose keys begin at 1 still
-                // returns 1, not 0.
+                // Starting from -1 lets a free column 0 count as a gap.
                 if (prev < k - 1)
                 {
                     return prev + 1;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TbkDispatcher.Entities.Model;
 
 namespace Welnolin.Base.Dispatcher.Reports
 {

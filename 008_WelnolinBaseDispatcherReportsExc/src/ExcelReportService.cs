@@ -1,3 +1,4 @@
+using Welnolin.Base.Dispatcher.Entities.Enums;
 using Welnolin.Base.Dispatcher.Reports.Calculate;
 using Welnolin.Base.Dispatcher.Reports.Excel.Model;
 using Welnolin.Base.Dispatcher.Reports.Model;
@@ -102,7 +103,9 @@ namespace Welnolin.Base.Dispatcher.Reports.Excel
 
             using (FileStream fs = new FileStream(context.FileName, FileMode.Create, FileAccess.Write))
             {
-                excelReport.Document.SetSheetName(0, context.FileName);
+                // A sheet name holds at most 31 characters, so a longer file name is cut.
+                var sheetName = Path.GetFileName(context.FileName);
+                excelReport.Document.SetSheetName(0, sheetName.Length > 31 ? sheetName.Substring(0, 31) : sheetName);
                 _placeholders = context.Placeholders;
                 FindMarker(excelReport);
 
@@ -148,7 +151,9 @@ namespace Welnolin.Base.Dispatcher.Reports.Excel
 
             using (FileStream fs = new FileStream(context.FileName, FileMode.Create, FileAccess.Write))
             {
-                excelReport.Document.SetSheetName(0, context.FileName);
+                // A sheet name holds at most 31 characters, so a longer file name is cut.
+                var sheetName = Path.GetFileName(context.FileName);
+                excelReport.Document.SetSheetName(0, sheetName.Length > 31 ? sheetName.Substring(0, 31) : sheetName);
                 _placeholders = context.Placeholders;
                 FindMarker(excelReport);
 
@@ -695,9 +700,18 @@ namespace Welnolin.Base.Dispatcher.Reports.Excel
                     {
                         // Date placeholders in the template are turned into percent anchors with a
                         // date format, defaulting to a long day-month-year pattern, and then
-                        // filled from the placeholders.
+                        // filled with the group's dates, as the HTML report does.
                         if (td.Text()[0] == '$' && td.Text().Contains("Date"))
                         {
+                            var bodyRows = groupRow.Rows.Where(r => !(r is ReportContextGroupRow)).ToList();
+                            if (bodyRows.Count > 0)
+                            {
+                                var first = bodyRows[0].MeterValue;
+                                _placeholders["startdate"] = first.ReadTimestamp;
+                                _placeholders["enddate"] = bodyRows[bodyRows.Count - 1].MeterValue.ReadTimestamp;
+                                _placeholders["prevdate"] = first.ValueType == MeterValueType.DAY.Value ? first.ReadTimestamp.AddDays(-1)
+                                    : first.ValueType == MeterValueType.HOUR.Value ? first.ReadTimestamp.AddHours(-1) : first.ReadTimestamp;
+                            }
                             td.Text(td.Text().Replace("${startDate}", "%startDate;!DATAFORMAT!%"));
                             td.Text(td.Text().Replace("${endDate}", "%endDate;!DATAFORMAT!%"));
                             td.Text(td.Text().Replace("${prevDate}", "%prevDate;!DATAFORMAT!%"));

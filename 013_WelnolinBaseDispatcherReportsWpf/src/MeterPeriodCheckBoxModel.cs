@@ -1,6 +1,7 @@
 using Welnolin.Base.Dispatcher.Entities.Enums;
 using Welnolin.Common.Enums;
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.InteropServices.ComTypes;
 
@@ -22,6 +23,15 @@ namespace Welnolin.Base.Dispatcher.Reports.WpfUI
             PeriodStart = periodStart;
             CurrentPeriodType = currentPeriodType;
         }
+
+        /// <summary>
+        /// The types the row's combobox offers: the two that the period window accepts.
+        /// </summary>
+        public List<ValueDescription> PeriodTypes { get; } = new List<ValueDescription>
+        {
+            new ValueDescription { Value = MeterPeriodType.MORE90, Description = MeterPeriodType.MORE90.Description() },
+            new ValueDescription { Value = MeterPeriodType.LESSOREQUAL90, Description = MeterPeriodType.LESSOREQUAL90.Description() }
+        };
 
         public bool IsWinter => CurrentPeriodType == MeterPeriodType.WINTER;
         public bool IsSummer => CurrentPeriodType == MeterPeriodType.SUMMER;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Welnolin.Common.Interfaces;
 using Welnolin.WpfCommon.MVVM;
+using Welnolin.WpfCommon.Tools;
 using Welnolin.Base.Dispatcher.Entities;
 using Welnolin.Base.Dispatcher.Entities.Enums;
 using Welnolin.Base.Dispatcher.IRepositories;

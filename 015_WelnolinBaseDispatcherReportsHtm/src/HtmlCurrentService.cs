@@ -23,9 +23,8 @@ namespace Welnolin.Base.Dispatcher.Reports.Html
         private string fillHtmlTable(string htmlTemplate, MeterValue meterValue)
         {
             var result = htmlTemplate;
-            // The greedy ".+" means two placeholders on one line match as a single span, from the
-            // first "#{" to the last "}".
-            var regexPlaceholder = @"#{(.+)}";
+            // The lazy ".+?" ends each placeholder at its own "}", so two on one line stay apart.
+            var regexPlaceholder = @"#{(.+?)}";
             foreach (Match match in Regex.Matches(result, regexPlaceholder))
             {
                 var valueFromFormula = getValueFromFormula(match.Groups[1].Value, meterValue);

@@ -346,8 +346,8 @@ namespace Welnolin.Base.Dispatcher.Reports.Html
 
         /// <summary>
         /// Substitutes each aggregate call with its value, using 0 for null operands. The result is
-        /// empty only if all operands are null. Commas become dots so decimal values parse in
-        /// NCalc.
+        /// empty only if all operands are null. Commas in the values become dots so decimal values
+        /// parse in NCalc; the commas between function arguments stay.
         /// </summary>
         private string FillExpression(string extractExpression, Dictionary<string, object> operandToValue)
         {
@@ -358,16 +358,15 @@ namespace Welnolin.Base.Dispatcher.Reports.Html
                 if (operandToValue[operand.Key] != null)
                     valueIsEmpty = false;
 
-                // For example, "sum(a)-prev(a)" with prev null becomes "12,5-0", which is then
-                // sent on as "12.5-0".
+                // For example, "sum(a)-prev(a)" with prev null and sum 12,5 becomes "12.5-0".
                 var valueAsString = operandToValue[operand.Key] ?? "0";
                 
-                result = result.Replace(operand.Key, valueAsString.ToString());
+                result = result.Replace(operand.Key, valueAsString.ToString().Replace(',', '.'));
             }
 
             if (!valueIsEmpty)
             {
-                return result.Replace(',', '.');
+                return result;
             }
 
             return string.Empty;

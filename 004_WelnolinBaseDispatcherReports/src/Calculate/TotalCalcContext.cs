@@ -1,4 +1,3 @@
-using Welnolin.Base.Dispatcher.Reports.CalcFunctions;
 using NCalc;
 using System;
 using System.Collections.Generic;

@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using Welnolin.Common.Enums;
+
+namespace Welnolin.WpfCommon.DynamicGrid
+{
+    /// <summary>
+    /// The columns a report grid shows.
+    /// </summary>
+    public class ColumnConfig
+    {
+        public List<Column> Columns { get; set; }
+    }
+
+    /// <summary>
+    /// One grid column: its header, the binding path of its cells, its width and the value type it
+    /// belongs to.
+    /// </summary>
+    public class Column
+    {
+        public string Header { get; set; }
+        public string DataField { get; set; }
+        public int Width { get; set; }
+        public EnumIntEntry ValueType { get; set; }
+    }
+}
