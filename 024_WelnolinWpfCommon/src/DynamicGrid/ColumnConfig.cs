@@ -4,7 +4,7 @@ using Welnolin.Common.Enums;
 namespace Welnolin.WpfCommon.DynamicGrid
 {
     /// <summary>
-    /// The columns a report grid shows.
+    /// Columns of a grid whose columns are known only at run time.
     /// </summary>
     public class ColumnConfig
     {
@@ -12,14 +12,17 @@ namespace Welnolin.WpfCommon.DynamicGrid
     }
 
     /// <summary>
-    /// One grid column: its header, the binding path of its cells, its width and the value type it
+    /// One column: its header, the binding path of its cells, its width and the value type it
     /// belongs to.
     /// </summary>
     public class Column
     {
         public string Header { get; set; }
+
         public string DataField { get; set; }
+
         public int Width { get; set; }
+
         public EnumIntEntry ValueType { get; set; }
     }
 }
