@@ -30,6 +30,7 @@ namespace Welnolin.Tests.Reports
         public ReportsTestData()
         {
             new TbkDispatcherConfiguration().BdTbkPath = _dbPath;
+            new TbkDispatcherConfiguration().ConfigurationBdTbkPath = Path.Combine(AppContext.BaseDirectory, "BD");
             Factory = new TbkDispatcherContextFactory();
             using (var context = Factory.CreateInstance())
             {
