@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Welnolin.Common.Enums;
 
 namespace Welnolin.WpfCommon.DynamicGrid
 {
@@ -11,7 +12,8 @@ namespace Welnolin.WpfCommon.DynamicGrid
     }
 
     /// <summary>
-    /// One column: its header, the binding path of its cells and its width.
+    /// One column: its header, the binding path of its cells, its width and the value type it
+    /// belongs to.
     /// </summary>
     public class Column
     {
@@ -20,5 +22,7 @@ namespace Welnolin.WpfCommon.DynamicGrid
         public string DataField { get; set; }
 
         public int Width { get; set; }
+
+        public EnumIntEntry ValueType { get; set; }
     }
 }
