@@ -167,7 +167,7 @@ namespace Welnolin.Programs.Tbk.TbkService.Configuration.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("0100")]
         public string RopDeviceKey {
             get {
                 return ((string)(this["RopDeviceKey"]));
@@ -1619,7 +1619,7 @@ namespace Welnolin.Programs.Tbk.TbkService.Configuration.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("0400")]
         public string J1CurrentDeviceKey {
             get {
                 return ((string)(this["J1CurrentDeviceKey"]));
@@ -1631,7 +1631,7 @@ namespace Welnolin.Programs.Tbk.TbkService.Configuration.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("0401")]
         public string J2CurrentDeviceKey {
             get {
                 return ((string)(this["J2CurrentDeviceKey"]));
@@ -1643,7 +1643,7 @@ namespace Welnolin.Programs.Tbk.TbkService.Configuration.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("0402")]
         public string J3CurrentDeviceKey {
             get {
                 return ((string)(this["J3CurrentDeviceKey"]));
@@ -1655,7 +1655,7 @@ namespace Welnolin.Programs.Tbk.TbkService.Configuration.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("0403")]
         public string J4CurrentDeviceKey {
             get {
                 return ((string)(this["J4CurrentDeviceKey"]));
@@ -1667,7 +1667,7 @@ namespace Welnolin.Programs.Tbk.TbkService.Configuration.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("0419")]
         public string J5CurrentDeviceKey {
             get {
                 return ((string)(this["J5CurrentDeviceKey"]));
@@ -1679,7 +1679,7 @@ namespace Welnolin.Programs.Tbk.TbkService.Configuration.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("010C")]
         public string InputR1DeviceKey {
             get {
                 return ((string)(this["InputR1DeviceKey"]));
@@ -1691,7 +1691,7 @@ namespace Welnolin.Programs.Tbk.TbkService.Configuration.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("010D")]
         public string InputR2DeviceKey {
             get {
                 return ((string)(this["InputR2DeviceKey"]));
@@ -1703,7 +1703,7 @@ namespace Welnolin.Programs.Tbk.TbkService.Configuration.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("010E")]
         public string InputR3DeviceKey {
             get {
                 return ((string)(this["InputR3DeviceKey"]));
@@ -1715,7 +1715,7 @@ namespace Welnolin.Programs.Tbk.TbkService.Configuration.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("010F")]
         public string InputR4DeviceKey {
             get {
                 return ((string)(this["InputR4DeviceKey"]));
@@ -1727,7 +1727,7 @@ namespace Welnolin.Programs.Tbk.TbkService.Configuration.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("0110")]
         public string InputR5DeviceKey {
             get {
                 return ((string)(this["InputR5DeviceKey"]));
@@ -1763,7 +1763,7 @@ namespace Welnolin.Programs.Tbk.TbkService.Configuration.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("0118")]
         public string OffsetD3DeviceKey {
             get {
                 return ((string)(this["OffsetD3DeviceKey"]));
@@ -1775,7 +1775,7 @@ namespace Welnolin.Programs.Tbk.TbkService.Configuration.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("0119")]
         public string OffsetD4DeviceKey {
             get {
                 return ((string)(this["OffsetD4DeviceKey"]));
@@ -1787,7 +1787,7 @@ namespace Welnolin.Programs.Tbk.TbkService.Configuration.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("011A")]
         public string OffsetD5DeviceKey {
             get {
                 return ((string)(this["OffsetD5DeviceKey"]));

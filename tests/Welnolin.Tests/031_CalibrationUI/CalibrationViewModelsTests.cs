@@ -2,8 +2,7 @@ using System;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using Welnolin.Base.Tool.ProjectInterfaces.Enums;
 using Welnolin.M2M.Base.DataTransfers;
-using Welnolin.Programs.Tbk.TbkService.Calibration.Config;
-using Welnolin.Programs.Tbk.TbkService.CalibrationUI.ViewModels;
+using Welnolin.Programs.Tbk.TbkService;
 using Welnolin.Programs.Tbk.TbkService.Configuration;
 using Welnolin.Tests.ImportExport;
 
@@ -17,44 +16,31 @@ namespace Welnolin.Tests.CalibrationUI
     public class CalibrationViewModelsTests
     {
         /// <summary>
-        /// The calibrator configuration as ApplicationViewModel.SetCalibration builds it from the
-        /// settings, with quick stable readings (two equal values, no delay).
+        /// The calibration tabs as MainWindow joins them: ApplicationViewModel over the device,
+        /// SetCalibration for the project's module. The stable readings are set quick in the
+        /// settings (two equal values, no delay).
         /// </summary>
-        private static TbkCalibratorConfig Config(int typeModul)
+        private static ApplicationViewModel Calibration(TbkServiceDevice device, string module)
         {
             var configuration = TbkServiceConfiguration.GetInstance();
-            return new TbkCalibratorConfig
-            {
-                TypeModul = typeModul,
-                DR1DeviceKey = configuration.DR1DeviceKey, DR2DeviceKey = configuration.DR2DeviceKey,
-                DR3DeviceKey = configuration.DR3DeviceKey, DR4DeviceKey = configuration.DR4DeviceKey,
-                DR5DeviceKey = configuration.DR5DeviceKey, DR6DeviceKey = configuration.DR6DeviceKey,
-                DR7DeviceKey = configuration.DR7DeviceKey, DR8DeviceKey = configuration.DR8DeviceKey,
-                R11DeviceKey = configuration.R1DeviceKey, R2DeviceKey = configuration.R2DeviceKey,
-                R3DeviceKey = configuration.R3DeviceKey, R4DeviceKey = configuration.R4DeviceKey,
-                R5DeviceKey = configuration.R5DeviceKey, R6DeviceKey = configuration.R6DeviceKey,
-                R7DeviceKey = configuration.R7DeviceKey, R8DeviceKey = configuration.R8DeviceKey,
-                OffsetD1DeviceKey = configuration.OffsetD1DeviceKey, OffsetD2DeviceKey = configuration.OffsetD2DeviceKey,
-                R11Etalon = configuration.R11Etalon, R12Etalon = configuration.R12Etalon,
-                tbrR11Etalon = configuration.tbrR11Etalon, tbrR12Etalon = configuration.tbrR12Etalon,
-                J11Etalon = configuration.J11Etalon, J12Etalon = configuration.J12Etalon,
-                AcceptableOffsetBetweenTermoMeasurementValues = 0.001,
-                MillisecondsAllocatedTimeForMeasurements = 5000,
-                MillisecondsDelayBetweenMeasurements = 0,
-                NumberOfTermoMeasurementsRequired = 2
-            };
+            configuration.TermoMeasurementsLimitTimeMS = configuration.PreassureMeasurementsLimitTimeMS = 5000;
+            configuration.TermoMeasurementsDelayMS = configuration.PreassureMeasurementsDelayMS = 0;
+            configuration.TermoMeasurementsAmount = configuration.PreassureMeasurementsAmount = 2;
+            configuration.TermoMeasurementsAcceptError = configuration.PreassureMeasurementsAcceptError = 0.001;
+            var dataTransfer = new TcpClientDataTransfer(device.Connection);
+            var application = new ApplicationViewModel(device.ConfigurationViewModel, device.Context, dataTransfer);
+            application.SetCalibration(device.Context, dataTransfer, module);
+            return application;
         }
 
         /// <summary>
-        /// The stand-in at the factory level: the test grants it the level-3 password the device
-        /// test of TbkDeviceAccessManager sends, and puts the program at factory access.
+        /// Begins behind the factory level: the test grants the stand-in the level-3 password
+        /// TbkDeviceAccessManager's factory check sends, and puts the program at factory access.
         /// </summary>
-        private static TbkServiceDevice FactoryDevice()
+        private static void BeginAtFactoryLevel(TbkServiceDevice device)
         {
-            var device = new TbkServiceDevice();
             device.Meter.SetLevelPassword(3, new byte[4]);
             TbkDeviceAccessManager.GetInstance().SetAccessLevel(ParamAccessType.FACTORY);
-            return device;
         }
 
         private static float Register(TbkServiceDevice device, string address)
@@ -69,11 +55,12 @@ namespace Welnolin.Tests.CalibrationUI
         [TestMethod]
         public void TermoCalibration_ReadsMeasuresComputesAndWrites()
         {
-            using var device = FactoryDevice();
+            using var device = new TbkServiceDevice();
             device.Meter.SetFloat("0100", 200f, 3);
             foreach (var address in new[] { "0111", "0112", "0113", "0114", "0115" })
                 device.Meter.SetFloat(address, 1f, 3);
-            var viewModel = new CalibrationControlViewModel(device.Context, new TcpClientDataTransfer(device.Connection), Config(0x8002));
+            var viewModel = Calibration(device, "8002").CalibrationControlViewModel;
+            BeginAtFactoryLevel(device);
             viewModel.R11Etalon.Value = 100;
             viewModel.R12Etalon.Value = 180;
 
@@ -103,12 +90,13 @@ namespace Welnolin.Tests.CalibrationUI
         [TestMethod]
         public void PressureCalibration_ReadsMeasuresComputesAndWrites()
         {
-            using var device = FactoryDevice();
+            using var device = new TbkServiceDevice();
             foreach (var address in new[] { "010C", "010D", "010E", "010F", "0110" })
                 device.Meter.SetFloat(address, 1f, 3);
             foreach (var address in new[] { "0116", "0117", "0118", "0119", "011A" })
                 device.Meter.SetFloat(address, 0f, 3);
-            var viewModel = new PressureCalibrationViewModel(device.Context, new TcpClientDataTransfer(device.Connection), Config(0x8002));
+            var viewModel = Calibration(device, "8002").PressureCalibrationViewModel;
+            BeginAtFactoryLevel(device);
             viewModel.J11Etalon.Value = 4;
             viewModel.J12Etalon.Value = 20;
 
@@ -137,8 +125,8 @@ namespace Welnolin.Tests.CalibrationUI
         public void TermoReferences_SavedAndReadBack()
         {
             using var device = new TbkServiceDevice();
-            const int module = 0x9100;
-            var viewModel = new CalibrationControlViewModel(device.Context, new TcpClientDataTransfer(device.Connection), Config(module));
+            const string module = "9100";
+            var viewModel = Calibration(device, module).CalibrationControlViewModel;
             double r11 = TbkServiceConfiguration.GetInstance().R11Etalon + 1.5;
             viewModel.R11Etalon.Value = r11;
             Assert.IsTrue(viewModel.SaveConfigCommand.CanExecute());
@@ -146,7 +134,7 @@ namespace Welnolin.Tests.CalibrationUI
             viewModel.SaveConfigCommand.ExecuteAsync().Wait();
 
             Assert.IsFalse(viewModel.SaveConfigCommand.CanExecute());
-            var reopened = new CalibrationControlViewModel(device.Context, new TcpClientDataTransfer(device.Connection), Config(module));
+            var reopened = Calibration(device, module).CalibrationControlViewModel;
             Assert.AreEqual(r11, reopened.R11Etalon.Value);
         }
     }
