@@ -1208,7 +1208,7 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
         private string GetProgramMap(TBK100ConfigurationList configurationList)
         {
             string htmlProgramMap;
-            string templateFile = $".\\ReportsTemplates\\ProgramMap.template";
+            string templateFile = Path.Combine(".", "ReportsTemplates", "ProgramMap.template");
             if (File.Exists(templateFile))
             {
                 htmlProgramMap = File.ReadAllText(templateFile, Encoding.UTF8);
@@ -1279,7 +1279,7 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
         {
             // Missing part files empty their placeholders instead of leaving them in the page.
             string template = GetCurrentTemplateByModule(CurrentMeter.ModelType);
-            string bodyFilePath = $".\\ReportsTemplates\\Current\\timelineBody.part";
+            string bodyFilePath = Path.Combine(".", "ReportsTemplates", "Current", "timelineBody.part");
             if (File.Exists(bodyFilePath))
             {
                 string bodyPart = File.ReadAllText(bodyFilePath, Encoding.UTF8);
@@ -1289,7 +1289,7 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
             {
                 template = template.Replace("#{bodyPart}", "");
             }
-            string headFilePath = $".\\ReportsTemplates\\Current\\timelineHead.part";
+            string headFilePath = Path.Combine(".", "ReportsTemplates", "Current", "timelineHead.part");
             if (File.Exists(headFilePath))
             {
                 string headPart = File.ReadAllText(headFilePath, Encoding.UTF8);
@@ -1324,8 +1324,8 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
             string DefaultModuleType = "8002";
             moduleType = CurrentMeter.ModelType ?? DefaultModuleType;
 
-            string templateFile = $".\\ReportsTemplates\\Current\\current.template.html";
-            string imageFile = $".\\ReportsTemplates\\Current\\{moduleType}.svg";
+            string templateFile = Path.Combine(".", "ReportsTemplates", "Current", "current.template.html");
+            string imageFile = Path.Combine(".", "ReportsTemplates", "Current", moduleType + ".svg");
             string template = "";
             if (File.Exists(templateFile))
             {
@@ -1344,7 +1344,7 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
             }
             else
             {
-                string basicTemplateFile = $"{".\\ReportsTemplates\\Base\\"}{moduleType}_basic.current.template";
+                string basicTemplateFile = Path.Combine(".", "ReportsTemplates", "Base", moduleType + "_basic.current.template");
                 if (File.Exists(basicTemplateFile))
                 {
                     template = File.ReadAllText(basicTemplateFile, Encoding.UTF8);
@@ -1380,7 +1380,7 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
         /// </summary>
         private byte[] GetExcelBlank(string file)
         {
-            string templateFile = $@".\ReportsTemplates\{file}";
+            string templateFile = Path.Combine(".", "ReportsTemplates", file);
             Byte[] excelBlank = new Byte[0];
             if (File.Exists(templateFile))
             {
@@ -1679,7 +1679,7 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
             string templateFile;
             string moduleType = CurrentMeter.ModelType != null ? CurrentMeter.ModelType : DefaultModuleType;
 
-            templateFile = $".\\ReportsTemplates\\{moduleType}.template";
+            templateFile = Path.Combine(".", "ReportsTemplates", moduleType + ".template");
 
             string htmlTemplate = "";
 
@@ -1689,7 +1689,7 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
             }
             else
             {
-                string basicTemplateFile = $"{".\\ReportsTemplates\\Base\\"}{moduleType}_basic.template";
+                string basicTemplateFile = Path.Combine(".", "ReportsTemplates", "Base", moduleType + "_basic.template");
                 if (File.Exists(basicTemplateFile))
                 {
                     htmlTemplate = File.ReadAllText(basicTemplateFile, Encoding.UTF8);
