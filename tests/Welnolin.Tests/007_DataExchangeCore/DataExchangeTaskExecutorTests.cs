@@ -11,6 +11,7 @@ using Welnolin.Base.Dispatcher.DB.Repositories;
 using Welnolin.Base.Dispatcher.Entities;
 using Welnolin.Base.Dispatcher.Entities.Enums;
 using Welnolin.M2M.Base.DataExchangeCore;
+using Welnolin.M2M.Tbk.ArchiveStatus.Converter;
 using Welnolin.M2M.Tbk.ArchiveProtocols.Tbk;
 using Welnolin.Programs.Tbk.TbkDispatcher.DB;
 using Welnolin.Programs.Tbk.TbkDispatcher.Entities;
@@ -132,24 +133,27 @@ namespace Welnolin.Tests.DataExchangeCore
             Assert.AreEqual(2, hours.Count(h => h.Q_otop != null));
             var days = StoredValues(meter, MeterValueType.DAY).Cast<TbkValue>().ToList();
             Assert.AreEqual(2, days.Count(d => d.Q_otop != null));
+            // Newest first; each event's text compares it with the one before it, the oldest with none.
             var events = new MeterEventRepository(new TbkDispatcherContextFactory()).FindAllSorted(meter.Id);
             Assert.AreEqual(3, events.Count);
+            Assert.AreEqual(ArchiveStatusConverter.GetWarningAndEmergencyStatus(new byte[] { 2, 0, 0, 0 }, new byte[4], new byte[] { 1, 0, 0, 0 }, new byte[4], "8002"), events[1].Message);
+            Assert.AreEqual(ArchiveStatusConverter.GetWarningAndEmergencyStatus(new byte[] { 1, 0, 0, 0 }, new byte[4], null, null, "8002"), events[2].Message);
             var settings = (TbkSettingsValue)new MeterSettingsValueRepositore(new TbkDispatcherContextFactory()).FindByMeterId(meter.Id);
             Assert.AreEqual("20.5", settings.Sensor_pulse_weight_Gpod);
             var polled = LoadMeters().Single();
             Assert.AreEqual("8002", polled.ModelType);
             Assert.AreEqual(hours[^1].ReadTimestamp, polled.LastHourValueTimestamp);
 
-            // An hour later the device holds one more hour record and one more event.
+            // An hour later the device holds one more hour record and a summer event.
             var lastHour = hours[^1].ReadTimestamp;
             StandIn.Clock = DateTime.Now.AddHours(1);
             StandIn.AddArchiveRecord("0400", lastHour.AddHours(1), 3.5f);
             var eventTime = DateTime.Now.AddMinutes(-5);
-            AppendEvent("090D", new byte[] { 0, Bcd(eventTime.Day), Bcd(eventTime.Month), Bcd(eventTime.Year - 2000) });
-            AppendEvent("090E", new byte[] { 0, Bcd(eventTime.Second), Bcd(eventTime.Minute), Bcd(eventTime.Hour) });
-            AppendEvent("090F", new byte[] { 4, 0, 0, 0 });
-            AppendEvent("0910", new byte[4]);
-            StandIn.SetRegister("090C", new byte[] { 0x04, 0x00 });
+            StandIn.SetArray("0917", new[] { new byte[] { 0, Bcd(eventTime.Day), Bcd(eventTime.Month), Bcd(eventTime.Year - 2000) } });
+            StandIn.SetArray("0918", new[] { new byte[] { 0, Bcd(eventTime.Second), Bcd(eventTime.Minute), Bcd(eventTime.Hour) } });
+            StandIn.SetArray("0919", new[] { new byte[] { 4, 0, 0, 0 } });
+            StandIn.SetArray("091A", new[] { new byte[4] });
+            StandIn.SetRegister("0916", new byte[] { 0x01, 0x00 });
 
             executor.RunDataExchange(DataExchangeTaskExecutor.CreateTasksByMeters(LoadMeters()), new CancellationTokenSource());
 
@@ -158,14 +162,11 @@ namespace Welnolin.Tests.DataExchangeCore
             Assert.AreEqual(3.5, newHours[^1].Q_otop);
             var newDays = StoredValues(meter, MeterValueType.DAY);
             Assert.AreEqual(newDays.Count, newDays.Select(d => d.ReadTimestamp).Distinct().Count());
-            Assert.AreEqual(4, new MeterEventRepository(new TbkDispatcherContextFactory()).FindAllSorted(meter.Id).Count);
+            events = new MeterEventRepository(new TbkDispatcherContextFactory()).FindAllSorted(meter.Id);
+            Assert.AreEqual(4, events.Count);
+            var summer = events.Single(e => !e.IsWinter);
+            Assert.AreEqual("0919", summer.PropertiesList.Single(p => p.Key == "CurrentEvent1").Code);
             Assert.AreEqual(2, StoredValues(meter, MeterValueType.CURRENT).Count);
-        }
-
-        private void AppendEvent(string address, byte[] element)
-        {
-            var elements = Enumerable.Range(0, 3).Select(i => StandIn.GetArrayElement(address, i)).Append(element).ToArray();
-            StandIn.SetArray(address, elements);
         }
 
         private static byte Bcd(int value) => (byte)(value / 10 * 16 + value % 10);
