@@ -83,9 +83,9 @@ namespace Welnolin.Common
         {
             lock (_lock)
             {
-                // The turn is passed before the id is removed, so IndexOf still finds the current
-                // thread.
-                if (_currentThreads.Count > 1)
+                // A leaving thread that holds the turn passes it before its id is removed, so
+                // IndexOf still finds it; one that doesn't hold it leaves the turn where it is.
+                if (_currentThreads.Count > 1 && CurrentlyExecutedThread == threadId)
                 {
                     ChangeThread();
                 }
