@@ -24,6 +24,7 @@ using Welnolin.M2M.Base.DataTransfers;
 using Welnolin.M2M.Tbk.ArchiveProtocols.Tbk;
 using Welnolin.Programs.Tbk.TbkDispatcher.DB;
 using Welnolin.WpfCommon.MVVM;
+using Welnolin.WpfCommon.Tools;
 using Welnolin.WpfCommon.Utils;
 using IAddressRepository = Welnolin.Base.Dispatcher.IRepositories.IAddressRepository;
 using IDeviceRepository = Welnolin.Base.Dispatcher.IRepositories.IDeviceRepository;

@@ -2,9 +2,9 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using Welnolin.Base.Dispatcher.Views.Import;
-using Welnolin.M2M.Tbk.Project.IO;
 using Welnolin.WpfCommon.Controls.Logger;
 using Welnolin.WpfCommon.MVVM;
+using Welnolin.WpfCommon.Tools;
 
 namespace Welnolin.Base.Dispatcher.Views
 {

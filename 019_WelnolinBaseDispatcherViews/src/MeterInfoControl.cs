@@ -1,6 +1,7 @@
 using System.Text.RegularExpressions;
 using System.Windows.Controls;
 using System.Windows.Input;
+using Welnolin.Base.Dispatcher.ViewModels.DTO;
 using Welnolin.Base.Dispatcher.ViewModels.ViewModels;
 
 namespace Welnolin.Base.Dispatcher.Views
@@ -13,6 +14,7 @@ namespace Welnolin.Base.Dispatcher.Views
 		public MeterInfoControl()
 		{
 			InitializeComponent();
+			period.ItemsSource = System.Enum.GetValues(typeof(ArchivePeriodType));
 		}
 		
 		/// <summary>

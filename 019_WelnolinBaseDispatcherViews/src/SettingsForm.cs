@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Input;
 using Welnolin.Base.Dispatcher.ViewModels.ViewModels;
-using Welnolin.M2M.Tbk.Project;
 using Welnolin.WpfCommon.MVVM;
 
 namespace Welnolin.Base.Dispatcher.Views
@@ -56,6 +55,18 @@ namespace Welnolin.Base.Dispatcher.Views
             }
         }
         
+        private void btnBDTbkPathFolderDialog_Click(object sender, RoutedEventArgs e)
+        {
+            var dialog = new Microsoft.Win32.OpenFileDialog { Filter = "База данных (*.db)|*.db|Все файлы (*.*)|*.*" };
+            if (dialog.ShowDialog(this) == true) SettingsViewModel.BdTbkPath = dialog.FileName;
+        }
+
+        private void btnBDTbkConfigurationPathFolderDialog_Click(object sender, RoutedEventArgs e)
+        {
+            var dialog = new Microsoft.Win32.OpenFolderDialog();
+            if (dialog.ShowDialog(this) == true) SettingsViewModel.ConfigurationBdTbkPath = dialog.FolderName;
+        }
+
         /// <summary>
         /// Обработчик события закрытия окна.
         /// </summary>

@@ -154,20 +154,17 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
             try
             {
 
-                // The old timers, consumer loop and queue are discarded before anything else
-                // happens, so two schedules never run side by side.
-                StopTimers();
-
-                // The timers are already stopped when this prompt appears. Answering No returns
-                // without saving, restarting the timers or raising StatusChanged.
+                // Answering No leaves the running schedule, its settings and StatusChanged
+                // untouched.
                 if (IsCurrentScheduleExectuted)
-                    if (MessageBox.Show("Периоды опроса изменились!" +
-                        "\nСбросить текущее расписание?",
-                        "Внимание!",
-                        MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.No)
+                    if (!IsScheduleResetConfirmed())
                     {
                         return;
                     }
+
+                // The old timers, consumer loop and queue are discarded before the new ones
+                // start, so two schedules never run side by side.
+                StopTimers();
 
                 SaveSettings();
 
@@ -183,6 +180,14 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
 
             OnStatusChanged();
 
+        }
+
+        private static bool IsScheduleResetConfirmed()
+        {
+            return MessageBox.Show("Периоды опроса изменились!" +
+                "\nСбросить текущее расписание?",
+                "Внимание!",
+                MessageBoxButton.YesNo, MessageBoxImage.Warning) != MessageBoxResult.No;
         }
 
         private bool CanExecuteChangeState(object arg)
@@ -345,17 +350,15 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
             //Чтобы не опрашивало Месяц за слишком глубокое прошлое со столь дорогими тарифами
             if (periodType == AutoReadPeriodTypes.MONTH)
             {
-                // For MONTH the start steps forward one calendar month at a time, and each step's
-                // length is recomputed from the month it lands in. The first step uses the current
-                // month's length, because the period above was taken with no start date. Example:
-                // start 15 Jan, now 20 Mar, non-leap year: +31 gives 15 Feb, +28 gives 15 Mar, +31
-                // gives 15 Apr, and the period becomes April's 30 days. The timer keeps that
-                // period for its whole life.
+                // For MONTH the start steps forward one calendar month at a time, keeping its day
+                // and hour, and the period is the length of the month the start lands in.
+                // Example: start 15 Jan, now 20 Mar: 15 Feb, 15 Mar, 15 Apr, and the period
+                // becomes April's 30 days. The timer keeps that period for its whole life.
                 while (now > startDate)
                 {
-                    startDate = startDate + period;
-                    period = GetPeriodFromType(periodType, startDate);
+                    startDate = startDate.AddMonths(1);
                 }
+                period = GetPeriodFromType(periodType, startDate);
             }
             else
             {
@@ -479,11 +482,7 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
                             // Invoke blocks this loop until the UI thread has refreshed the tree,
                             // so the next job never starts before the previous refresh. The
                             // refresh also runs when the exchange threw.
-                            Application.Current.Dispatcher.Invoke(() =>
-                            {
-                                _metersTreeViewModel.UpdateMetersData(GetSelectedMeters());
-                                _metersTreeViewModel.UpdateTree();
-                            });
+                            RefreshTree();
                         }
                     }
                     // When nothing is queued, the loop polls every 10 ms.
@@ -496,22 +495,30 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
             }
         }
 
+        private void RefreshTree()
+        {
+            Application.Current.Dispatcher.Invoke(() =>
+            {
+                _metersTreeViewModel.UpdateMetersData(GetSelectedMeters());
+                _metersTreeViewModel.UpdateTree();
+            });
+        }
+
         /// <summary>
-        /// This toggles the flag rather than clearing it. That relies on the flag being true
-        /// whenever a job of that type finishes, which the Run*Exchange callbacks ensure by setting
-        /// it before enqueueing. The type comes from the job's first task, so every task in one job
-        /// must share a MeterValueType.
+        /// Clears the flag of the job's type, so the next tick of that type is queued again. The
+        /// type comes from the job's first task, so every task in one job must share a
+        /// MeterValueType.
         /// </summary>
         private void UpdateTaskStatus(MeterValueType meterValueType)
         {
             if (meterValueType == MeterValueType.HOUR)
-                _isHourTaskRunning = !_isHourTaskRunning;
+                _isHourTaskRunning = false;
             if (meterValueType == MeterValueType.DAY)
-                _isDayTaskRunning = !_isDayTaskRunning;
+                _isDayTaskRunning = false;
             if (meterValueType == MeterValueType.MONTH)
-                _isMonthTaskRunning = !_isMonthTaskRunning;
+                _isMonthTaskRunning = false;
             if (meterValueType == MeterValueType.INTERVAL)
-                _isIntervalTaskRunning = !_isIntervalTaskRunning;
+                _isIntervalTaskRunning = false;
         }
 
         private List<Meter> GetSelectedMeters()
@@ -563,10 +570,11 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
             _monthTimer?.Dispose();
             _intervalTimer?.Dispose();
             // Cancelling ends the RunExchange loop, and the running exchange was given the same
-            // source. Clearing the queue drops jobs not yet started.
+            // source. Clearing the queue drops jobs not yet started, and their flags with them.
             _cancellationTokenSource?.Cancel();
 
             Tasks.Clear();
+            _isHourTaskRunning = _isDayTaskRunning = _isMonthTaskRunning = _isIntervalTaskRunning = false;
         }
         #endregion
 

@@ -9,12 +9,13 @@ using Welnolin.Base.Dispatcher.IRepositories.Base;
 using Welnolin.Common.Enums;
 using Welnolin.M2M.Tbk.AutoDetect;
 using Welnolin.WpfCommon.MVVM;
+using Welnolin.WpfCommon.Tools;
 
 namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
 {
     /// <summary>
-    /// Creates one new address, then one serial device and one meter per detected model. All of
-    /// these are saved in the constructor, before the user confirms anything.
+    /// Creates one new address, then one serial device and one meter per detected model. They are
+    /// saved by CreatePoint, once the user confirms.
     /// </summary>
     public class CreateDispatcherDeviceViewModel : INotifyPropertyChanged
     {
@@ -36,8 +37,6 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
             // prefix. For example, "Новый адрес 3" and "Новый адрес 7" give 8. With no such
             // address the suffix is 1.
             CreatedAddress = new Address { City = "Новый адрес " + GetNewAddressSuffixNumber() };
-            // The address must be saved first, because each device and meter below takes its Id.
-            CreatedAddress = _addressRepository.Save(CreatedAddress);
             OnCreateCommand = new RelayCommand(ExecuteOnCreateCommand, CanExecuteCreateCommand);
             CreatedMeters = new List<Meter>(deviceModels.Count);
 
@@ -51,12 +50,8 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
                     SerialPortName = deviceModel.ComPortName,
                     DataBits = 8,
                     StopBits = 1,
-                    Parity = "N",
-                    AddressId = CreatedAddress.Id
+                    Parity = "N"
                 };
-                // The device is saved before its meter because the meter's DeviceId comes from the
-                // saved device.
-                device = _deviceRepository.Save(device);
                 CreatedDevices.Add(device);
                 Meter meter = new Meter
                 {
@@ -72,11 +67,8 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
                     CurrentValueRequired = true,
                     EventsRequired = true,
                     IntervalValueRequired = true,
-                    DeviceId = device.Id,
-                    AddressId = CreatedAddress.Id,
                     Timeout = 1000
                 };
-                meter = _meterRepository.Save(meter);
                 
                 CreatedMeters.Add(meter);
                 device.Meters.Add(meter);
@@ -119,8 +111,8 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
         }
 
         /// <summary>
-        /// Saves the address again so edits to it are kept, then points every device and meter at
-        /// the returned Id and saves them all. OnAfterObjectCreate is raised only if every save
+        /// Saves the address, then points every device and meter at the returned Id and saves
+        /// them all, each device before its meter (same index), whose DeviceId it gives. OnAfterObjectCreate is raised only if every save
         /// succeeds. Any exception shows a warning instead.
         /// </summary>
         public void CreatePoint()
@@ -139,6 +131,10 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
                 }
 
                 _deviceRepository.SaveAll(CreatedDevices);
+                for (int i = 0; i < CreatedMeters.Count; i++)
+                {
+                    CreatedMeters[i].DeviceId = CreatedDevices[i].Id;
+                }
                 _meterRepository.SaveAll(CreatedMeters);
                 DialogShower.ShowInfoOk(CreatedDevices.Count > 1 ? "Точки сохранены!" : "Точка сохранена!");
                 this.OnAfterObjectCreate?.Invoke(this,EventArgs.Empty);

@@ -17,6 +17,7 @@ using Welnolin.Common;
 using Welnolin.M2M.Base.ArchiveProtocols.Base;
 using Welnolin.M2M.Base.DataExchangeCore;
 using Welnolin.WpfCommon.MVVM;
+using Welnolin.WpfCommon.Tools;
 
 
 namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
@@ -332,7 +333,7 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
         private void InitDataExchangeSettings()
         {
             DataExchangeSettings op =GetDataExchangeSettingsFromConfig(); 
-            ExchangeSettings = DataExchangeSettings.GetEmpty();
+            ExchangeSettings = op;
             OnPropertyChanged("ExchangeSettings");
         }
 

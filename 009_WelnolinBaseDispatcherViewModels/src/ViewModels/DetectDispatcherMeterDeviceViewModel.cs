@@ -13,6 +13,7 @@ using System.Windows;
 using System.Windows.Threading;
 using Welnolin.M2M.Base.DataTransfers.ViewModels;
 using Welnolin.WpfCommon.MVVM;
+using Welnolin.WpfCommon.Tools;
 using Welnolin.Base.Dispatcher.ViewModels.DTO;
 
 namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
@@ -116,13 +117,13 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
             }
         }
 
-        public string CurrentDetectStatus
+        public string CurrentStatusText
         {
             get { return _currentDetectStatus; }
             set
             {
                 _currentDetectStatus = value;
-                OnPropertyChanged(nameof(CurrentDetectStatus));
+                OnPropertyChanged(nameof(CurrentStatusText));
             }
         }
         #endregion
@@ -397,7 +398,7 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
             StartProgressbar();
             IsNotDetectNow = false;
             _autoDetectTbkCom.ModuleNameAction = ModuleNameAction;
-            // Status text reaches CurrentDetectStatus through this handler.
+            // Status text reaches CurrentStatusText through this handler.
             _autoDetectTbkCom.CurrentStatusDetectEventHandler += AutoDetectTbkCom_CurrentStatusDetectEventHandler;
             _autoDetectTbkCom.StartDetectTbkCom(true);
             // The flag, bar and list are updated only after StartDetectTbkCom returns.
@@ -549,7 +550,7 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
             // The status is read from the current detector, not from sender.
             if (_autoDetectTbkCom != null)
             {
-                CurrentDetectStatus = _autoDetectTbkCom?.CurrentStatusDetect;
+                CurrentStatusText = _autoDetectTbkCom?.CurrentStatusDetect;
             }
         }
 

@@ -12,6 +12,7 @@ using Welnolin.Base.Dispatcher.IRepositories;
 using Welnolin.Base.Dispatcher.ViewModels.DTO;
 using Welnolin.Common;
 using Welnolin.WpfCommon.MVVM;
+using Welnolin.WpfCommon.Tools;
 
 namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels;
 
@@ -154,7 +155,7 @@ public class PointRegistryViewModel : INotifyPropertyChanged
         set
         {
             _isNotOnlyAddress = value;
-            OnPropertyChanged(nameof(MetersList));
+            OnPropertyChanged(nameof(IsNotOnlyAddress));
             OnPropertyChanged(nameof(DefaultTabIndex));
         }
     }
@@ -256,6 +257,14 @@ public class PointRegistryViewModel : INotifyPropertyChanged
         {
             EditedDevice = DeviceDto.GetEmpty();
             SelectedDevice = EditedDevice;
+        }
+        else
+        {
+            // A device is edited as stored, with its own address, so Save neither drops it nor
+            // makes a new address.
+            EditedDevice = new DeviceDto(_deviceRepository.FindById(device.Id));
+            SelectedDevice = EditedDevice;
+            if (address is null && device.AddressId.HasValue) address = _addressRepository.FindById(device.AddressId.Value);
         }
 
         // For an existing meter, the device and address are reloaded from the repositories by the

@@ -1289,16 +1289,7 @@ namespace Welnolin.Base.Dispatcher.Views.Import
             var defaultAddressName = "Новый адрес " + newAddressName;
             if (!isApplyToAll)
             {
-                var dialog = new ImportDialogView(defaultAddressName, GetSerialNumberFromProject(project));
-                var dialogResult = dialog.ShowDialog();
-
-                // ShowDialog returns null or false when the dialog is cancelled. The previous
-                // choice is then kept, which is NONE unless "apply to all" was set earlier.
-                if (dialogResult.GetValueOrDefault())
-                {
-                    whatToApply = dialog.Result;
-                    isApplyToAll = dialog.IsApplyToAll;
-                }
+                AskWhatToApply(project, defaultAddressName, ref isApplyToAll, ref whatToApply);
             }
 
             if (whatToApply == ImportDialogResult.CREATE_DEFAULT_ADDRESS)
@@ -1327,6 +1318,23 @@ namespace Welnolin.Base.Dispatcher.Views.Import
             }
 
             return meter;
+        }
+
+        /// <summary>
+        /// The dialog lives in its own method, so a known meter is checked without loading WPF.
+        /// </summary>
+        private void AskWhatToApply(ProjectFileDTO project, string defaultAddressName, ref bool isApplyToAll, ref ImportDialogResult whatToApply)
+        {
+            var dialog = new ImportDialogView(defaultAddressName, GetSerialNumberFromProject(project));
+            var dialogResult = dialog.ShowDialog();
+
+            // ShowDialog returns null or false when the dialog is cancelled. The previous
+            // choice is then kept, which is NONE unless "apply to all" was set earlier.
+            if (dialogResult.GetValueOrDefault())
+            {
+                whatToApply = dialog.Result;
+                isApplyToAll = dialog.IsApplyToAll;
+            }
         }
 
         private Meter CreateManualAddress(ProjectFileDTO project, string defaultAddressName)
