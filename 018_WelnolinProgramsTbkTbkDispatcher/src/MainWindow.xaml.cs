@@ -186,7 +186,7 @@ namespace Welnolin.Programs.Tbk.TbkDispatcher
 			}
 		}
 
-		private void btnGoToSite_Click(object sender, RoutedEventArgs e) { System.Diagnostics.Process.Start("https://vendor.example/"); }
+		private void btnGoToSite_Click(object sender, RoutedEventArgs e) { System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("https://vendor.example/") { UseShellExecute = true }); }
 
 		private void btnDelete_Click(object sender, RoutedEventArgs e)
 		{

@@ -38,7 +38,7 @@ namespace Welnolin.Base.Dispatcher.Views
             _deviceRepository = deviceRepository;
             _meterSettingsValueRepository = meterSettingsValueRepository;
             SelectProjectsCommand = new RelayCommand(o => SelectProjects(), o => !IsImportingProjects);
-            ImportProjectsCommand = new AsyncCommand(ImportProjectsAsync, () => !IsImportingProjects);
+            ImportProjectsCommand = new RelayCommand(async o => await ImportProjectsAsync(), o => !IsImportingProjects);
             StopImportProjectsCommand = new RelayCommand(o => _cancellationTokenSource?.Cancel());
         }
 
@@ -57,7 +57,7 @@ namespace Welnolin.Base.Dispatcher.Views
 
         public RelayCommand SelectProjectsCommand { get; }
 
-        public AsyncCommand ImportProjectsCommand { get; }
+        public RelayCommand ImportProjectsCommand { get; }
 
         public RelayCommand StopImportProjectsCommand { get; }
 

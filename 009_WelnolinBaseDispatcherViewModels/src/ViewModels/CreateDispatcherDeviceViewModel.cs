@@ -112,8 +112,9 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
 
         /// <summary>
         /// Saves the address, then points every device and meter at the returned Id and saves
-        /// them all, each device before its meter (same index), whose DeviceId it gives. OnAfterObjectCreate is raised only if every save
-        /// succeeds. Any exception shows a warning instead.
+        /// them all, the devices first, as each meter takes the Id of the device at its index.
+        /// OnAfterObjectCreate is raised only if every save succeeds. Any exception shows a
+        /// warning instead.
         /// </summary>
         public void CreatePoint()
         {

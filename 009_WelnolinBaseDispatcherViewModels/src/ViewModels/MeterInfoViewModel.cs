@@ -209,7 +209,7 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
 
         private void DownloadAllDataCommandAsync(object obj)
         {
-            Process.Start(CreateAllDataExcelReport());
+            Process.Start(new ProcessStartInfo(CreateAllDataExcelReport()) { UseShellExecute = true });
         }
 
         public bool IsBusy
@@ -426,7 +426,7 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
 
         public BasePeriodViewModel Period { get; set; }
         public MeterValueType MeterValueType { get; set; }
-        public Meter CurrentMeter { get; private set; }
+        public Meter CurrentMeter { get; set; }
         public WebBrowser CurrentBrowser { get; set; }
         public Welnolin.Base.Dispatcher.Reports.WpfUI.ReportView ReportView { get; set; }
         public Welnolin.Base.Dispatcher.Reports.WpfUI.GraphView GraphView { get; set; }
@@ -774,12 +774,12 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
 
         private void DownloadReportCommandAsync(object obj)
         {
-            Process.Start(CreateExcelReport());
+            Process.Start(new ProcessStartInfo(CreateExcelReport()) { UseShellExecute = true });
         }
 
         private void DownloadProgramMapCommandAsync(object obj)
         {
-            Process.Start(CreateExcelProgramMap());
+            Process.Start(new ProcessStartInfo(CreateExcelProgramMap()) { UseShellExecute = true });
         }
 
         /// <summary>
