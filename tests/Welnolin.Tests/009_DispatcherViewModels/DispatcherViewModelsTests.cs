@@ -109,11 +109,9 @@ namespace Welnolin.Tests.DispatcherViewModels
 
             Assert.IsTrue(ended);
             Assert.IsTrue(viewModel.Tasks.Single(t => t.Selected).Success);
-            var hours = db.MeterValues.Find(meter.Id, MeterValueType.HOUR, DateTime.Now.AddDays(-1), DateTime.Now)
-                .OrderBy(h => h.ReadTimestamp).Cast<TbkValue>().ToList();
-            Assert.AreEqual(3, hours.Count);
-            Assert.AreEqual(0.5, hours[0].Q_otop.Value, 1e-6);
-            Assert.AreEqual(2.5, hours[2].Q_otop.Value, 1e-6);
+            var heat = db.MeterValues.Find(meter.Id, MeterValueType.HOUR, DateTime.Now.AddDays(-1), DateTime.Now)
+                .OrderBy(h => h.ReadTimestamp).Cast<TbkValue>().Where(h => h.Q_otop.HasValue).Select(h => h.Q_otop.Value).ToArray();
+            CollectionAssert.AreEqual(new[] { 0.5, 2.5 }, heat, "the middle hour holds no data");
 
             viewModel.ExchangeSettings.IsDaySelected = false;
             viewModel.ExchangeSettings.HourPeriodType = DataExchangePeriodType.ALL;
