@@ -186,6 +186,7 @@ namespace TbkDeviceStandIn
                 }
                 catch (SocketException) { }
                 catch (ObjectDisposedException) { }
+                catch (InvalidOperationException) { }
             }) { IsBackground = true }.Start();
             return Port;
         }
