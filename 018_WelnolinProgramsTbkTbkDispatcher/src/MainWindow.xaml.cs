@@ -24,6 +24,7 @@ using Welnolin.M2M.Base.DataTransfers;
 using Welnolin.M2M.Tbk.ArchiveProtocols.Tbk;
 using Welnolin.Programs.Tbk.TbkDispatcher.DB;
 using Welnolin.WpfCommon.MVVM;
+using Welnolin.WpfCommon.Tools;
 using Welnolin.WpfCommon.Utils;
 using IAddressRepository = Welnolin.Base.Dispatcher.IRepositories.IAddressRepository;
 using IDeviceRepository = Welnolin.Base.Dispatcher.IRepositories.IDeviceRepository;
@@ -185,7 +186,7 @@ namespace Welnolin.Programs.Tbk.TbkDispatcher
 			}
 		}
 
-		private void btnGoToSite_Click(object sender, RoutedEventArgs e) { System.Diagnostics.Process.Start("https://vendor.example/"); }
+		private void btnGoToSite_Click(object sender, RoutedEventArgs e) { System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("https://vendor.example/") { UseShellExecute = true }); }
 
 		private void btnDelete_Click(object sender, RoutedEventArgs e)
 		{

@@ -12,7 +12,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Welnolin.Base.Dispatcher.AutoDetect;
 using Welnolin.Base.Dispatcher.Configuration;
 using Welnolin.Base.Dispatcher.Entities;
 using Welnolin.Base.Dispatcher.Entities.Base;
@@ -32,13 +31,13 @@ using Welnolin.M2M.Base.DataExchangeCore;
 using Welnolin.M2M.Tbk.ArchiveProtocols.Tbk.Configuration;
 using Welnolin.WpfCommon.DynamicGrid;
 using Welnolin.WpfCommon.MVVM;
+using Welnolin.WpfCommon.Tools;
 using Welnolin.WpfCommon.Utils;
 using Welnolin.Base.Dispatcher.Reports.Excel;
 using Welnolin.Base.Dispatcher.Reports.Html;
 using Welnolin.Programs.Tbk.BdTbkIO.Exceptions;
 using System.IO;
 using System.Text.Json;
-using GSMServer.Entities;
 using static Welnolin.Base.Dispatcher.Entities.Enums.MeterPeriodType;
 using Expression = System.Linq.Expressions.Expression;
 
@@ -210,7 +209,7 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
 
         private void DownloadAllDataCommandAsync(object obj)
         {
-            Process.Start(CreateAllDataExcelReport());
+            Process.Start(new ProcessStartInfo(CreateAllDataExcelReport()) { UseShellExecute = true });
         }
 
         public bool IsBusy
@@ -427,7 +426,7 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
 
         public BasePeriodViewModel Period { get; set; }
         public MeterValueType MeterValueType { get; set; }
-        public Meter CurrentMeter { get; private set; }
+        public Meter CurrentMeter { get; set; }
         public WebBrowser CurrentBrowser { get; set; }
         public Welnolin.Base.Dispatcher.Reports.WpfUI.ReportView ReportView { get; set; }
         public Welnolin.Base.Dispatcher.Reports.WpfUI.GraphView GraphView { get; set; }
@@ -775,12 +774,12 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
 
         private void DownloadReportCommandAsync(object obj)
         {
-            Process.Start(CreateExcelReport());
+            Process.Start(new ProcessStartInfo(CreateExcelReport()) { UseShellExecute = true });
         }
 
         private void DownloadProgramMapCommandAsync(object obj)
         {
-            Process.Start(CreateExcelProgramMap());
+            Process.Start(new ProcessStartInfo(CreateExcelProgramMap()) { UseShellExecute = true });
         }
 
         /// <summary>
