@@ -32,12 +32,12 @@ namespace Welnolin.Tests.DispatcherViewModels
         };
 
         /// <summary>
-        /// The registry form's save; the confirmation it shows afterwards needs WPF, which does not
-        /// load here.
+        /// A save as its form starts it; the confirmation shown afterwards needs WPF, which does
+        /// not load here.
         /// </summary>
-        private static void Save(PointRegistryViewModel viewModel)
+        private static void Save(Action save)
         {
-            Assert.ThrowsExactly<FileNotFoundException>(() => viewModel.SaveObjectsCommand.Execute(null));
+            Assert.ThrowsExactly<FileNotFoundException>(save);
         }
 
         /// <summary>
@@ -54,7 +54,7 @@ namespace Welnolin.Tests.DispatcherViewModels
             first.EditedDevice.SelectedDataTransferDeviceModelType = DataTransferDeviceModelType.ETHERNET_CONVERTER;
             first.EditedDevice.Device.TcpIpaddress = "127.0.0.1";
             first.EditedMeter.Meter.Number = "1234";
-            Save(first);
+            Save(() => first.SaveObjectsCommand.Execute(null));
 
             var second = new PointRegistryViewModel(db.Addresses, db.Meters, db.Devices, RegistryConfiguration(), null, null, null);
             second.SelectedAddress = second.AddressesList.Single(a => a.Address.City == "Казань");
@@ -62,7 +62,7 @@ namespace Welnolin.Tests.DispatcherViewModels
             second.SelectedDevice = second.DevicesList.Single(d => d.Device.Id != 0);
             second.OnSelectDeviceCommand.Execute(null);
             second.EditedMeter.Meter.Number = "5678";
-            Save(second);
+            Save(() => second.SaveObjectsCommand.Execute(null));
             db.Addresses.Save(new Address { City = "Уфа" });
 
             var tree = new MetersTreeViewModel(db.Addresses, db.Meters, null);
@@ -83,6 +83,30 @@ namespace Welnolin.Tests.DispatcherViewModels
             db.Meters.Delete(((TreeMeterDto)tree.SelectedObject).Meter);
             tree.UpdateTree();
             Assert.AreEqual(1, tree.Addresses.Single(a => a.Address.City == "Казань").Meters.Count);
+        }
+
+        /// <summary>
+        /// D3 on a serial port: a detected device unknown to the database becomes a point only when
+        /// the user confirms it; then the address, the device and the meter are linked.
+        /// </summary>
+        [TestMethod]
+        public void DetectedDevice_IsSavedAsAPointOnlyOnCreate()
+        {
+            using var db = new DispatcherDatabase();
+            var detected = new DetectedDispatcherMeterDeviceModel
+            {
+                ComPortName = "COM3", ComSpeed = 9600, DeviceAddress = 1, ModuleHex = "8002", Series = "0021", SerialNumber = "1234"
+            };
+            var viewModel = new CreateDispatcherDeviceViewModel(new List<DetectedDispatcherMeterDeviceModel> { detected }, db.Addresses, db.Meters, db.Devices);
+            Assert.AreEqual(0, db.Addresses.FindAll().Count + db.Devices.FindAll().Count + db.Meters.FindAll().Count);
+
+            viewModel.CreatedAddress.Street = "Ленина";
+            Save(() => viewModel.OnCreateCommand.Execute(null));
+
+            var meter = db.Meters.FindAllWithDevices().Single();
+            Assert.AreEqual("Ленина", meter.Address.Street);
+            Assert.AreEqual("COM3", meter.Device.SerialPortName);
+            Assert.AreEqual(meter.AddressId, meter.Device.AddressId);
         }
 
         /// <summary>
