@@ -82,12 +82,13 @@ namespace Welnolin.Programs.Tbk.TbkService
             get { return _projectTreeViewModel; }
             set
             {
-                // ProjectExist and ApropriateModuleType are computed from the project, so they are
-                // raised with every tree replacement.
+                // ProjectExist, ApropriateModuleType and IsGraduirPermit are computed from the
+                // project, so they are raised with every tree replacement.
                 _projectTreeViewModel = value;
                 OnPropertyChanged(nameof(ProjectTreeViewModel));
                 OnPropertyChanged(nameof(ProjectExist));
                 OnPropertyChanged(nameof(ApropriateModuleType));
+                OnPropertyChanged(nameof(IsGraduirPermit));
             }
         }
 
