@@ -3,31 +3,11 @@ using System.Windows.Input;
 
 namespace Welnolin.WpfCommon.MVVM
 {
-    public class RelayCommand : ICommand
+    public class RelayCommand : RelayCommand<object>
     {
-        private readonly Action<object> _execute;
-        private readonly Func<object, bool> _canExecute;
-
         public RelayCommand(Action<object> execute, Func<object, bool> canExecute = null)
+            : base(execute, canExecute)
         {
-            _execute = execute;
-            _canExecute = canExecute;
-        }
-
-        public event EventHandler CanExecuteChanged
-        {
-            add => CommandManager.RequerySuggested += value;
-            remove => CommandManager.RequerySuggested -= value;
-        }
-
-        public bool CanExecute(object parameter)
-        {
-            return _canExecute?.Invoke(parameter) ?? true;
-        }
-
-        public void Execute(object parameter)
-        {
-            _execute(parameter);
         }
     }
 
