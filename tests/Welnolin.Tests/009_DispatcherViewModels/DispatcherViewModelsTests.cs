@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using TbkDeviceStandIn;
@@ -147,13 +149,17 @@ namespace Welnolin.Tests.DispatcherViewModels
 
         /// <summary>
         /// D4: the auto-read settings are stored and a new view model reads them back; applying
-        /// them starts the schedule, and the button stops it.
+        /// them starts the schedule, whose hour tick polls the meters ticked in the tree, and the
+        /// button stops it.
         /// </summary>
         [TestMethod]
-        public void AutoRead_SettingsAreSavedReadBackAndTheScheduleStartsAndStops()
+        public void AutoRead_SettingsAreSavedReadBackAndTheScheduleStartsPollsAndStops()
         {
             using var db = new DispatcherDatabase();
+            using var device = TbkMeter.CreateSample();
+            var meter = db.CreatePoint(device.Start());
             var tree = new MetersTreeViewModel(db.Addresses, db.Meters, null);
+            tree.Addresses.SelectMany(a => a.Meters).Single().IsChecked = true;
             var viewModel = new AutoReadViewModel(tree);
             var statuses = new List<bool>();
             viewModel.StatusChanged += (s, e) => statuses.Add(viewModel.IsCurrentScheduleExectuted);
@@ -165,7 +171,12 @@ namespace Welnolin.Tests.DispatcherViewModels
             viewModel.IntervalPeriodType = AutoReadPeriodTypes.HOUR;
 
             viewModel.ApplySettingsCommand.Execute(null);
+            // The hour timer's tick, as the timer calls it at its start time.
+            typeof(AutoReadViewModel).GetMethod("RunHourExchange", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(viewModel, new object[] { null });
+            var polled = SpinWait.SpinUntil(() => db.MeterValues.Find(meter.Id, MeterValueType.HOUR, DateTime.Now.AddDays(-1), DateTime.Now).Count > 0, TimeSpan.FromSeconds(30));
             viewModel.ChangeStateCommand.Execute(null);
+
+            Assert.IsTrue(polled, "the hour tick stores the ticked meter's hour archive");
 
             CollectionAssert.AreEqual(new[] { true, false }, statuses);
             var readBack = new AutoReadViewModel(tree);
