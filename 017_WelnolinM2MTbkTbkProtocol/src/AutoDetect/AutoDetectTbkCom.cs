@@ -61,7 +61,24 @@ namespace Welnolin.M2M.Tbk.AutoDetect
             return GetAvailablePorts().Count * (lite ? LiteSpeeds : FullSpeeds).Length * MultiDetectTimeMs;
         }
 
+        /// <summary>
+        /// The search tries every port and speed on the Uart it was given and leaves that Uart on
+        /// the port and speed it had before.
+        /// </summary>
         public void StartDetectTbkCom(bool lite)
+        {
+            var own = new Device { SerialPortName = _uart.PortName, BaudRate = _uart.BaudRate, DataBits = _uart.DataBits, StopBits = (int)_uart.StopBits };
+            try
+            {
+                DetectTbkCom(lite);
+            }
+            finally
+            {
+                _uart.Init(own, null);
+            }
+        }
+
+        private void DetectTbkCom(bool lite)
         {
             IsStopNow = false;
             DetectedMeterDevices.Clear();

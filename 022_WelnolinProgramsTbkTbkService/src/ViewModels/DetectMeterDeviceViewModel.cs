@@ -1,6 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Windows.Data;
 using Welnolin.M2M.Base.DataTransfers;
 using Welnolin.M2M.Tbk.AutoDetect;
 using Welnolin.WpfCommon.MVVM;
@@ -19,6 +20,8 @@ namespace Welnolin.Programs.Tbk.TbkService.ViewModels
         public DetectMeterDeviceViewModel(Uart uart)
         {
             _autoDetectTbkCom = new AutoDetectTbkCom(uart);
+            // The search fills the bound list from its own thread.
+            BindingOperations.EnableCollectionSynchronization(_autoDetectTbkCom.DetectedMeterDevices, new object());
             _autoDetectTbkCom.CurrentStatusDetectEventHandler += (sender, e) => OnPropertyChanged(nameof(CurrentStatusDetect));
             FindMeterDeviceLiteCommand = new AsyncCommand(() => _autoDetectTbkCom.StartDetectTbkCom(true));
             FindMeterDeviceFullCommand = new AsyncCommand(() => _autoDetectTbkCom.StartDetectTbkCom(false));

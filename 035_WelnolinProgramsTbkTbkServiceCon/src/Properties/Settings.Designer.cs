@@ -71,7 +71,7 @@ namespace Welnolin.Programs.Tbk.TbkService.Configuration.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("COM1")]
         public string ComPort {
             get {
                 return ((string)(this["ComPort"]));
