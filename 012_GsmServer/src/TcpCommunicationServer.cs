@@ -195,14 +195,14 @@ namespace GsmServer
             }
             finally
             {
-                if (RequestedDevice != null && devices?.Count > 0 && RequestedDevice.SerialNumber == devices[0].SerialNumber && RequestedDevice.ModuleType == devices[0].ModuleType)
+                if (RequestedDevice != null && devices.Count > 0 && RequestedDevice.SerialNumber == devices[0].SerialNumber && RequestedDevice.ModuleType == devices[0].ModuleType)
                 {
                     RequestedDevice = null;
                 }
                 else
                 {
                     client.Close();
-                    if (devices?.Count > 0)
+                    if (devices.Count > 0)
                     {
                         lock (_lock)
                         {

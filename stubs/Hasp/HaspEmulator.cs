@@ -1,4 +1,4 @@
-// STAND-IN for the HASP key driver (no key here). It finds no key and gives no password.
+// Stand-in for the HASP key driver (no key here). It finds no key and gives no password.
 // Compiled into 035 Welnolin.Programs.Tbk.TbkService.Configuration.
 using System;
 

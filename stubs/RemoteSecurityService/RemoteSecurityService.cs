@@ -1,4 +1,4 @@
-// STAND-IN for the sign-in server of the factory access level (not available here).
+// Stand-in for the sign-in server of the factory access level (not available here).
 // It refuses every login, token and factory password, so factory access stays closed
 // in the program. Compiled into 035 Welnolin.Programs.Tbk.TbkService.Configuration.
 using System;

@@ -1,4 +1,4 @@
-// Starts the TBK meter stand-in (see TbkMeter.cs) with its sample table:
+// Stand-in for the TBK heat meter: starts it (see TbkMeter.cs) with its sample table:
 //   dotnet run --project stubs/TbkDeviceStandIn -- <port>
 using System;
 using System.Threading;

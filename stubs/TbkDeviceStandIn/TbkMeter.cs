@@ -1,5 +1,5 @@
-// STAND-IN for the TBK heat meter (a device, which can't be had here). Own code, written from the
-// frames in ../shared/gaps/02-protocol.md; it answers from tables it is given, not canned replies.
+// Stand-in for the TBK heat meter (a device, which can't be had here). Own code, written from the
+// frames the protocol code sends; it answers from tables it is given, not canned replies.
 //
 // A TCP listener on 127.0.0.1 that answers the raw TBK frames (no extra header):
 //   read 01, write 05, indexed read 15 and write 16, level 17, archive 0E and interval archive 0F,

@@ -1,11 +1,11 @@
-// STAND-IN for Microsoft.WindowsAPICodePack.Dialogs.CommonOpenFileDialog (package not served):
+// Stand-in for Microsoft.WindowsAPICodePack.Dialogs.CommonOpenFileDialog (package not served):
 // the members 034 ProjectManager and 022 ConfigurationWindow call, handed on to WPF's
 // Microsoft.Win32.OpenFileDialog, or OpenFolderDialog for a folder picker.
 namespace Microsoft.WindowsAPICodePack.Dialogs
 {
     public enum CommonFileDialogResult
     {
-        None, Ok, Cancel
+        Ok, Cancel
     }
 
     public class CommonOpenFileDialog

@@ -234,12 +234,6 @@ namespace Welnolin.Programs.Tbk.TbkService.ImportExport.ViewModels
                 }
             }
 
-            // The window was closed without a project: there is nothing to set up.
-            if (_project == null)
-            {
-                return;
-            }
-
             try
             {
                 int.Parse(_project?.ModuleName, System.Globalization.NumberStyles.HexNumber);

@@ -108,16 +108,6 @@ namespace Welnolin.Programs.Tbk.TbkService.ImportExport.ViewModels
             }
         }
 
-        public bool IsImportStarted
-        {
-            get => _isImportStarted;
-            set
-            {
-                _isImportStarted = value;
-                OnPropertyChanged(nameof(IsImportStarted));
-            }
-        }
-
         /// <summary>
         ///     Метод устанавливает окно, привязанное к ViewModel этого окна.
         ///     Closing during a run asks whether to stop it.
@@ -140,7 +130,7 @@ namespace Welnolin.Programs.Tbk.TbkService.ImportExport.ViewModels
             Log = "";
             _existError = false;
             ProgressPercentage = 0;
-            IsImportStarted = true;
+            _isImportStarted = true;
             _stopImportCancelationToken = new CancellationTokenSource();
             _comStatusErrorHandler.Clean(_stopImportCancelationToken);
             ProcessStatus = ProcessStatus.Launched;
@@ -209,7 +199,7 @@ namespace Welnolin.Programs.Tbk.TbkService.ImportExport.ViewModels
             }
             finally
             {
-                IsImportStarted = false;
+                _isImportStarted = false;
             }
         }
 
@@ -295,7 +285,7 @@ namespace Welnolin.Programs.Tbk.TbkService.ImportExport.ViewModels
 
         private void StopImport()
         {
-            IsImportStarted = false;
+            _isImportStarted = false;
             _stopImportCancelationToken.Cancel();
         }
 

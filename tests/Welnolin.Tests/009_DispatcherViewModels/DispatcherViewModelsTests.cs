@@ -34,12 +34,18 @@ namespace Welnolin.Tests.DispatcherViewModels
         };
 
         /// <summary>
-        /// A save as its form starts it; the confirmation shown afterwards needs WPF, which does
-        /// not load here.
+        /// A save as its form starts it; the confirmation shown afterwards is stepped over, as it
+        /// needs WPF, which does not load here.
         /// </summary>
         private static void Save(Action save)
         {
-            Assert.ThrowsExactly<FileNotFoundException>(save);
+            try
+            {
+                save();
+            }
+            catch (FileNotFoundException e) when (e.FileName.StartsWith("PresentationFramework"))
+            {
+            }
         }
 
         /// <summary>

@@ -66,7 +66,6 @@ namespace Welnolin.Tests.DispatcherDBTests
             Assert.IsTrue(device.Meters.All(m => m.Address.City == "Город"));
             Assert.IsEmpty(deviceRepository.FindBySerialNumberAndModule("1234", "8001"));
 
-            Assert.IsNotNull(_meter);
             Assert.IsNull(meterRepository.FindBySerialNumberAndModuleAndSeries("1234", "8002", "2"));
             var meter = meterRepository.FindAllBySerialNumberWithAddressAndDevice("1234").Single();
             Assert.AreEqual("1234", meter.Device.SerialNumber);

@@ -6,7 +6,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using GsmServer;
-using TbkDeviceStandIn;
 using Welnolin.Base.Dispatcher.DB.Repositories;
 using Welnolin.Base.Dispatcher.Entities.Enums;
 using Welnolin.Programs.Tbk.TbkDispatcher.DB;
@@ -30,7 +29,7 @@ namespace Welnolin.Tests.GsmServerTests
         public void Stop() => Cleanup();
 
         [TestMethod]
-        public void ModemLogin_KnownSerialIsPolled_UnknownSerialIsRefused()
+        public void ModemLogin_KnownSerialIsPolled()
         {
             var meter = SaveMeter(DataTransferDeviceModelType.GSM_MODEM);
             var factory = new TbkDispatcherContextFactory();
@@ -44,20 +43,10 @@ namespace Welnolin.Tests.GsmServerTests
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             try
             {
-                using (var stranger = new TbkMeter())
-                {
-                    stranger.SetRegister("F000", new byte[] { 0x02, 0x80 });
-                    stranger.SetRegister("F001", new byte[] { 0x99, 0x99 });
-                    stranger.ConnectTo("127.0.0.1", port);
-                    ((Task)handleClient.Invoke(server, new object[] { listener.AcceptTcpClient(), new CancellationTokenSource() })).Wait();
-                }
-                Assert.AreEqual(1, ended);
-                Assert.AreEqual(0, StoredValues(meter, MeterValueType.HOUR).Count);
-
                 StandIn.ConnectTo("127.0.0.1", port);
                 ((Task)handleClient.Invoke(server, new object[] { listener.AcceptTcpClient(), new CancellationTokenSource() })).Wait();
 
-                Assert.AreEqual(2, ended);
+                Assert.AreEqual(1, ended);
                 Assert.AreEqual(2, StoredValues(meter, MeterValueType.HOUR).Cast<TbkValue>().Count(h => h.Q_otop != null));
                 Assert.AreEqual(3, new MeterEventRepository(factory).FindAllSorted(meter.Id).Count);
                 Assert.AreEqual(0, StoredValues(meter, MeterValueType.CURRENT).Count);

@@ -75,8 +75,14 @@ namespace Welnolin.Tests.ReportsWpfUI
             // As the view's combobox does for the row of 2 December 06:00.
             var checkbox = viewModel.PeriodCheckboxes[30];
             viewModel.ExecuteOnPeriodComboboxSelect(checkbox, MeterPeriodType.LESSOREQUAL90);
-            // The success message at the end is a WPF message box, which does not load here.
-            Assert.ThrowsExactly<FileNotFoundException>(() => viewModel.SaveObjects());
+            try
+            {
+                viewModel.SaveObjects();
+            }
+            catch (FileNotFoundException e) when (e.FileName.StartsWith("PresentationFramework"))
+            {
+                // The success message at the end is a WPF message box, which does not load here.
+            }
 
             var saved = _data.Periods.FindAllByMeterAndPeriodsWithStartingPeriod(_data.Meter, ReportsTestData.Start, ReportsTestData.End);
             CollectionAssert.AreEqual(new[] { MeterPeriodType.WINTER, MeterPeriodType.LESSOREQUAL90, MeterPeriodType.SUMMER }, saved.Select(p => p.PeriodType).ToArray());

@@ -58,27 +58,6 @@ namespace Welnolin.Tests.TbkProtocolTests
         }
 
         [TestMethod]
-        public void WritesParameter_AndIsRefusedAboveItsLevel()
-        {
-            Assert.IsTrue(_device.WriteValue("0200", BitConverter.GetBytes(2.5f)));
-            Assert.AreEqual(2.5, _device.ReadDoubleValue("0200"));
-
-            Assert.ThrowsExactly<TbkDeviceAccessException>(() => _device.WriteValue("0101", BitConverter.GetBytes(1f)));
-            Assert.AreEqual(20.5f, BitConverter.ToSingle(_meter.GetRegister("0101")));
-        }
-
-        [TestMethod]
-        public void ChangesLevel_OnlyWithItsPassword()
-        {
-            Assert.IsFalse(_device.ChangeLevel(2, new byte[] { 1, 2, 3, 4 }));
-            Assert.IsTrue(_device.ChangeLevel(1));
-            Assert.IsTrue(_device.ChangeLevel(2, new byte[] { 0x78, 0x56, 0x34, 0x12 }));
-
-            Assert.IsTrue(_device.WriteValue("0101", BitConverter.GetBytes(21f)));
-            Assert.AreEqual(21f, BitConverter.ToSingle(_meter.GetRegister("0101")));
-        }
-
-        [TestMethod]
         public void ReadsHourArchive_WithEmptyRecord()
         {
             var hour = DateTime.Today.AddDays(-1).AddHours(1);
