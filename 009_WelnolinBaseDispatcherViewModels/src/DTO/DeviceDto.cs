@@ -63,6 +63,8 @@ namespace Welnolin.Base.Dispatcher.ViewModels.DTO
                    Device.SimNumber1 == d.SimNumber1 &&
                    Device.TcpIpaddress == d.TcpIpaddress &&
                    Device.TcpPort == d.TcpPort &&
+                   Device.SerialNumber == d.SerialNumber &&
+                   Device.ModuleType == d.ModuleType &&
                    Device.AddressId == d.AddressId;
         }
 

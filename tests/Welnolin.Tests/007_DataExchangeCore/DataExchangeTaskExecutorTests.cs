@@ -63,8 +63,7 @@ namespace Welnolin.Tests.DataExchangeCore
                 DataTransferDeviceModelType = transferType.Value,
                 TcpIpaddress = "127.0.0.1",
                 TcpPort = StandIn.Port,
-                SerialNumber = "1234",
-                ModuleType = "8002"
+                Parity = "N"
             });
             return new MeterRepository(factory).Save(new Meter
             {

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -9,6 +11,8 @@ using GsmServer;
 using TbkDeviceStandIn;
 using Welnolin.Base.Dispatcher.DB.Repositories;
 using Welnolin.Base.Dispatcher.Entities.Enums;
+using Welnolin.Base.Dispatcher.Entities.Utils;
+using Welnolin.Base.Dispatcher.ViewModels.ViewModels;
 using Welnolin.Programs.Tbk.TbkDispatcher.DB;
 using Welnolin.Programs.Tbk.TbkDispatcher.Entities;
 using Welnolin.Tests.DataExchangeCore;
@@ -54,6 +58,12 @@ namespace Welnolin.Tests.GsmServerTests
                 Assert.AreEqual(1, ended);
                 Assert.AreEqual(0, StoredValues(meter, MeterValueType.HOUR).Count);
 
+                // The registry form gives the point the modem's serial and module; the confirmation after the save needs WPF.
+                var form = new PointRegistryViewModel(new AddressRepository(factory), new MeterRepository(factory), new DeviceRepository(factory),
+                    new PointRegistryViewConfiguration { AllowedMeterProperties = new List<KeyValueCode>() }, null, meter, null);
+                form.EditedDevice.Device.SerialNumber = "1234";
+                form.EditedDevice.Device.ModuleType = "8002";
+                Assert.ThrowsExactly<FileNotFoundException>(() => form.SaveObjectsCommand.Execute(null));
                 StandIn.ConnectTo("127.0.0.1", port);
                 ((Task)handleClient.Invoke(server, new object[] { listener.AcceptTcpClient(), new CancellationTokenSource() })).Wait();
 
