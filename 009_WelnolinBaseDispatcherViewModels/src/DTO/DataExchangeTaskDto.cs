@@ -72,22 +72,23 @@ namespace Welnolin.Base.Dispatcher.ViewModels.DTO
 
         /// <summary>
         /// An archive is new while the meter holds no reading of the task's type; current values
-        /// and settings have no such timestamp and are neither new nor old.
+        /// are old once read, settings have no such timestamp and are always new.
         /// </summary>
         public bool IsArchiveNew() => HasLastTimestamp() == false;
 
         public bool isArchiveOld() => HasLastTimestamp() == true;
 
-        private bool? HasLastTimestamp()
+        private bool HasLastTimestamp()
         {
             var meter = DataExchangeTask.Meter;
             var type = DataExchangeTask.MeterValueType;
+            if (type == MeterValueType.CURRENT) return meter.LastCurrentValueTimestamp.HasValue;
             if (type == MeterValueType.HOUR) return meter.LastHourValueTimestamp.HasValue;
             if (type == MeterValueType.DAY) return meter.LastDayValueTimestamp.HasValue;
             if (type == MeterValueType.MONTH) return meter.LastMonthValueTimestamp.HasValue;
             if (type == MeterValueType.INTERVAL) return meter.LastIntervalValueTimestamp.HasValue;
             if (type == MeterValueType.EVENT) return meter.LastEventsTimestamp.HasValue;
-            return null;
+            return false;
         }
 
         public event PropertyChangedEventHandler PropertyChanged;

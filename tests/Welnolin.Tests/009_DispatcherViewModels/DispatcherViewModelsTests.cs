@@ -122,6 +122,7 @@ namespace Welnolin.Tests.DispatcherViewModels
             using var db = new DispatcherDatabase();
             using var device = TbkMeter.CreateSample();
             var meter = db.CreatePoint(device.Start());
+            meter.CurrentValueRequired = true;
             var executor = new DataExchangeTaskExecutor(new TbkProtocolDeviceFactory(), db.MeterValues, db.MeterEvents, db.Meters, db.Devices, db.SettingsValues);
             var viewModel = new DataExchangeViewModel(new List<Meter> { meter }, new List<Meter> { meter }, executor);
             foreach (var task in viewModel.Tasks)
@@ -140,11 +141,15 @@ namespace Welnolin.Tests.DispatcherViewModels
             CollectionAssert.AreEqual(new[] { 0.5, 2.5 }, heat, "the middle hour holds no data");
 
             viewModel.ExchangeSettings.IsDaySelected = false;
+            viewModel.ExchangeSettings.IsSettingsSelected = false;
             viewModel.ExchangeSettings.HourPeriodType = DataExchangePeriodType.ALL;
             viewModel.SaveDataExchangeSettings();
             var next = new DataExchangeViewModel(new List<Meter> { meter }, new List<Meter> { meter }, executor);
             Assert.IsFalse(next.ExchangeSettings.IsDaySelected);
             Assert.AreEqual(DataExchangePeriodType.ALL, next.ExchangeSettings.HourPeriodType);
+            // The "Текущие" and "Настройки" ticks choose whether current values and settings are read.
+            Assert.IsTrue(next.Tasks.Single(t => t.DataExchangeTask.MeterValueType == MeterValueType.CURRENT).Selected);
+            Assert.IsFalse(next.Tasks.Single(t => t.DataExchangeTask.MeterValueType == MeterValueType.SETTINGS).Selected);
         }
 
         /// <summary>
