@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
 using Welnolin.Base.Dispatcher.Reports.WpfUI;
@@ -33,6 +34,11 @@ namespace Welnolin.Base.Dispatcher.Reports.WpfUI
             // stops once both offsets are equal.
             sv1.ScrollChanged += sv1_ScrollChanged;
             sv2.ScrollChanged += sv2_ScrollChanged;
+
+            // The readings' columns come from the view model's ReportColumnsConfig, as ReportView
+            // builds the table tab's.
+            foreach (var column in ((MeterPeriodViewModel)DataContext).ReportColumnsConfig.Columns)
+                ((GridView)ReportList.View).Columns.Add(new GridViewColumn { Header = column.Header, DisplayMemberBinding = new Binding(column.DataField), Width = column.Width });
         }
 
         void sv1_ScrollChanged(object sender, ScrollChangedEventArgs e)
