@@ -43,7 +43,7 @@ namespace Welnolin.Base.Dispatcher.Reports.WpfUI
 
         /// <summary>
         /// One column for the read time and one per parameter of the value type, titled with the
-        /// parameter's description.
+        /// parameter's own name.
         /// </summary>
         public List<ReportRow> CreateAllParametersReport(ReportContext reportContext, TBK100ConfigurationList confList, MeterValueType valueType)
         {
@@ -54,7 +54,7 @@ namespace Welnolin.Base.Dispatcher.Reports.WpfUI
             };
             columns.AddRange(confList.TbkConfigurationList.Where(c => c.MeterValueType == valueType).Select(c => new Column
             {
-                Header = c.Description,
+                Header = c.StrParamName,
                 DataField = "TemplateToValueMap[" + c.Name + "]",
                 ValueType = valueType
             }));

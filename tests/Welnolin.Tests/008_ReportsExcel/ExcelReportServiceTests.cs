@@ -115,7 +115,7 @@ namespace Welnolin.Tests.ReportsExcel
 
             var sheet = Read(context.FileName);
             Assert.AreEqual("Дата", Text(sheet, 0, 0));
-            Assert.AreEqual(configuration.TbkConfigurationList.First(c => c.Name == "Q_otop" && c.MeterValueType == MeterValueType.HOUR).Description, Text(sheet, 0, 1));
+            Assert.AreEqual("Тепловая энергия за час", Text(sheet, 0, 1));
             // The second hour: Q_otop, V_pod and T_pod of the hour archive, as numbers.
             Assert.AreEqual("2026.12.01 01:00:00", Text(sheet, 2, 0));
             CollectionAssert.AreEqual(new[] { 0.02, 1.5, 61.0 }, Enumerable.Range(1, 3).Select(c => sheet.GetRow(2).GetCell(c).NumericCellValue).ToArray());
