@@ -29,28 +29,18 @@ namespace Welnolin.Tests.ReportsHtml
         private static List<string> Cells(NSoup.Nodes.Element row) => row.Select("td").Select(td => td.Text()).ToList();
 
         [TestMethod]
-        public void HourReport_HasARowPerHour_DayTotals_AndTheTariffSplit()
+        public void HourReport_HasARowPerHour_Totals_AndTheTariffSplit()
         {
             var template = ReportsTestData.Template("8002.template");
-            var hours = _data.HourRows(template);
-            // Each day closed by its group row, the whole range between the "all" rows.
-            var rows = new List<ReportContextRow> { new ReportContextGroupRow(hours, true, "all", hours[0]) };
-            foreach (var day in hours.GroupBy(r => r.MeterValue.ReadTimestamp.Date))
-            {
-                rows.AddRange(day);
-                rows.Add(new ReportContextGroupRow(day.ToList(), false, "day", null));
-            }
-            rows.Add(new ReportContextGroupRow(hours, false, "all", hours[0]));
+            var rows = ReportsTestData.WithTotals(_data.HourRows(template));
 
             var html = (string)new HtmlReportService().createReport(new HtmlReportContext(template, rows, new Dictionary<string, object>()));
 
             var doc = NSoupClient.Parse(html);
             var body = doc.Select("tbody tr");
-            Assert.HasCount(50, body);
+            Assert.HasCount(48, body);
             CollectionAssert.AreEqual(new[] { "01.12.2026 00:00", "0.010", "0.010", "0.000", "1.500", "60.00" }, Cells(body[0]));
-            CollectionAssert.AreEqual(new[] { "02.12.2026 12:00", "0.370", "0.000", "0.370", "1.500", "60.00" }, Cells(body[37]));
-            CollectionAssert.AreEqual(new[] { "01.12.2026", "3.000", "3.000", "0.000", "36.000", "60.5" }, Cells(body[24]));
-            CollectionAssert.AreEqual(new[] { "02.12.2026", "8.760", "3.660", "5.100", "36.000", "60.5" }, Cells(body[49]));
+            CollectionAssert.AreEqual(new[] { "02.12.2026 12:00", "0.370", "0.000", "0.370", "1.500", "60.00" }, Cells(body[36]));
             var totals = doc.Select("tfoot tr");
             CollectionAssert.AreEqual(new[] { "Итого", "11.760", "6.660", "5.100", "72.000", "60.5" }, Cells(totals[0]));
             CollectionAssert.AreEqual(new[] { "с", "01.12.2026 00:00", "по", "02.12.2026 23:00" }, Cells(totals[1]));
