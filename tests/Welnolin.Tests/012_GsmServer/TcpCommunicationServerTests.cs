@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -8,6 +10,8 @@ using Microsoft.VisualStudio.TestTools.UnitTesting;
 using GsmServer;
 using Welnolin.Base.Dispatcher.DB.Repositories;
 using Welnolin.Base.Dispatcher.Entities.Enums;
+using Welnolin.Base.Dispatcher.Entities.Utils;
+using Welnolin.Base.Dispatcher.ViewModels.ViewModels;
 using Welnolin.Programs.Tbk.TbkDispatcher.DB;
 using Welnolin.Programs.Tbk.TbkDispatcher.Entities;
 using Welnolin.Tests.DataExchangeCore;
@@ -43,6 +47,19 @@ namespace Welnolin.Tests.GsmServerTests
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             try
             {
+                // The registry form gives the point the modem's serial and module.
+                var form = new PointRegistryViewModel(new AddressRepository(factory), new MeterRepository(factory), new DeviceRepository(factory),
+                    new PointRegistryViewConfiguration { AllowedMeterProperties = new List<KeyValueCode>() }, null, meter, null);
+                form.EditedDevice.Device.SerialNumber = "1234";
+                form.EditedDevice.Device.ModuleType = "8002";
+                try
+                {
+                    form.SaveObjectsCommand.Execute(null);
+                }
+                catch (FileNotFoundException e) when (e.FileName.StartsWith("PresentationFramework"))
+                {
+                    // The confirmation after the save is a WPF message box, which does not load here.
+                }
                 StandIn.ConnectTo("127.0.0.1", port);
                 ((Task)handleClient.Invoke(server, new object[] { listener.AcceptTcpClient(), new CancellationTokenSource() })).Wait();
 
