@@ -266,8 +266,7 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
         /// With ONLY_NEW_DEVICES, new archives take the period from the settings. Old archives get
         /// their own period from SetAdditionalExchangePeriods and stay selected only if the archive
         /// is enabled and IsNeedToDoExchange returns true. With ALL_DEVICES, every task takes the
-        /// settings. A task that is neither new nor old, or any other settings type, is left
-        /// unchanged.
+        /// settings. Any other settings type leaves the task unchanged.
         /// </summary>
         private void ApplyExchangeSettings(DataExchangeTaskDto task, DataExchangeSettings exchangeSettings)
         {
