@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Microsoft.Data.Sqlite;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
 using Welnolin.Base.Dispatcher.Configuration;
 using Welnolin.Base.Dispatcher.DB;
 using Welnolin.Base.Dispatcher.DB.Repositories;
@@ -15,6 +17,24 @@ using Welnolin.Programs.Tbk.TbkDispatcher.Entities;
 
 namespace Welnolin.Tests.Reports
 {
+    /// <summary>
+    /// Each report test gets its own sample database and reads numbers in the invariant culture.
+    /// </summary>
+    public abstract class ReportsFixture
+    {
+        private protected ReportsTestData _data;
+
+        [TestInitialize]
+        public void InitData()
+        {
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+            _data = new ReportsTestData();
+        }
+
+        [TestCleanup]
+        public void CleanupData() => _data.Dispose();
+    }
+
     /// <summary>
     /// A database made by the start's migrate path, holding one 8002 meter with two days of hour
     /// values (Q_otop = 0.01 x (hour + 1), V_pod = 1.5, T_pod = 60 or 61), a current value, its

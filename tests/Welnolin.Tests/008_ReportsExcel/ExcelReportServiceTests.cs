@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
@@ -18,25 +17,15 @@ using Welnolin.Tests.ReportsHtml;
 namespace Welnolin.Tests.ReportsExcel
 {
     [TestClass]
-    public class ExcelReportServiceTests
+    public class ExcelReportServiceTests : ReportsFixture
     {
-        private ReportsTestData _data;
         private string _folder;
 
         [TestInitialize]
-        public void Init()
-        {
-            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-            _data = new ReportsTestData();
-            _folder = Directory.CreateTempSubdirectory().FullName;
-        }
+        public void Init() => _folder = Directory.CreateTempSubdirectory().FullName;
 
         [TestCleanup]
-        public void Cleanup()
-        {
-            _data.Dispose();
-            Directory.Delete(_folder, true);
-        }
+        public void Cleanup() => Directory.Delete(_folder, true);
 
         /// <summary>
         /// The values the meter info view gives the blank's anchors.

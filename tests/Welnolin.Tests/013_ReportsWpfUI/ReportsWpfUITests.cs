@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
@@ -15,20 +14,8 @@ using Welnolin.WpfCommon.MVVM;
 namespace Welnolin.Tests.ReportsWpfUI
 {
     [TestClass]
-    public class ReportsWpfUITests
+    public class ReportsWpfUITests : ReportsFixture
     {
-        private ReportsTestData _data;
-
-        [TestInitialize]
-        public void Init()
-        {
-            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-            _data = new ReportsTestData();
-        }
-
-        [TestCleanup]
-        public void Cleanup() => _data.Dispose();
-
         [TestMethod]
         public void ReportTable_TakesItsColumnsFromTheTemplateHeader()
         {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using NSoup;
@@ -12,20 +11,8 @@ using Welnolin.Tests.Reports;
 namespace Welnolin.Tests.ReportsHtml
 {
     [TestClass]
-    public class HtmlReportServiceTests
+    public class HtmlReportServiceTests : ReportsFixture
     {
-        private ReportsTestData _data;
-
-        [TestInitialize]
-        public void Init()
-        {
-            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-            _data = new ReportsTestData();
-        }
-
-        [TestCleanup]
-        public void Cleanup() => _data.Dispose();
-
         private static List<string> Cells(NSoup.Nodes.Element row) => row.Select("td").Select(td => td.Text()).ToList();
 
         [TestMethod]
