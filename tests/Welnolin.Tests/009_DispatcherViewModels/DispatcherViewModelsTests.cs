@@ -37,7 +37,7 @@ namespace Welnolin.Tests.DispatcherViewModels
         /// A save as its form starts it; the confirmation shown afterwards is stepped over, as it
         /// needs WPF, which does not load here.
         /// </summary>
-        private static void Save(Action save)
+        internal static void Save(Action save)
         {
             try
             {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -15,6 +14,7 @@ using Welnolin.Base.Dispatcher.ViewModels.ViewModels;
 using Welnolin.Programs.Tbk.TbkDispatcher.DB;
 using Welnolin.Programs.Tbk.TbkDispatcher.Entities;
 using Welnolin.Tests.DataExchangeCore;
+using Welnolin.Tests.DispatcherViewModels;
 
 namespace Welnolin.Tests.GsmServerTests
 {
@@ -52,14 +52,7 @@ namespace Welnolin.Tests.GsmServerTests
                     new PointRegistryViewConfiguration { AllowedMeterProperties = new List<KeyValueCode>() }, null, meter, null);
                 form.EditedDevice.Device.SerialNumber = "1234";
                 form.EditedDevice.Device.ModuleType = "8002";
-                try
-                {
-                    form.SaveObjectsCommand.Execute(null);
-                }
-                catch (FileNotFoundException e) when (e.FileName.StartsWith("PresentationFramework"))
-                {
-                    // The confirmation after the save is a WPF message box, which does not load here.
-                }
+                DispatcherViewModelsTests.Save(() => form.SaveObjectsCommand.Execute(null));
                 StandIn.ConnectTo("127.0.0.1", port);
                 ((Task)handleClient.Invoke(server, new object[] { listener.AcceptTcpClient(), new CancellationTokenSource() })).Wait();
 

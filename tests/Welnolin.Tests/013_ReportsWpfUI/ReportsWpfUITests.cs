@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using OxyPlot.Series;
@@ -8,6 +7,7 @@ using Welnolin.Base.Dispatcher.Entities.Enums;
 using Welnolin.Base.Dispatcher.Reports;
 using Welnolin.Base.Dispatcher.Reports.WpfUI;
 using Welnolin.M2M.Tbk.ArchiveProtocols.Tbk.Configuration;
+using Welnolin.Tests.DispatcherViewModels;
 using Welnolin.Tests.Reports;
 using Welnolin.WpfCommon.MVVM;
 
@@ -62,14 +62,7 @@ namespace Welnolin.Tests.ReportsWpfUI
             // As the view's combobox does for the row of 2 December 06:00.
             var checkbox = viewModel.PeriodCheckboxes[30];
             viewModel.ExecuteOnPeriodComboboxSelect(checkbox, MeterPeriodType.LESSOREQUAL90);
-            try
-            {
-                viewModel.SaveObjects();
-            }
-            catch (FileNotFoundException e) when (e.FileName.StartsWith("PresentationFramework"))
-            {
-                // The success message at the end is a WPF message box, which does not load here.
-            }
+            DispatcherViewModelsTests.Save(viewModel.SaveObjects);
 
             var saved = _data.Periods.FindAllByMeterAndPeriodsWithStartingPeriod(_data.Meter, ReportsTestData.Start, ReportsTestData.End);
             CollectionAssert.AreEqual(new[] { MeterPeriodType.WINTER, MeterPeriodType.LESSOREQUAL90, MeterPeriodType.SUMMER }, saved.Select(p => p.PeriodType).ToArray());
