@@ -45,6 +45,11 @@ namespace Welnolin.M2M.Base.DataTransfers
                 recieveTimeout,
                 (a, b) => true,
                 0);
+            if (bytesReceived < 0)
+            {
+                return false;
+            }
+
             // Keep only the received bytes so the log and the text check ignore unused buffer
             // space.
             var copy = new byte[bytesReceived];
