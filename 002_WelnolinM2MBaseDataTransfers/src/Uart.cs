@@ -449,6 +449,7 @@ namespace Welnolin.M2M.Base.DataTransfers
 						{
 							_isCsdConnectedOk = false;
 							CurrentStatus = ComCurrentStatus.ClosedByUser;
+							result = true;
 						}
 						else
 						{
@@ -511,7 +512,8 @@ namespace Welnolin.M2M.Base.DataTransfers
 				int EndOfDataCnt;
 				// For example, a 3000 ms ReceiveTimeout with 10000 extra gives a 13 s overall
 				// deadline.
-				var endReadTime = _tickCount + ReceiveTimeout + additionalTimeoutMS;
+				var startReadTime = _tickCount;
+				var overallTimeout = ReceiveTimeout + additionalTimeoutMS;
 				int currReceived = 0;
 				int receivedTotal = 0;
 
@@ -544,7 +546,7 @@ namespace Welnolin.M2M.Base.DataTransfers
 					DataSendEventHandler?.Invoke(null, null);
 					Write(message, 0, message.Length);
 
-					while (_tickCount < endReadTime && EndOfDataCnt > 0)
+					while (((_tickCount - startReadTime) & int.MaxValue) < overallTimeout && EndOfDataCnt > 0)
 					{
 						try
 						{
