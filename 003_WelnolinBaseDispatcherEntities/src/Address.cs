@@ -28,6 +28,7 @@ namespace Welnolin.Base.Dispatcher.Entities
             Description = address.Description;
 			Floor       = address.Floor;
 			Porch       = address.Porch;
+			Index       = address.Index;
 			
 			Meters = address.Meters;
             Devices = address.Devices;
