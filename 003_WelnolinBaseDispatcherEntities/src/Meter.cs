@@ -244,6 +244,9 @@ namespace Welnolin.Base.Dispatcher.Entities
 			MonthValueRequired         = meter.MonthValueRequired;
 			CurrentValueRequired       = meter.CurrentValueRequired;
 			IntervalValueRequired      = meter.IntervalValueRequired;
+			EventsRequired             = meter.EventsRequired;
+			LastEventsTimestamp        = meter.LastEventsTimestamp;
+			Properties                 = meter.Properties;
 			LastCurrentValueTimestamp  = meter.LastCurrentValueTimestamp;
 			LastHourValueTimestamp     = meter.LastHourValueTimestamp;
 			LastDayValueTimestamp      = meter.LastDayValueTimestamp;
