@@ -299,9 +299,14 @@ namespace Welnolin.Base.Dispatcher.Reports.Calculate
       expression.AddContext(reportContextRow.AdditionalValues);
       try
       {
-        // Unlike getValueAsDouble, a long result fails this cast and yields null; a null row
+        // Like getValueAsDouble, a long result is accepted as well as a double; a null row
         // throws before the try.
-        return (double)expression.Evaluate();
+        object result = expression.Evaluate();
+        if (result is long)
+        {
+          return Convert.ToDouble(result);
+        }
+        return (double)result;
       }
       catch (Exception)
       {
