@@ -30,7 +30,7 @@ namespace Welnolin.Base.Dispatcher.Reports.Calculate
       }
       else if (value is String)
       {
-        return FormatNumbersInStringData((String)value, format);
+        return FormatNumbersInStringData((String)value, ConvertNumberFormat(format));
       }
       else
       {
@@ -77,9 +77,8 @@ namespace Welnolin.Base.Dispatcher.Reports.Calculate
 
       foreach (Match number in numbers)
       {
-        // Parsing uses the current culture, so a "." decimal separator depends on the thread
-        // culture.
-        var doubleNumber = double.Parse(number.Groups[0].Value);
+        // Parsing uses the invariant culture, matching the "." decimal separator of the pattern.
+        var doubleNumber = double.Parse(number.Groups[0].Value, CultureInfo.InvariantCulture);
         var formatedNumber = string.Format(numberFormat, doubleNumber);
 
         formatedData = formatedData + data.Substring(lastMatchEndIndex, number.Index - lastMatchEndIndex) + formatedNumber;
