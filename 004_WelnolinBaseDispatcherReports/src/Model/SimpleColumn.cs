@@ -48,9 +48,8 @@ namespace Welnolin.Base.Dispatcher.Reports.Model
                 {
                     string match = m.Groups[0].Value;
                     string expr = m.Groups[1].Value;
-                    // The same expression appearing twice in one template makes Add throw
-                    // ArgumentException.
-                    this.RawToClearExpressionMap.Add(match, expr);
+                    // The same expression appearing twice in one template keeps a single entry.
+                    this.RawToClearExpressionMap[match] = expr;
                 }
             }
         }
