@@ -112,9 +112,9 @@ namespace Welnolin.Base.Tool.DeviceContext.TemplateMethods
                 param.ReadedIndexArrayValue = indexArrayValue;
 
                 byte[][] resultIndexArrayValue;
-                if (readOnlyEmpty)
+                if (readOnlyEmpty && oldIndexArrayValue != null)
                 {
-                    resultIndexArrayValue = ReplaceEmptyArchives(oldIndexArrayValue, indexArrayValue);
+                    resultIndexArrayValue = ReplaceEmptyArchives(oldIndexArrayValue, (byte[][])indexArrayValue.Clone());
                 }
                 else
                 {
