@@ -79,6 +79,7 @@ namespace Welnolin.Base.Tool.DeviceContext.TemplateMethods
             {
                 NLogDebug.WriteLine("Error " + e.GetType() + e.Message);
                 NLogDebug.WriteLine(e.StackTrace);
+                throw;
             }
             finally
             {
