@@ -90,7 +90,7 @@ namespace Welnolin.M2M.Tbk.ArchiveStatus.Converter
         public static EmergencyAndWarningArchType G3 = new EmergencyAndWarningArchType(42, "G3");
         public static EmergencyAndWarningArchType G4 = new EmergencyAndWarningArchType(43, "G4");
         public static EmergencyAndWarningArchType G5 = new EmergencyAndWarningArchType(44, "G5");
-        public static EmergencyAndWarningArchType G6 = new EmergencyAndWarningArchType(45, " G6");
+        public static EmergencyAndWarningArchType G6 = new EmergencyAndWarningArchType(45, "G6");
         public static EmergencyAndWarningArchType dT1 = new EmergencyAndWarningArchType(46, "dT1");
         public static EmergencyAndWarningArchType dT2 = new EmergencyAndWarningArchType(47, "dT2");
         public static EmergencyAndWarningArchType dT3 = new EmergencyAndWarningArchType(48, "dT3");
