@@ -620,7 +620,7 @@ namespace Welnolin.Base.Dispatcher.Reports.Excel
         void CreateBodyHeaders(int rowOffset, List<ReportContextRow> values, ISheet sheet, NSoup.Nodes.Element htmlTable)
         {
             var tbody = htmlTable.Select("tbody")[0];
-            var tr = htmlTable.Select("tr")[0];
+            var tr = htmlTable.Select("tbody tr")[0];
             var displayTbody = isVisible(tbody) && isVisible(tr);
 
             var nodeGroupRowTemplate = new GroupRowsTemplatesInfo(htmlTable);
