@@ -728,12 +728,12 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
 
         private bool CanDownloadReport(object arg)
         {
-            return true;
+            return CurrentMeter != null;
         }
 
         private bool CanDownloadProgramMap(object arg)
         {
-            return true;
+            return CurrentMeter != null;
         }
 
         private bool CanShowArchiveAll(object arg)
@@ -753,15 +753,27 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
             string htmlTemplate = "";
             List<ReportContextRow> meterValues = new List<ReportContextRow>();
             string report = "";
-            await Task.Run(() =>
+            try
             {
-                htmlTemplate = GetHtmlTemplate();
-                meterValues = GetMeterValues(htmlTemplate);
-                // _amountOfValues must be set before GetHtmlReport, because the progress handler
-                // divides by it while the report is built.
-                _amountOfValues = meterValues.Count;
-                report = GetHtmlReport(meterValues);
-            });
+                await Task.Run(() =>
+                {
+                    htmlTemplate = GetHtmlTemplate();
+                    meterValues = GetMeterValues(htmlTemplate);
+                    // _amountOfValues must be set before GetHtmlReport, because the progress handler
+                    // divides by it while the report is built.
+                    _amountOfValues = meterValues.Count;
+                    report = GetHtmlReport(meterValues);
+                });
+            }
+            catch (Exception ex)
+            {
+                Trace.WriteLine(DateTime.Now.ToString());
+                Trace.WriteLine(ex.Message);
+                Trace.WriteLine(ex.StackTrace);
+                DialogShower.ShowError("Не удалось построить отчет");
+                CloseProgressWindow();
+                return;
+            }
             Application.Current.Dispatcher.Invoke(() =>
             {
                 using (new OverrideCursor(Cursors.Wait))
@@ -814,15 +826,30 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
                     string htmlTemplate = "";
                     List<ReportContextRow> meterValues = new List<ReportContextRow>();
                     string report = "";
-                    await Task.Run(() =>
+                    try
                     {
-                        htmlTemplate = GetHtmlTemplate();
-                        meterValues = GetMeterValues(htmlTemplate);
-                        // _amountOfValues must be set before GetHtmlReport, because the progress
-                        // handler divides by it while the report is built.
-                        _amountOfValues = meterValues.Count;
-                        report = GetHtmlReport(meterValues);
-                    });
+                        await Task.Run(() =>
+                        {
+                            htmlTemplate = GetHtmlTemplate();
+                            meterValues = GetMeterValues(htmlTemplate);
+                            // _amountOfValues must be set before GetHtmlReport, because the progress
+                            // handler divides by it while the report is built.
+                            _amountOfValues = meterValues.Count;
+                            report = GetHtmlReport(meterValues);
+                        });
+                    }
+                    catch (Exception ex)
+                    {
+                        Trace.WriteLine(DateTime.Now.ToString());
+                        Trace.WriteLine(ex.Message);
+                        Trace.WriteLine(ex.StackTrace);
+                        DialogShower.ShowError("Не удалось построить отчет");
+                        Application.Current.Dispatcher.Invoke(() =>
+                        {
+                            CloseProgressWindow();
+                        });
+                        return;
+                    }
                     Application.Current.Dispatcher.Invoke(() =>
                     {
                         using (new OverrideCursor(Cursors.Wait))
