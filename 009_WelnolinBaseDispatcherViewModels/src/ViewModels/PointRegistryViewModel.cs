@@ -569,7 +569,7 @@ public class PointRegistryViewModel : INotifyPropertyChanged
             if (IsNotOnlyAddress)
             {
                 EditedMeter.Meter.AddressId = editedAddress.Id;
-                EditedDevice.Device.AddressId = editedAddress.Id;
+                if (EditedDevice is not null) EditedDevice.Device.AddressId = editedAddress.Id;
             }
         }
 
