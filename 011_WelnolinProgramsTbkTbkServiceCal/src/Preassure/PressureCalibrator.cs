@@ -128,7 +128,7 @@ namespace Welnolin.Programs.Tbk.TbkService.Calibration.Preassure
                     {
                         if (EtalonSensorsValues.J11 != null)
                         {
-                            if (ResultSettings.R1 != null)
+                            if (ResultSettings.R1 != null && MeasuredSensorsValues.J12 != null && EtalonSensorsValues.J12 != null)
                             {
                                 ResultSettings.D1 =  CalcD(OldSettingsD: OldSettings.D1, OldSettingsR: OldSettings.R1, 
                                     MeasuredSensorsValueJX1: MeasuredSensorsValues.J11, MeasuredSensorsValueJX2: MeasuredSensorsValues.J12,
@@ -147,7 +147,7 @@ namespace Welnolin.Programs.Tbk.TbkService.Calibration.Preassure
                     {
                         if (EtalonSensorsValues.J21 != null)
                         {
-                            if (ResultSettings.R2 != null)
+                            if (ResultSettings.R2 != null && MeasuredSensorsValues.J22 != null && EtalonSensorsValues.J22 != null)
                             {
                                 ResultSettings.D2 = CalcD(OldSettingsD: OldSettings.D2, OldSettingsR: OldSettings.R2,
                                     MeasuredSensorsValueJX1: MeasuredSensorsValues.J21, MeasuredSensorsValueJX2: MeasuredSensorsValues.J22,
@@ -166,7 +166,7 @@ namespace Welnolin.Programs.Tbk.TbkService.Calibration.Preassure
                     {
                         if (EtalonSensorsValues.J31 != null)
                         {
-                            if (ResultSettings.R3 != null)
+                            if (ResultSettings.R3 != null && MeasuredSensorsValues.J32 != null && EtalonSensorsValues.J32 != null)
                             {
                                 ResultSettings.D3 = CalcD(OldSettingsD: OldSettings.D3, OldSettingsR: OldSettings.R3,
                                     MeasuredSensorsValueJX1: MeasuredSensorsValues.J31, MeasuredSensorsValueJX2: MeasuredSensorsValues.J32,
@@ -185,7 +185,7 @@ namespace Welnolin.Programs.Tbk.TbkService.Calibration.Preassure
                     {
                         if (EtalonSensorsValues.J41 != null)
                         {
-                            if (ResultSettings.R4 != null)
+                            if (ResultSettings.R4 != null && MeasuredSensorsValues.J42 != null && EtalonSensorsValues.J42 != null)
                             {
                                 ResultSettings.D4 = CalcD(OldSettingsD: OldSettings.D4, OldSettingsR: OldSettings.R4,
                                     MeasuredSensorsValueJX1: MeasuredSensorsValues.J41, MeasuredSensorsValueJX2: MeasuredSensorsValues.J42,
@@ -204,7 +204,7 @@ namespace Welnolin.Programs.Tbk.TbkService.Calibration.Preassure
                     {
                         if (EtalonSensorsValues.J51 != null)
                         {
-                            if (ResultSettings.R5 != null)
+                            if (ResultSettings.R5 != null && MeasuredSensorsValues.J52 != null && EtalonSensorsValues.J52 != null)
                             {
                                 ResultSettings.D5 = CalcD(OldSettingsD: OldSettings.D5, OldSettingsR: OldSettings.R5,
                                     MeasuredSensorsValueJX1: MeasuredSensorsValues.J51, MeasuredSensorsValueJX2: MeasuredSensorsValues.J52,
