@@ -42,7 +42,11 @@ namespace Welnolin.Base.Dispatcher.Reports.WpfUI
         {
             // Custom text is shown only for MIXED. Other types show their enum Description.
             get => IsMixed ? _periodText : CurrentPeriodType.Description();
-            set => _periodText = value;
+            set
+            {
+                _periodText = value;
+                OnPropertyChanged(nameof(PeriodText));
+            }
         }
 
         public bool IsExistingPeriodStart
@@ -79,6 +83,7 @@ namespace Welnolin.Base.Dispatcher.Reports.WpfUI
                 OnPropertyChanged(nameof(IsWinter));
                 OnPropertyChanged(nameof(IsSummer));
                 OnPropertyChanged(nameof(IsMixed));
+                OnPropertyChanged(nameof(IsNotMixed));
                 OnPropertyChanged(nameof(PeriodText));
             }
         }
