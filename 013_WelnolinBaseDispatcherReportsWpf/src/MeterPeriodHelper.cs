@@ -122,7 +122,7 @@ namespace Welnolin.Base.Dispatcher.Reports.WpfUI
         /// </summary>
         private static int SetPeriodTypeUntilDate(IList<MeterPeriodCheckboxModel> periodCheckboxes, int checkboxIndex, DateTime? dateUntilNeedToSetType, MeterPeriodType currentPeriodType, MeterValueType meterValueType, DateTime? periodEndDate, int checkoutHour)
         {
-            while (checkboxIndex < periodCheckboxes.Count && periodCheckboxes[checkboxIndex].PeriodStart.AddHours(checkoutHour) < dateUntilNeedToSetType)
+            while (checkboxIndex < periodCheckboxes.Count && periodCheckboxes[checkboxIndex].PeriodStart.AddHours(meterValueType == MeterValueType.DAY ? checkoutHour : 0) < dateUntilNeedToSetType)
             {
                 if (periodCheckboxes[checkboxIndex].CurrentPeriodType != currentPeriodType) //если тип в чекбоксе не совпадает с текущим то выполняется присвоение значения
                 {
@@ -135,7 +135,7 @@ namespace Welnolin.Base.Dispatcher.Reports.WpfUI
                     // A boundary inside the day marks it MIXED, with the switch time in
                     // current-culture short format. With checkoutHour 0 and a boundary at 14:00,
                     // the text is "Переход в 14:00".
-                    if (periodCheckboxes[checkboxIndex].PeriodStart.AddHours(23) > dateUntilNeedToSetType) //24 hours = 23 + 0 (checkoutHour)
+                    if (periodCheckboxes[checkboxIndex].PeriodStart.AddHours(checkoutHour + 23) >= dateUntilNeedToSetType) //24 hours = 23 + checkoutHour
                     {
                         periodCheckboxes[checkboxIndex].CurrentPeriodType = MeterPeriodType.MIXED;
                         periodCheckboxes[checkboxIndex].PeriodText = $"Переход в {dateUntilNeedToSetType.Value.ToShortTimeString()}";
