@@ -149,7 +149,7 @@ namespace Welnolin.Base.Dispatcher.Reports.WpfUI
             // The bound passed is one hour after the range end, so an end of 23:00 becomes 00:00
             // of the next day.
             FillCheckboxesAccordingToMeterPeriods(PeriodCheckboxes, meterPeriods, DefaultPeriodType,
-                ValuesPeriod.EndDateAndHour.Value.AddHours(1));
+                ValuesPeriod.EndDateAndHour?.AddHours(1));
             SetCheckboxesThatCorrespondToPeriods(MeterPeriods, PeriodCheckboxes);
         }
 
@@ -237,6 +237,7 @@ namespace Welnolin.Base.Dispatcher.Reports.WpfUI
             }
 
             var isPeriodsSaved = false;
+            var attemptsLeft = 3;
 
             //Убирает проблемы с выполнением задачи, когда отменяется транзакция
             while (!isPeriodsSaved)
@@ -249,6 +250,11 @@ namespace Welnolin.Base.Dispatcher.Reports.WpfUI
                 catch (Exception)
                 {
                     isPeriodsSaved = false;
+                    if (--attemptsLeft == 0)
+                    {
+                        DialogShower.ShowError("Не удалось сохранить периоды!");
+                        return;
+                    }
                 }
             }
 
