@@ -1249,12 +1249,13 @@ namespace Welnolin.Base.Dispatcher.Views.Import
                     continue;
                 }
 
-                CheckMeterAndAddress(projectFileDataTransferObject, ref isApplyToAll, ref whatToApply);
+                var foundMeter = CheckMeterAndAddress(projectFileDataTransferObject, ref isApplyToAll, ref whatToApply);
 
-                // A project is kept unless the choice is SKIP_PROJECT. If the dialog was closed
-                // without confirming, the choice stays NONE and the project is still kept without
-                // a meter. FillMeterValuesAndEvents then finds no meter and skips it.
-                if (whatToApply != ImportDialogResult.SKIP_PROJECT)
+                // A project is kept if its meter exists or the choice is not SKIP_PROJECT. If the
+                // dialog was closed without confirming, the choice stays NONE and the project is
+                // still kept without a meter. FillMeterValuesAndEvents then finds no meter and
+                // skips it.
+                if (foundMeter != null || whatToApply != ImportDialogResult.SKIP_PROJECT)
                 {
                     metersWithProject.Add(new ImportProjectFileDto(projectFileDataTransferObject, projectsName));
                 }
@@ -1343,10 +1344,11 @@ namespace Welnolin.Base.Dispatcher.Views.Import
 
             var address = new Address();
             address.City = defaultAddressName;
+            CreatedAddress = null;
             OpenPointRegistryForm(address);
 
             // CreatedAddress is set only by the registry form's OnSave handler. If the form closes
-            // without saving, it keeps its previous value or null. Null throws here, and
+            // without saving, it stays null. Null throws here, and
             // CheckMeterAndAddress turns that into a skipped project.
             meter.AddressId = CreatedAddress.Id;
             meter.Address = CreatedAddress;
