@@ -75,7 +75,7 @@ namespace Welnolin.Programs.Tbk.BDTbkDTO
         {
             unchecked
             {
-                return ((_parameters != null ? _parameters.GetHashCode() : 0) * 397)
+                return ((_parameters != null ? _parameters.Aggregate(17, (h, p) => h * 31 + (p != null ? p.GetHashCode() : 0)) : 0) * 397)
                     ^ (Header != null ? Header.GetHashCode() : 0);
             }
         }
