@@ -92,8 +92,8 @@ namespace Welnolin.Programs.Tbk.BDTbkDTO.Headers
         {
             unchecked
             {
-                var hashCode = (_tablesForTasksUploadDimensions != null ? _tablesForTasksUploadDimensions.GetHashCode() : 0);
-                hashCode = (hashCode * 397) ^ (_tablesForParamsMemoryDistributionDimensions != null ? _tablesForParamsMemoryDistributionDimensions.GetHashCode() : 0);
+                var hashCode = (_tablesForTasksUploadDimensions != null ? _tablesForTasksUploadDimensions.Aggregate(17, (h, v) => h * 31 + v) : 0);
+                hashCode = (hashCode * 397) ^ (_tablesForParamsMemoryDistributionDimensions != null ? _tablesForParamsMemoryDistributionDimensions.Cast<int>().Aggregate(17, (h, v) => h * 31 + v) : 0);
                 hashCode = (hashCode * 397) ^ (Name != null ? Name.GetHashCode() : 0);
                 hashCode = (hashCode * 397) ^ (ShortName != null ? ShortName.GetHashCode() : 0);
                 hashCode = (hashCode * 397) ^ FirstAgileParamNum.GetHashCode();
