@@ -66,7 +66,7 @@ namespace Welnolin.Programs.Tbk.BDTbkDTO.Headers
         {
             unchecked
             {
-                var hashCode = (paramNumPlacementOrValueOfConstant != null ? paramNumPlacementOrValueOfConstant.GetHashCode() : 0);
+                var hashCode = (paramNumPlacementOrValueOfConstant != null ? paramNumPlacementOrValueOfConstant.Aggregate(17, (h, v) => h * 31 + v) : 0);
                 hashCode = (hashCode * 397) ^ TaskIdWithinModule.GetHashCode();
                 hashCode = (hashCode * 397) ^ (Name != null ? Name.GetHashCode() : 0);
                 hashCode = (hashCode * 397) ^ (ShortName != null ? ShortName.GetHashCode() : 0);
