@@ -81,8 +81,8 @@ namespace Welnolin.Programs.Tbk.BDTbkDTO.Headers
         {
             unchecked
             {
-                var hashCode = (_maxSpaceSize != null ? _maxSpaceSize.GetHashCode() : 0);
-                hashCode = (hashCode * 397) ^ (_uploadTablesAndMemoryTypesFreeSpace != null ? _uploadTablesAndMemoryTypesFreeSpace.GetHashCode() : 0);
+                var hashCode = (_maxSpaceSize != null ? _maxSpaceSize.Aggregate(17, (h, v) => h * 31 + v) : 0);
+                hashCode = (hashCode * 397) ^ (_uploadTablesAndMemoryTypesFreeSpace != null ? _uploadTablesAndMemoryTypesFreeSpace.Aggregate(17, (h, v) => h * 31 + v) : 0);
                 hashCode = (hashCode * 397) ^ (Name != null ? Name.GetHashCode() : 0);
                 hashCode = (hashCode * 397) ^ (ShortName != null ? ShortName.GetHashCode() : 0);
                 hashCode = (hashCode * 397) ^ FactoryModuleNum.GetHashCode();
