@@ -94,8 +94,8 @@ namespace Welnolin.Programs.Tbk.BDTbkDTO
         {
             unchecked
             {
-                return (((_algorithms != null ? _algorithms.GetHashCode() : 0) * 397)
-                        ^ (_algDescription != null ? _algDescription.GetHashCode() : 0)) * 397
+                return (((_algorithms != null ? _algorithms.Aggregate(17, (h, a) => h * 31 + (a != null ? a.GetHashCode() : 0)) : 0) * 397)
+                        ^ (_algDescription != null ? _algDescription.Aggregate(17, (h, d) => h * 31 + (d != null ? d.GetHashCode() : 0)) : 0)) * 397
                        ^ (Header != null ? Header.GetHashCode() : 0);
             }
         }
