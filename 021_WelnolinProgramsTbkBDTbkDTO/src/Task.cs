@@ -93,7 +93,7 @@ namespace Welnolin.Programs.Tbk.BDTbkDTO
             unchecked
             {
                 return ((header != null ? header.GetHashCode() : 0) * 397)
-                    ^ (_parameters != null ? _parameters.GetHashCode() : 0);
+                    ^ (_parameters != null ? _parameters.Aggregate(17, (h, p) => h * 31 + (p != null ? p.GetHashCode() : 0)) : 0);
             }
         }
     }
