@@ -70,7 +70,7 @@ namespace Welnolin.Programs.Tbk.BDTbkDTO
             unchecked
             {
                 return ((header != null ? header.GetHashCode() : 0) * 397)
-                    ^ (_tasks != null ? _tasks.GetHashCode() : 0);
+                    ^ (_tasks != null ? _tasks.Aggregate(17, (h, t) => h * 31 + (t != null ? t.GetHashCode() : 0)) : 0);
             }
         }
     }
