@@ -1084,7 +1084,7 @@ namespace Welnolin.Programs.Tbk.TbkService
 					MessageBox.Show("Прибор не отвечает", "Смена доступа на приборе не подтверждена",
 						MessageBoxButton.OK, MessageBoxImage.Warning);
 			}
-			else if (((Project)_applicationViewModel.ProjectTreeViewModel.GetProject()).ParamAccessFilter ==
+			else if (((Project)_applicationViewModel.ProjectTreeViewModel.GetProject())?.ParamAccessFilter ==
 			         ParamAccessType.Factory)
 			{
 				MessageBox.Show(
