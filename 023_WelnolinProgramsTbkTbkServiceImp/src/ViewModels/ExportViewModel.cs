@@ -213,6 +213,7 @@ namespace Welnolin.Programs.Tbk.TbkService.ImportExport.ViewModels
                                         "Не удалось получить статус соединения.",
                             "Не получилось создать проект", MessageBoxButton.OK);
                         _view.Close();
+                        return;
                     }
                 }
                 catch (DeviceCommunicationException)
@@ -222,6 +223,7 @@ namespace Welnolin.Programs.Tbk.TbkService.ImportExport.ViewModels
                         "Не получилось создать проект", MessageBoxButton.OK);
 
                     _view.Close();
+                    return;
                 }
                 catch (BdTbkException ex)
                 {
@@ -231,6 +233,7 @@ namespace Welnolin.Programs.Tbk.TbkService.ImportExport.ViewModels
                         MessageBoxButton.OK, MessageBoxImage.Exclamation);
 
                     _view.Close();
+                    return;
                 }
             }
 
