@@ -183,8 +183,8 @@ namespace Welnolin.M2M.Base.DataExchangeCore
         }
 
         /// <summary>
-        /// One protocol device serves all tasks of a meter, so the device is opened once. The
-        /// meter's state and marks are saved after each task.
+        /// One protocol device serves all tasks of a meter. The meter's state and marks are saved
+        /// after each task.
         /// </summary>
         private void RunMeterTasks(List<DataExchangeTask> meterTasks, IDataTransfer dataTransfer, CancellationTokenSource cancellationToken)
         {

@@ -56,8 +56,8 @@ namespace Welnolin.M2M.Base.ArchiveProtocols.Base
         public IDataCollectListener DataCollectListener { get; set; }
 
         /// <summary>
-        /// Kept across calls, so a second RunDataExchange on the same instance skips OpenDevice
-        /// once it has succeeded.
+        /// Set while the link is open and cleared once it is closed, so the next RunDataExchange
+        /// opens it again.
         /// </summary>
         private bool _isOpenned = false;
 
@@ -175,9 +175,10 @@ namespace Welnolin.M2M.Base.ArchiveProtocols.Base
                     }
                 }
 
-                // Reached only when every step succeeds; on an exception the link is not closed
-                // here and _isOpenned stays true.
+                // Reached only when every step succeeds; on an exception the link is closed in the
+                // finally block below.
                 CloseDevice();
+                _isOpenned = false;
             }
             catch (ManyBadAnswerTogetherException ex)
             {
@@ -212,6 +213,14 @@ namespace Welnolin.M2M.Base.ArchiveProtocols.Base
                 NLogDebug.WriteLine(e.Message);
                 NLogDebug.WriteLine(e.StackTrace);
                 throw e;
+            }
+            finally
+            {
+                if (_isOpenned)
+                {
+                    CloseDevice();
+                    _isOpenned = false;
+                }
             }
         }
 
