@@ -105,7 +105,7 @@ namespace Welnolin.Programs.Tbk.TbkService.ProjectTreeUI.Views
         /// <param name="e">contains text of every keyboard input</param>
         private void DateValidationTextBox(object sender, TextCompositionEventArgs e)
         {
-            Regex regex = new Regex(@"^([0-5][0-9])\ ([0-1][0-9]|[1-2][0-9]|[3][0-1])\ ([0][1-9]|[1][0-2])\ ([0-9][0-9])$");
+            Regex regex = new Regex(@"^[0-9\ ]+$");
             if ((regex.IsMatch(e.Text)) && ((TextBox)sender).Text.Length < 8)
             {
                 e.Handled = false;
@@ -122,7 +122,7 @@ namespace Welnolin.Programs.Tbk.TbkService.ProjectTreeUI.Views
         /// <param name="e">contains text of every keyboard input</param>
         private void TimeValidationTextBox(object sender, TextCompositionEventArgs e)
         {
-            Regex regex = new Regex(@"^([0-5][0-9])\ ([0-5][0-9]\ ([0-1][0-9]|[2][0-3]))$");
+            Regex regex = new Regex(@"^[0-9\ ]+$");
             if ((regex.IsMatch(e.Text)) && ((TextBox)sender).Text.Length < 8)
             {
                 e.Handled = false;
