@@ -365,7 +365,7 @@ namespace Welnolin.Base.Tool.ProjectTree.ViewModels
             {
                 NLogDebug.WriteLine("Error ExecuteReadAllCommandAsync " + e.GetType().ToString() + e.Message);
                 NLogDebug.WriteLine(e.StackTrace);
-
+                throw;
             }
             finally
             {
@@ -412,7 +412,7 @@ namespace Welnolin.Base.Tool.ProjectTree.ViewModels
             {
                 NLogDebug.WriteLine("Error ExecuteReadAllCommandAsync " + e.GetType().ToString() + e.Message);
                 NLogDebug.WriteLine(e.StackTrace);
-                return;
+                throw;
             }
             finally
             {
