@@ -538,6 +538,7 @@ namespace Welnolin.Base.Tool.ProjectTree.ViewModels
                 return;
             try
             {
+                IsFreeDevice = false;
                 IsCycleReadExecuting = true;
                 _stopReadCycleSelected = new CancellationTokenSource();
                 new DataExchangeStatusErrorHandler(_dataExchangeConfigurationViewModel, 5, _stopReadCycleSelected);
@@ -559,6 +560,8 @@ namespace Welnolin.Base.Tool.ProjectTree.ViewModels
                     for (int selectedListInd = 0; selectedListInd < 4; selectedListInd++)
                     {
                         IList li = (IList)selectedParameters[selectedListInd];
+                        if (li == null)
+                            continue;
                         // This is the same snapshot-and-Contains pattern as the list cycle, so a
                         // parameter removed from its chart list during a pass is not read again.
                         foreach (IValueParam param in li.Cast<IValueParam>().ToArray())
@@ -629,6 +632,7 @@ namespace Welnolin.Base.Tool.ProjectTree.ViewModels
             finally
             {
                 IsCycleReadExecuting = false;
+                IsFreeDevice = true;
             }
         }
 
@@ -835,6 +839,10 @@ namespace Welnolin.Base.Tool.ProjectTree.ViewModels
             _deviceContext.GetProjectManager().LoadWorkspace(_model.Projects[0]);
             // The chart lists are rebuilt from the PositionInGraph values the loaded workspace
             // sets.
+            FirstListSelectedParameters.Clear();
+            SecondListSelectedParameters.Clear();
+            ThirdListSelectedParameters.Clear();
+            ForthListSelectedParameters.Clear();
             FillLists();
         }
 
