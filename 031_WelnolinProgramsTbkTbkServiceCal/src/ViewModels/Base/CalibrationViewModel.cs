@@ -267,13 +267,27 @@ namespace Welnolin.Programs.Tbk.TbkService.CalibrationUI.ViewModels.Base
       {
         IsFreeDevice = false;
 
+        bool allWritten = true;
         foreach (var result in AllResults)
         {
+          if (result.Value != null)
+          {
+            result.IsWritten = false;
+          }
+
           Write(result);
+
+          if (result.Value != null && !result.IsWritten)
+          {
+            allWritten = false;
+          }
         }
 
-        // Entries are only cleared after every result has been written.
-        Clear();
+        // Entries are only cleared after every result with a value has been written.
+        if (allWritten)
+        {
+          Clear();
+        }
       }
       catch (ParamWriteException bx)
       {
