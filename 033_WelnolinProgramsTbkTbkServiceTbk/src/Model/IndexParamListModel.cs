@@ -122,8 +122,8 @@ namespace Welnolin.Programs.Tbk.TbkService.TbkProject.Model
             valueParam.Address = EditedParam.Address;
             valueParam.Name = EditedParam.Name;
             valueParam.Index = index;
-            // The value is cleared when no read value is given, even if element holds data.
-            valueParam.Value = readedElement != null ? element : new byte[0];
+            // The value is cleared when no element data is given.
+            valueParam.Value = element != null ? element : new byte[0];
             valueParam.ReadedValue = readedElement != null ? readedElement : new byte[0];
             valueParam.ParamFormat = ElementParamFormat;
 
