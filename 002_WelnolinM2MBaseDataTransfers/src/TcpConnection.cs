@@ -258,14 +258,12 @@ namespace Welnolin.M2M.Base.DataTransfers
                             this.Timeout = 2500;
                         }
 
-                        // Deadline in masked ticks; near the wrap at Int32.MaxValue, endTime can
-                        // overflow negative and the loop ends at once.
-                        int endTime = this._tickCount + this.Timeout;
+                        int startTime = this._tickCount;
                         // Caps the loop at 200 polls, but cycle is never decremented, so only the
                         // size, connection and deadline limits end it.
                         var cycle = 200;
                         var cur = 0;
-                        while (cur < maxLen && this._client.Connected && (this._tickCount < endTime) && cycle > 0)
+                        while (cur < maxLen && this._client.Connected && (((this._tickCount - startTime) & Int32.MaxValue) < this.Timeout) && cycle > 0)
                         {
                             try
                             {

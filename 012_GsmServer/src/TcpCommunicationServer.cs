@@ -266,8 +266,8 @@ namespace GsmServer
                     factory.MakeGSMCallToGetTcpConnection(dataTransfer, device, meter, true);
 
 
-                    int stopTickCount = _tickCount + 25000;
-                    while (_tickCount < stopTickCount)
+                    int startTickCount = _tickCount;
+                    while (((_tickCount - startTickCount) & int.MaxValue) < 25000)
                     {
                         if (tcpListener.Pending())
                         {
@@ -330,14 +330,14 @@ namespace GsmServer
             int bufferSize = 14;
             byte[] buffer = new byte[bufferSize];
             int readBytes;
-            int waitMaxTime = _tickCount + 10000;
+            int waitStartTime = _tickCount;
             int breakCounter = 200;
             int readedCount = 0;
 
             try
             {
                 NetworkStream stream = client.GetStream();
-                while (readedCount < bufferSize && client.Connected && _tickCount < waitMaxTime && breakCounter > 0)
+                while (readedCount < bufferSize && client.Connected && ((_tickCount - waitStartTime) & int.MaxValue) < 10000 && breakCounter > 0)
                 {
                     cancellationToken.Token.ThrowIfCancellationRequested();
 
