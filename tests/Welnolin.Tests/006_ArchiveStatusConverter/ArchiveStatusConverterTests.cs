@@ -19,6 +19,17 @@ namespace Welnolin.Tests.ArchiveStatusConverterTests
         }
 
         [TestMethod]
+        public void EventTexts_NameTheChannelsOfTheModule()
+        {
+            var normal = new byte[4];
+            var g6Min = new byte[] { 0, 0x04, 0, 0 };
+            var p4BeyondLimits = new byte[] { 0, 0x08, 0, 0 };
+
+            StringAssert.Contains(ArchiveStatusConverter.GetWarningAndEmergencyStatus(normal, normal, g6Min, normal, "8015"), "G подпитка в норме");
+            StringAssert.Contains(ArchiveStatusConverter.GetWarningAndEmergencyStatus(normal, p4BeyondLimits, normal, normal, "8023"), "P гвс зима");
+        }
+
+        [TestMethod]
         public void ShortEventRecord_GivesNoTextInsteadOfException()
         {
             var normal = new byte[4];
