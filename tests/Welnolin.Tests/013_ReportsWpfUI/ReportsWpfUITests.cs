@@ -33,6 +33,17 @@ namespace Welnolin.Tests.ReportsWpfUI
         }
 
         [TestMethod]
+        public void ReportTable_TakesAnExpressionUsedTwiceInOneCell()
+        {
+            var template = ReportsTestData.Template("8002.template").Replace(">#{Q_otop_leto}<", ">#{Q_otop_leto} / #{Q_otop_leto}<");
+            var viewModel = new ReportViewModel();
+
+            viewModel.CreateReport(new ReportContext(template, _data.HourRows(template), new Dictionary<string, object>()));
+
+            Assert.AreEqual("0.37 / 0.37", viewModel.ReportRows[36].TemplateToValueMap["#{Q_otop_leto} / #{Q_otop_leto}"]);
+        }
+
+        [TestMethod]
         public void Graphs_AreBuiltFromTheStoredValues()
         {
             var viewModel = new GraphViewModel();
