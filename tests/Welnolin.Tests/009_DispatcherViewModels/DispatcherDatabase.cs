@@ -12,7 +12,7 @@ using Welnolin.Tests.ImportExport;
 namespace Welnolin.Tests.DispatcherViewModels
 {
     /// <summary>
-    /// A dispatcher database made by the start's path (D1) in a temporary file, the BD sample as
+    /// A dispatcher database made by the start's path in a temporary file, the BD sample as
     /// the module configuration, and the repositories as MainWindow builds them.
     /// </summary>
     public sealed class DispatcherDatabase : IDisposable

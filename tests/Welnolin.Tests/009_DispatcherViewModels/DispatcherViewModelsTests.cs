@@ -49,7 +49,7 @@ namespace Welnolin.Tests.DispatcherViewModels
         }
 
         /// <summary>
-        /// D2: the registry form saves an address, a device and a meter; a second form adds a meter
+        /// The registry form saves an address, a device and a meter; a second form adds a meter
         /// to the same address and device; the tree shows them, moves an address up and keeps the
         /// order; a deleted meter leaves the tree.
         /// </summary>
@@ -94,7 +94,7 @@ namespace Welnolin.Tests.DispatcherViewModels
         }
 
         /// <summary>
-        /// D3 on a serial port: a detected device unknown to the database becomes a point only when
+        /// On a serial port, a detected device unknown to the database becomes a point only when
         /// the user confirms it; then the address, the device and the meter are linked.
         /// </summary>
         [TestMethod]
@@ -118,7 +118,7 @@ namespace Welnolin.Tests.DispatcherViewModels
         }
 
         /// <summary>
-        /// D3: the exchange window runs the ticked hour task of a meter on the device stand-in
+        /// The exchange window runs the ticked hour task of a meter on the device stand-in
         /// through DataExchangeTaskExecutor; the archive is stored and the task marked successful.
         /// The window's settings, saved on close, are what the next window starts with.
         /// </summary>
@@ -159,7 +159,7 @@ namespace Welnolin.Tests.DispatcherViewModels
         }
 
         /// <summary>
-        /// D4: the auto-read settings are stored and a new view model reads them back; applying
+        /// The auto-read settings are stored and a new view model reads them back; applying
         /// them starts the schedule, whose hour tick polls the meters ticked in the tree, and the
         /// button stops it.
         /// </summary>
@@ -199,7 +199,7 @@ namespace Welnolin.Tests.DispatcherViewModels
         }
 
         /// <summary>
-        /// D6: the meter info panel builds the hour table from stored values, each hour's heat in
+        /// The meter info panel builds the hour table from stored values, each hour's heat in
         /// the column of the tariff period in force (the template's summer/winter cells).
         /// </summary>
         [TestMethod]
@@ -229,7 +229,7 @@ namespace Welnolin.Tests.DispatcherViewModels
         }
 
         /// <summary>
-        /// D11: the settings form stores the database path and the module-configuration path; a
+        /// The settings form stores the database path and the module-configuration path; a
         /// migrated database needs no restart.
         /// </summary>
         [TestMethod]

@@ -21,8 +21,7 @@ namespace Welnolin.Tests.DispatcherViews
     public class ImportViewModelTests
     {
         /// <summary>
-        /// The stand-in's hour archive and events read into a project (S10) and saved as a .prj
-        /// (S6).
+        /// The stand-in's hour archive and events read into a project and saved as a .prj.
         /// </summary>
         private static string SaveProjectFromDevice()
         {
@@ -40,7 +39,7 @@ namespace Welnolin.Tests.DispatcherViews
         }
 
         /// <summary>
-        /// D10: a project of a meter in the database is imported: its hour archive and events land
+        /// A project of a meter in the database is imported: its hour archive and events land
         /// in the database.
         /// </summary>
         [TestMethod]

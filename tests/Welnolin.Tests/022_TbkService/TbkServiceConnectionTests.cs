@@ -18,7 +18,7 @@ namespace Welnolin.Tests.TbkService
     public class TbkServiceConnectionTests
     {
         /// <summary>
-        /// S1/S2: the connection settings go from TbkServiceConfiguration into the connection view
+        /// The connection settings go from TbkServiceConfiguration into the connection view
         /// model as the main window builds it, the data transfer factory opens an Ethernet
         /// converter to the stand-in, and the settings window's requests (close, open, save) act
         /// on it and come back to the configuration.
@@ -71,7 +71,7 @@ namespace Welnolin.Tests.TbkService
         }
 
         /// <summary>
-        /// S16: the Debug tab's read, write and level buttons reach the device over the program's
+        /// The Debug tab's read, write and level buttons reach the device over the program's
         /// data transfer.
         /// </summary>
         [TestMethod]

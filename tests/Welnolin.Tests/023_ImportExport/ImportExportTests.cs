@@ -23,7 +23,7 @@ namespace Welnolin.Tests.ImportExport
         }
 
         /// <summary>
-        /// S10: reading the device into the project as ExportViewModel does: the parameters the
+        /// Reading the device into the project as ExportViewModel does: the parameters the
         /// export settings choose, the hour archive from the device's archive start over the
         /// project reader, and the events to the chosen depth.
         /// </summary>
@@ -66,7 +66,7 @@ namespace Welnolin.Tests.ImportExport
         }
 
         /// <summary>
-        /// S11: ImportViewModel writes the project's values into the device at the level the
+        /// ImportViewModel writes the project's values into the device at the level the
         /// settings ask for, leaving out the network address (excluded by default) and the factory
         /// parameters (not chosen).
         /// </summary>

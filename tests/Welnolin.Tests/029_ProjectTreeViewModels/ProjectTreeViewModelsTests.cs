@@ -24,7 +24,7 @@ namespace Welnolin.Tests.ProjectTreeViewModels
         }
 
         /// <summary>
-        /// S7: the group chosen in the tree is read by ParamsDetailsViewModel's "read all": each
+        /// The group chosen in the tree is read by ParamsDetailsViewModel's "read all": each
         /// parameter the project's access filter shows.
         /// </summary>
         [TestMethod]
@@ -50,7 +50,7 @@ namespace Welnolin.Tests.ProjectTreeViewModels
         }
 
         /// <summary>
-        /// S8: ParamsDetailsViewModel writes the selected parameters in order through
+        /// ParamsDetailsViewModel writes the selected parameters in order through
         /// ParamsWriteMethod, each read back; one above the program's level is refused by the
         /// device and stops the write with ParamWriteException.
         /// </summary>
@@ -77,7 +77,7 @@ namespace Welnolin.Tests.ProjectTreeViewModels
         }
 
         /// <summary>
-        /// S9: an index array is read element by element into the editor and an edited element is
+        /// An index array is read element by element into the editor and an edited element is
         /// written back.
         /// </summary>
         [TestMethod]

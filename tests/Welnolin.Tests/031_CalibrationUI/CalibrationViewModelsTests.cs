@@ -49,7 +49,7 @@ namespace Welnolin.Tests.CalibrationUI
         }
 
         /// <summary>
-        /// S13: old settings read, R11 measured on the first reference and the rest on the second,
+        /// Old settings read, R11 measured on the first reference and the rest on the second,
         /// the results computed and written to the device.
         /// </summary>
         [TestMethod]
@@ -84,7 +84,7 @@ namespace Welnolin.Tests.CalibrationUI
         }
 
         /// <summary>
-        /// S14: the J1 input measured at both reference currents gives the input factor R1 and
+        /// The J1 input measured at both reference currents gives the input factor R1 and
         /// offset D1 from the old settings; R1 is written to the device.
         /// </summary>
         [TestMethod]
@@ -118,7 +118,7 @@ namespace Welnolin.Tests.CalibrationUI
         }
 
         /// <summary>
-        /// S15: reference resistances saved from the thermo tab come back in the next tab built
+        /// Reference resistances saved from the thermo tab come back in the next tab built
         /// from the settings, for a module that keeps them in the plain fields.
         /// </summary>
         [TestMethod]

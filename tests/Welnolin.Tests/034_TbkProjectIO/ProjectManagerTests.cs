@@ -29,7 +29,7 @@ namespace Welnolin.Tests.TbkProjectIO
                 .Cast<ValueParam>().First(p => p.Address == address);
         }
 
-        /// <summary>S4: the module's tasks become parameter, archive and event groups.</summary>
+        /// <summary>The module's tasks become parameter, archive and event groups.</summary>
         [TestMethod]
         public void NewProjectFromSampleModule_HasGroupsParametersArchivesAndEvents()
         {
@@ -59,7 +59,7 @@ namespace Welnolin.Tests.TbkProjectIO
             Assert.AreEqual(8, tariffs.ArrayDimensions);
         }
 
-        /// <summary>S5: the device's module, serial and series make the project.</summary>
+        /// <summary>The device's module, serial and series make the project.</summary>
         [TestMethod]
         public void NewProjectFromDevice_TakesModuleSerialAndSeries()
         {
@@ -75,7 +75,7 @@ namespace Welnolin.Tests.TbkProjectIO
         }
 
         /// <summary>
-        /// S6: a saved .prj opens with its values, archive items and chart positions; the program
+        /// A saved .prj opens with its values, archive items and chart positions; the program
         /// keeps the file as its project path. An entry that is no position leaves the parameter
         /// off the charts.
         /// </summary>

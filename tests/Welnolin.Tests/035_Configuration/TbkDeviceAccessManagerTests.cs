@@ -8,7 +8,7 @@ namespace Welnolin.Tests.Configuration
     [TestClass]
     public class TbkDeviceAccessManagerTests
     {
-        /// <summary>S12: the installer level opens with the settings' password and not with another.</summary>
+        /// <summary>The installer level opens with the settings' password and not with another.</summary>
         [TestMethod]
         public void InstallerLevel_OpensWithTheSettingsPassword()
         {
@@ -26,7 +26,7 @@ namespace Welnolin.Tests.Configuration
         }
 
         /// <summary>
-        /// S12: factory access goes through the sign-in service, whose stand-in refuses even a
+        /// Factory access goes through the sign-in service, whose stand-in refuses even a
         /// token kept in the settings; the program stays at user level.
         /// </summary>
         [TestMethod]
