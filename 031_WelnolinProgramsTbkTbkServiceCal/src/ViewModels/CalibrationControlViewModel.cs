@@ -207,7 +207,7 @@ namespace Welnolin.Programs.Tbk.TbkService.CalibrationUI.ViewModels
         /// This handler copies R11 into the calibrator, recalculates and refreshes the save state,
         /// the same steps the lambdas below perform for the other channels.
         /// </summary>
-        private void myMethod(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        private void R11Etalon_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             TermoCalibrator.EtalonSensorsValues.R11 = R11Etalon.Value;
             TermoCalibrator.Calibrate();
@@ -224,7 +224,7 @@ namespace Welnolin.Programs.Tbk.TbkService.CalibrationUI.ViewModels
             {
                 R11Etalon = new MeasurementEtalon(_tbkCalibratorConfig.tbrR11Etalon);
                 TermoCalibrator.EtalonSensorsValues.R11 = R11Etalon.Value;
-                R11Etalon.PropertyChanged += myMethod;
+                R11Etalon.PropertyChanged += R11Etalon_PropertyChanged;
                 // Any property change on the reference object re-copies its Value, recalculates
                 // and refreshes the save button. Values typed by the operator are reflected in the
                 // results immediately.
@@ -291,7 +291,7 @@ namespace Welnolin.Programs.Tbk.TbkService.CalibrationUI.ViewModels
 
                 R11Etalon = new MeasurementEtalon(_tbkCalibratorConfig.R11Etalon);
                 TermoCalibrator.EtalonSensorsValues.R11 = R11Etalon.Value;
-                R11Etalon.PropertyChanged += myMethod;
+                R11Etalon.PropertyChanged += R11Etalon_PropertyChanged;
 
                 R12Etalon = new MeasurementEtalon(_tbkCalibratorConfig.R12Etalon);
                 TermoCalibrator.EtalonSensorsValues.R12 = R12Etalon.Value;
