@@ -22,12 +22,13 @@ namespace Welnolin.Tests.DataExchangeCore
     /// A SQLite file made by the start's migrate path, the BD sample and its module configuration
     /// in the output folder, and the device stand-in on 127.0.0.1.
     /// </summary>
-    public class PollingFixture
+    public abstract class PollingFixture
     {
         private string _dbPath;
 
         public TbkMeter StandIn { get; private set; }
 
+        [TestInitialize]
         public void Init()
         {
             _dbPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".db");
@@ -42,6 +43,7 @@ namespace Welnolin.Tests.DataExchangeCore
             StandIn.Start();
         }
 
+        [TestCleanup]
         public void Cleanup()
         {
             StandIn.Stop();
@@ -104,12 +106,6 @@ namespace Welnolin.Tests.DataExchangeCore
     [TestClass]
     public class DataExchangeTaskExecutorTests : PollingFixture
     {
-        [TestInitialize]
-        public void Start() => Init();
-
-        [TestCleanup]
-        public void Stop() => Cleanup();
-
         [TestMethod]
         public void EthernetConverterMeter_PolledTwice_StoresValuesArchivesEventsAndThenOnlyNewRecords()
         {

@@ -26,12 +26,6 @@ namespace Welnolin.Tests.GsmServerTests
     [TestClass]
     public class TcpCommunicationServerTests : PollingFixture
     {
-        [TestInitialize]
-        public void Start() => Init();
-
-        [TestCleanup]
-        public void Stop() => Cleanup();
-
         [TestMethod]
         public void ModemLogin_KnownSerialIsPolled()
         {
