@@ -339,8 +339,9 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
 
 
             // One consumer loop is started per RunTimers call, and it drains the Tasks queue.
-            // StopTimers cancels it through the source created above.
-            Task.Run(() => RunExchange());
+            // StopTimers cancels it through the source created above, which the loop keeps.
+            CancellationTokenSource cancellationTokenSource = _cancellationTokenSource;
+            Task.Run(() => RunExchange(cancellationTokenSource));
         }
 
         private void RunTimer(DateTime now, DateTime startDate, AutoReadPeriodTypes periodType, out Timer curTimer, TimerCallback timerCallback)
@@ -390,8 +391,9 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
         {
             List<DataExchangeTask> tasks = DataExchangeTaskExecutor.CreateHourTasksByMeters(GetSelectedMeters());
             // Each archive type has at most one job queued or running. A tick while the flag is
-            // set is skipped, and the task list built above is discarded.
-            if (_isHourTaskRunning) return;
+            // set, or with no eligible meters, is skipped, and the task list built above is
+            // discarded; an empty job would never clear the flag.
+            if (_isHourTaskRunning || tasks.Count == 0) return;
             lock (_lock)
             {
                 _isHourTaskRunning = true;
@@ -403,7 +405,7 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
         private void RunDayExchange(object state)
         {
             List<DataExchangeTask> tasks = DataExchangeTaskExecutor.CreateDayTasksByMeters(GetSelectedMeters());
-            if (_isDayTaskRunning) return;
+            if (_isDayTaskRunning || tasks.Count == 0) return;
             lock (_lock)
             {
                 _isDayTaskRunning = true;
@@ -415,7 +417,7 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
         private void RunMonthExchange(object state)
         {
             List<DataExchangeTask> tasks = DataExchangeTaskExecutor.CreateMonthTasksByMeters(GetSelectedMeters());
-            if (_isMonthTaskRunning) return;
+            if (_isMonthTaskRunning || tasks.Count == 0) return;
             lock (_lock)
             {
                 _isMonthTaskRunning = true;
@@ -426,7 +428,7 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
         private void RunIntervalExchange(object state)
         {
             List<DataExchangeTask> tasks = DataExchangeTaskExecutor.CreateIntervalTasksByMeters(GetSelectedMeters());
-            if (_isIntervalTaskRunning) return;
+            if (_isIntervalTaskRunning || tasks.Count == 0) return;
             lock (_lock)
             {
                 _isIntervalTaskRunning = true;
@@ -435,7 +437,7 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
             }
         }
 
-        private void RunExchange()
+        private void RunExchange(CancellationTokenSource cancellationTokenSource)
         {
             try
             {
@@ -444,7 +446,7 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
                     // Cancellation is checked once per pass. An OperationCanceledException thrown
                     // inside the exchange is logged by the inner catch, and the loop then ends
                     // here on the next pass.
-                    _cancellationTokenSource.Token.ThrowIfCancellationRequested();
+                    cancellationTokenSource.Token.ThrowIfCancellationRequested();
                     List<DataExchangeTask> tasks = new List<DataExchangeTask>();
                     if (Tasks.Count > 0)
                     {
@@ -466,7 +468,7 @@ namespace Welnolin.Base.Dispatcher.ViewModels.ViewModels
                         try
                         {
                             NLogDebug.WriteLine($"starting {tasks[0].MeterValueType.Description} task");
-                            _taskExecutor.RunDataExchange(tasks, _cancellationTokenSource);
+                            _taskExecutor.RunDataExchange(tasks, cancellationTokenSource);
                             NLogDebug.WriteLine("Finish task");
                         }
                         catch (Exception ex)

@@ -160,8 +160,8 @@ namespace Welnolin.Tests.DispatcherViewModels
 
         /// <summary>
         /// The auto-read settings are stored and a new view model reads them back; applying
-        /// them starts the schedule, whose hour tick polls the meters ticked in the tree, and the
-        /// button stops it.
+        /// them starts the schedule, whose hour tick polls the meters ticked in the tree (a tick
+        /// while none is ticked does not hold back the next), and the button stops it.
         /// </summary>
         [TestMethod]
         public void AutoRead_SettingsAreSavedReadBackAndTheScheduleStartsPollsAndStops()
@@ -170,7 +170,7 @@ namespace Welnolin.Tests.DispatcherViewModels
             using var device = TbkMeter.CreateSample();
             var meter = db.CreatePoint(device.Start());
             var tree = new MetersTreeViewModel(db.Addresses, db.Meters, null);
-            tree.Addresses.SelectMany(a => a.Meters).Single().IsChecked = true;
+            var treeMeter = tree.Addresses.SelectMany(a => a.Meters).Single();
             var viewModel = new AutoReadViewModel(tree);
             var statuses = new List<bool>();
             viewModel.StatusChanged += (s, e) => statuses.Add(viewModel.IsCurrentScheduleExectuted);
@@ -182,8 +182,11 @@ namespace Welnolin.Tests.DispatcherViewModels
             viewModel.IntervalPeriodType = AutoReadPeriodTypes.HOUR;
 
             viewModel.ApplySettingsCommand.Execute(null);
-            // The hour timer's tick, as the timer calls it at its start time.
-            typeof(AutoReadViewModel).GetMethod("RunHourExchange", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(viewModel, new object[] { null });
+            // The hour timer's ticks, as the timer calls them: first with no meter ticked.
+            var hourTick = typeof(AutoReadViewModel).GetMethod("RunHourExchange", BindingFlags.NonPublic | BindingFlags.Instance);
+            hourTick.Invoke(viewModel, new object[] { null });
+            treeMeter.IsChecked = true;
+            hourTick.Invoke(viewModel, new object[] { null });
             var polled = SpinWait.SpinUntil(() => db.MeterValues.Find(meter.Id, MeterValueType.HOUR, DateTime.Now.AddDays(-1), DateTime.Now).Count > 0, TimeSpan.FromSeconds(30));
             viewModel.ChangeStateCommand.Execute(null);
 
