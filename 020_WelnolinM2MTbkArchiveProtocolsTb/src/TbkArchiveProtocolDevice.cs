@@ -815,7 +815,8 @@ namespace Welnolin.M2M.Tbk.ArchiveProtocols.Tbk
                 // than 4 bytes throws here and falls back to the old path.
                 isOldOrNew = ReadValue(Tbk100Consts.DifferenceBetweenVersions)[3] & 0b10000000;
                 po_ver = ReadValue(Tbk100Consts.VersionOfPO)[0];
-                model = Meter.ModelType;
+                // A new meter has no stored model yet; OpenDevice has read it from the device.
+                model = Meter.ModelType ?? ArchiveDeviceData.ModelType;
             }
             catch (Exception)
             {
@@ -1083,7 +1084,19 @@ namespace Welnolin.M2M.Tbk.ArchiveProtocols.Tbk
                             }
                         }
                         else
+                        {
                             Log($"Ошибка: Не удалось прочитать архивы от даты {currentAskDate.ToString("yyyy-MM-dd HH:mm:ss")} интервалов {timeslots}");
+                            // The failed slots are kept as gaps, so the group's lists stay in step
+                            // with the other groups' by position.
+                            foreach (var itemInfo in buffItemsInfoLisit)
+                            {
+                                if (!tbkItemInfoToArchiveItemsMap.ContainsKey(itemInfo))
+                                {
+                                    tbkItemInfoToArchiveItemsMap.Add(itemInfo, new List<TbkDeviceArchive>());
+                                }
+                                tbkItemInfoToArchiveItemsMap[itemInfo].AddRange(new TbkDeviceArchive[timeslots]);
+                            }
+                        }
 
                         //приводим все в норму
                         p_col -= parametersPerMessage;
@@ -1290,9 +1303,10 @@ namespace Welnolin.M2M.Tbk.ArchiveProtocols.Tbk
                     foreach (var archiveInfo in tbkItemInfoToArchiveItemsMap.Keys)
                     {
                         var archive = tbkItemInfoToArchiveItemsMap[archiveInfo];
-                        // Parameters that returned fewer records leave that slot unset on the
-                        // value; the slot still keeps the date taken from the other parameters.
-                        if (i <= archive.Count - 1)
+                        // Parameters that returned fewer records, or whose read failed (a null
+                        // gap), leave that slot unset on the value; the slot still keeps the date
+                        // taken from the other parameters.
+                        if (i <= archive.Count - 1 && archive[i] != null)
                         {
                             var deviceoArchive = archive[i];
                             // Every archive carries the same date for a slot, so the last one read

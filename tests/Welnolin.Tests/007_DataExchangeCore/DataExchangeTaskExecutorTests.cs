@@ -164,6 +164,24 @@ namespace Welnolin.Tests.DataExchangeCore
             Assert.AreEqual(2, StoredValues(meter, MeterValueType.CURRENT).Count);
         }
 
+        /// <summary>
+        /// An hour poll on its own, as the auto-read schedule runs it, of a meter whose model is
+        /// not stored yet.
+        /// </summary>
+        [TestMethod]
+        public void NewMeter_HourPollAlone_StoresTheHourArchive()
+        {
+            var meter = SaveMeter(DataTransferDeviceModelType.ETHERNET_CONVERTER);
+            var executed = new List<TaskDataExchangeExecutedEventArgs>();
+            var executor = CreateExecutor();
+            executor.TaskExecuted += (s, e) => executed.Add((TaskDataExchangeExecutedEventArgs)e);
+
+            executor.RunDataExchange(DataExchangeTaskExecutor.CreateHourTasksByMeters(LoadMeters()), new CancellationTokenSource());
+
+            Assert.IsTrue(executed.Single().Success, executed.Single().Message);
+            Assert.AreEqual(2, StoredValues(meter, MeterValueType.HOUR).Cast<TbkValue>().Count(h => h.Q_otop != null));
+        }
+
         private static byte Bcd(int value) => (byte)(value / 10 * 16 + value % 10);
     }
 }
