@@ -79,10 +79,10 @@ namespace Welnolin.M2M.Tbk.ArchiveStatus.Converter
         /// These use a Cyrillic "К" and match neither pattern, so GetSimpleArchiveType returns them
         /// whole.
         /// </summary>
-        public static EmergencyAndWarningArchType TRIGGER_INPUT_K1 = new EmergencyAndWarningArchType(86, "Сработка входа К1");
-        public static EmergencyAndWarningArchType TRIGGER_INPUT_K2 = new EmergencyAndWarningArchType(86, "Сработка входа К2");
-        public static EmergencyAndWarningArchType TRIGGER_INPUT_K3 = new EmergencyAndWarningArchType(86, "Сработка входа К3");
-        public static EmergencyAndWarningArchType TRIGGER_INPUT_K4 = new EmergencyAndWarningArchType(86, "Сработка входа К4");
+        public static EmergencyAndWarningArchType TRIGGER_INPUT_K1 = new EmergencyAndWarningArchType(87, "Сработка входа К1");
+        public static EmergencyAndWarningArchType TRIGGER_INPUT_K2 = new EmergencyAndWarningArchType(88, "Сработка входа К2");
+        public static EmergencyAndWarningArchType TRIGGER_INPUT_K3 = new EmergencyAndWarningArchType(89, "Сработка входа К3");
+        public static EmergencyAndWarningArchType TRIGGER_INPUT_K4 = new EmergencyAndWarningArchType(90, "Сработка входа К4");
         
         // Arch types:
         public static EmergencyAndWarningArchType G1 = new EmergencyAndWarningArchType(40, "G1");
@@ -112,7 +112,7 @@ namespace Welnolin.M2M.Tbk.ArchiveStatus.Converter
         public static EmergencyAndWarningArchType P6 = new EmergencyAndWarningArchType(64, "P6");
         public static EmergencyAndWarningArchType P7 = new EmergencyAndWarningArchType(65, "P7");
         public static EmergencyAndWarningArchType WATER_1 = new EmergencyAndWarningArchType(66, "вода1");
-        public static EmergencyAndWarningArchType WATER_2 = new EmergencyAndWarningArchType(66, "вода2");
+        public static EmergencyAndWarningArchType WATER_2 = new EmergencyAndWarningArchType(91, "вода2");
         public static EmergencyAndWarningArchType WATER_3 = new EmergencyAndWarningArchType(67, "вода3");
         public static EmergencyAndWarningArchType WATER_4 = new EmergencyAndWarningArchType(68, "вода4");
         public static EmergencyAndWarningArchType WATER_5 = new EmergencyAndWarningArchType(69, "вода5");
@@ -123,7 +123,7 @@ namespace Welnolin.M2M.Tbk.ArchiveStatus.Converter
         public static EmergencyAndWarningArchType FLOW_4 = new EmergencyAndWarningArchType(74, "поток4");
         public static EmergencyAndWarningArchType FLOW_5 = new EmergencyAndWarningArchType(75, "поток5");
         public static EmergencyAndWarningArchType FLOW_6 = new EmergencyAndWarningArchType(76, "поток6");
-        public static EmergencyAndWarningArchType T_AIR = new EmergencyAndWarningArchType(77, "Tвоздуха");
+        public static EmergencyAndWarningArchType T_AIR = new EmergencyAndWarningArchType(92, "Tвоздуха");
         
         /// <summary>
         /// Value and description are passed straight to EnumIntEntry.

@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Reflection;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using Welnolin.M2M.Tbk.ArchiveStatus.Converter;
 
@@ -36,6 +38,17 @@ namespace Welnolin.Tests.ArchiveStatusConverterTests
 
             Assert.IsNull(ArchiveStatusConverter.GetWarningAndEmergencyStatus(new byte[] { 1, 0 }, normal, "8002"));
             Assert.IsNull(ArchiveStatusConverter.GetWarningAndEmergencyStatus(normal, new byte[] { 1 }, normal, normal, "8002"));
+        }
+
+        [TestMethod]
+        public void EventKinds_HaveCodesOfTheirOwn()
+        {
+            var kinds = typeof(EmergencyAndWarningArchType).GetFields(BindingFlags.Public | BindingFlags.Static)
+                .Select(f => (EmergencyAndWarningArchType)f.GetValue(null)).ToList();
+
+            Assert.IsFalse(EmergencyAndWarningArchType.WATER_1 == EmergencyAndWarningArchType.WATER_2);
+            Assert.IsFalse(EmergencyAndWarningArchType.STOP_CLOSE == EmergencyAndWarningArchType.TRIGGER_INPUT_K1);
+            CollectionAssert.AllItemsAreUnique(kinds.Select(k => k.Value).ToList());
         }
 
         [TestMethod]
