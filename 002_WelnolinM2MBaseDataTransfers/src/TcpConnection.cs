@@ -175,9 +175,12 @@ namespace Welnolin.M2M.Base.DataTransfers
                 this.BlockEventHandler?.Invoke(this, new BlockEventHandlerArgs("Tcp Close", true));
                 try
                 {
-                    // Disconnect runs before the null-conditional Client check, so a client with
-                    // no socket throws here.
-                    this._client?.Client.Disconnect(false);
+                    // Only a connected socket is disconnected; one already closed, or never
+                    // connected, is just closed and released.
+                    if (this._client?.Client?.Connected == true)
+                    {
+                        this._client.Client.Disconnect(false);
+                    }
                     this._client?.Client?.Close();
                     this._client?.Close();
                     this._client = null;

@@ -1692,9 +1692,9 @@ namespace Welnolin.M2M.Tbk.TbkProtocol
             {
                 int smallArrSize = startIndex + size - i > 16 ? 16 : startIndex + size - i;
                 byte[] retBytesSmall = ReadIndexArchive2(deviceParameterKey, i, (byte)smallArrSize);
-                // The reply is split evenly across the elements. When its length is not a multiple
-                // of the element count, that chunk's slots stay unfilled.
-                if (retBytesSmall.Length % smallArrSize == 0)
+                // The reply is split evenly across the elements. When there is none, or its length
+                // is not a multiple of the element count, that chunk's slots stay unfilled.
+                if (retBytesSmall != null && retBytesSmall.Length % smallArrSize == 0)
                 {
                     int paramLength = retBytesSmall.Length / smallArrSize;
                     for (int j = 0; j < smallArrSize; j++)
@@ -1703,7 +1703,8 @@ namespace Welnolin.M2M.Tbk.TbkProtocol
                     }
                 }
             }
-            return Utils.Combine(retBytes);
+            // Unfilled slots add no bytes.
+            return Utils.Combine(retBytes.Select(b => b ?? new byte[0]).ToArray());
         }
 
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net.Sockets;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using TbkDeviceStandIn;
 using Welnolin.Base.Dispatcher.Entities;
@@ -85,6 +86,31 @@ namespace Welnolin.Tests.TbkProtocolTests
 
             CollectionAssert.AreEqual(new[] { 4.5f, 6f, 7.5f, 9f }, tariffs.Select(t => BitConverter.ToSingle(t)).ToArray());
             CollectionAssert.AreEqual(tariffs, Enumerable.Range(2, 4).Select(i => read[i]).ToArray());
+        }
+
+        /// <summary>
+        /// A chunk of the fast read that the device answers short leaves its elements unfilled.
+        /// </summary>
+        [TestMethod]
+        public void ReadsArrayFast_LeavingAShortChunkUnfilled()
+        {
+            _meter.SetArray("0500", Enumerable.Range(1, 18).Select(i => new[] { (byte)i }).ToArray());
+
+            CollectionAssert.AreEqual(Enumerable.Range(1, 16).Select(i => (byte)i).ToArray(), _device.ReadMemoryValueFast("0500", 0, 20));
+        }
+
+        /// <summary>
+        /// A connection over a modem's socket that the server has already closed is released
+        /// without an error.
+        /// </summary>
+        [TestMethod]
+        public void ConnectionOverAClosedSocket_IsReleased()
+        {
+            var client = new TcpClient("127.0.0.1", _meter.Port);
+            var connection = new TcpConnection(client);
+            client.Close();
+
+            connection.Dispose();
         }
     }
 }
